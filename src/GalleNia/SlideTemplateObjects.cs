@@ -1,0 +1,8 @@
+namespace GalleNia {
+    /// <summary>
+    /// Order differs from SEClipboardType, so the integer values are not interchangeable.
+    /// </summary>
+    enum SlideTemplateObjects {
+        TEXT, TEXT3D, IMAGE, VIDEO, CUBE 
+    }
+}

@@ -1,0 +1,9 @@
+using PowerPoint= Microsoft.Office.Interop.PowerPoint;
+
+namespace GalleNia.tabs.main.SlideDisplayCtrl
+{
+    class XorsHelper
+    {
+        
+    }
+}
