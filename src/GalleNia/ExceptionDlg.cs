@@ -246,7 +246,7 @@ namespace GalleNia
 			// An empty box never clears a previously stored address.
 			if (_emailTextbox.Text != "")
 			{
-				RegistryKey ugoKey = Registry.CurrentUser.CreateSubKey("GalleNia");
+				RegistryKey ugoKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("GalleNia");
 
 				ugoKey.SetValue("email", _emailTextbox.Text);
 				ugoKey.Close();
@@ -256,7 +256,7 @@ namespace GalleNia
 		private void LoadEmail()
 		{
 			// CreateSubKey opens or creates the key, so the first run yields "".
-			RegistryKey ugoKey = Registry.CurrentUser.CreateSubKey("GalleNia");
+			RegistryKey ugoKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("GalleNia");
 			string email = ugoKey.GetValue("email", "").ToString();
 			ugoKey.Close();
 

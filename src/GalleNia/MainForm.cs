@@ -1095,12 +1095,12 @@ namespace GalleNia
 
 			// Store all the possible slides we will invert.
 			SESlide S1 = getCurrentDoc().Slides[index1];
-			// The following slide is taken only while index2 + 1 is below Count - 1. With 4 slides
-			// and index2 = 2, index2 + 1 is 3, which equals Count - 1, so S3 stays null and the
-			// else branch below runs.
+			// The following slide is taken whenever index2 is not the last slide. With 4 slides and
+			// index2 = 2, S3 is slide 3; only with index2 = 3 does S3 stay null and the else branch
+			// below run.
 			SESlide S2 = getCurrentDoc().Slides[index2];
 			SESlide S3 = null;
-			if( index2 + 1 < getCurrentDoc().Slides.Count - 1)
+			if( index2 + 1 < getCurrentDoc().Slides.Count )
 			{
 				S3 = getCurrentDoc().Slides[index2 + 1];
 			}
@@ -1310,7 +1310,7 @@ namespace GalleNia
 			Focus();
 			Console.WriteLine( "MainFrame.OnExit" );
 
-			// Close is followed by SEApplication.Exit to end the application.
+			// Close on the main window asks the exit confirmation and ends the application.
 			Close();
 			SEApplication.Exit();
 		}
@@ -2239,7 +2239,7 @@ namespace GalleNia
 
 			// The pro and standard File menus differ only in the Merge item. MRU entries go
 			// between the last separator and Exit.
-			if(GalleNia.Utils.SESerial.isPro())
+			if(Utils.SESerial.isPro())
 			{
 				_menuFileMenu.AddItem( _menuNewItem );
 				_menuFileMenu.AddItem( _menuOpenItem );

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using GalleNia.DataHandling;
 using GalleNia.Properties;
-using GalleNia.Render.Backgrounds;
 using SEForms.Forms;
 
 namespace GalleNia.Backgrounds

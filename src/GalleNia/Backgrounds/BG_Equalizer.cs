@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using GalleNia.DataHandling;
 using GalleNia.Properties;
-using GalleNia.Render.Backgrounds;
 using SEForms.Forms;
 
 namespace GalleNia.Backgrounds

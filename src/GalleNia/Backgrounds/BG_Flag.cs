@@ -4,19 +4,10 @@ using System.Drawing;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using SEForms.Forms;
-using SEFoundation;
-using SEXml;
 
-using GalleNia.FilterHandling;
 using GalleNia.DataHandling;
-using GalleNia.Effects;
-using GalleNia.Filters;
-using GalleNia.IO;
 
-using GalleNia.GeneratorRendering;
-using SlideToRendererInterface;
 
-using GalleNia.Generators;
 
 namespace GalleNia.Backgrounds
 {

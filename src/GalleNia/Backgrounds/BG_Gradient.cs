@@ -4,7 +4,6 @@ using SEForms;
 using System.Drawing;
 using SEForms.Forms;
 using GalleNia.Tools;
-using GalleNia.Forms;
 using System.Drawing.Imaging;
 using GalleNia.Properties;
 

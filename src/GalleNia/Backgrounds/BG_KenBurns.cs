@@ -4,8 +4,6 @@ using SEForms;
 using System.Drawing;
 using SEForms.Forms;
 using GalleNia.Tools;
-using GalleNia.Forms;
-using synelia;
 using GalleNia.Properties;
 
 

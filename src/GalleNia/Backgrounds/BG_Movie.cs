@@ -5,19 +5,10 @@ using System.IO;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using SEForms.Forms;
-using SEFoundation;
-using SEXml;
 
-using GalleNia.FilterHandling;
 using GalleNia.DataHandling;
-using GalleNia.Effects;
-using GalleNia.Filters;
-using GalleNia.IO;
 
-using GalleNia.GeneratorRendering;
-using SlideToRendererInterface;
 
-using GalleNia.Generators;
 
 namespace GalleNia.Backgrounds
 {

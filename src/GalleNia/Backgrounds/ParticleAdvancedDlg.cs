@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SEForms.Forms;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
-using GalleNia.Drawing;
-using PictDll;
 using GalleNia.Backgrounds;
 
 namespace GalleNia.Backgrounds

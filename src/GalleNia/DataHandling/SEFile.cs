@@ -9,7 +9,6 @@ using GalleNia.Transitions;
 using GalleNia.Backgrounds;
 using GalleNia.DataHandling.Objects;
 using GalleNia.SEControls;
-using GalleNia.SEForms;
 
 namespace GalleNia.DataHandling
 {

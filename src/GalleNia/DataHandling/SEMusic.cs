@@ -11,6 +11,13 @@ namespace GalleNia.DataHandling
     {
         private const int CURRENT_VERSION = 0;
 
+        /// <summary>
+        /// Values of Mode. NoAudio is a music cut: it stops the music playing.
+        /// </summary>
+        public const int NoLoop = 0;
+        public const int Loop = 1;
+        public const int NoAudio = 2;
+
         private string _filename; //Absolute or relative to, .pptx file
         private int _mode;
         private bool _enabled;

@@ -528,8 +528,25 @@ namespace GalleNia.DataHandling
             return str;
         }
 
+        /// <summary>
+        /// TypeID values of the media objects.
+        /// </summary>
+        public enum SE_OBJECT_TYPE
+        {
+            MOVIE = 1,
+            IMAGE = 2
+        }
+
         public class TClick
         {
+            /// <summary>
+            /// Values of _target, in the order of the ClickEditor list; 0 is no action.
+            /// </summary>
+            public const int CLICK_BLANK = 1;
+            public const int CLICK_SELF = 2;
+            public const int SCRIPT = 3;
+            public const int SLIDE = 4;
+
             public int _target;
             public string _url;
 

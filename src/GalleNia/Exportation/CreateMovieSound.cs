@@ -72,7 +72,7 @@ namespace GalleNia.Exportation
                             {
                                 Tools.Log.Write(convertSound.Log);
                                 System.Threading.Thread.Sleep(200);  
-                                short percent = convertSound.GetPercentConversion();
+                                int percent = convertSound.GetPercentConversion();
                             }
 
                            clsWaveProcessor waveProc = new clsWaveProcessor();
@@ -128,7 +128,7 @@ namespace GalleNia.Exportation
                     {
                         Tools.Log.Write(convertSound.Log);
                         System.Threading.Thread.Sleep(200);
-                        short percent = convertSound.GetPercentConversion();
+                        int percent = convertSound.GetPercentConversion();
                     }
 
                    clsWaveProcessor waveProc = new clsWaveProcessor();

@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using SEForms.GUI;
 
 using GalleNia.DataHandling.Objects;
 using SEForms.Forms;

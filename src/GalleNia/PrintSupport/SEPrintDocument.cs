@@ -7,6 +7,16 @@ namespace GalleNia.PrintSupport
 {
     class SEPrintDocument : PrintDocument
     {
+        /// <summary>
+        /// Values of Mode.
+        /// </summary>
+        public static class PrintMode
+        {
+            public const int Slides = 0;
+            public const int Handouts = 1;
+            public const int HandoutsNotes = 2;
+        }
+
         private int _slidePrinted;
         private int _mode;
         /// <summary>

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using SEForms;
 using GalleNia.SEControls;
 using GalleNia.Tools;
-using SEForms.Widgets;
 using SEForms.Forms;
-using SEForms.Controls;
 
 namespace GalleNia.SEControls
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GalleNia.DataHandling.Objects;
 using GalleNia.DataHandling;
 using SEForms.Forms;
-using SEForms.GUI;
 using GalleNia.Tools;
 
 namespace GalleNia.SEControls

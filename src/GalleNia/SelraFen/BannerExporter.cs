@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Text;
 using System.IO;
-using GalleNia.SEForms.Forms;
 using System.Security.Cryptography;
 using GalleNia.Tools;
 using GalleNia.Properties;

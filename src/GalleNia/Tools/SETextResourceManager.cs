@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using GalleNia.Controls;
 using System.IO;
 
 namespace GalleNia.Tools

@@ -343,11 +343,17 @@ namespace SEForms.Forms
         }
 
         /// <summary>
-        /// Only hides the form. OnClosing is not raised, so there is no exit confirmation and no
-        /// position save. For a modal form, hiding ends ShowDialog.
+        /// The main window really closes: OnClosing asks the exit confirmation and saves the
+        /// position, and the application ends with it. Any other form is only hidden, so OnClosing
+        /// is not raised; for a modal form, hiding ends ShowDialog.
         /// </summary>
         public void Close()
         {
+            if (_mainWindow)
+            {
+                (_innerControl as Form).Close();
+                return;
+            }
             (_innerControl as Form).Visible = false;
         }
 

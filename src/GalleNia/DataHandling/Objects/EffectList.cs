@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using GalleNia.SEControls.SEPropertyGrid.SEPropertyItem;
+using static GalleNia.SEControls.SEPropertyGrid.SEPropertyItem;
 
 namespace GalleNia.DataHandling.Objects
 {

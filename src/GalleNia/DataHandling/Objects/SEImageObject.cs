@@ -240,7 +240,7 @@ namespace GalleNia.DataHandling.Objects
 
             registerItem("Opacity", "", Resources.GeneralSection, Resources.Opacity, (int)SEPropertyItem.TYPE_ID.OPACITY);
             // Position, scale and angle appear in the grid only when isPro() returns true.
-            if (GalleNia.Utils.SESerial.isPro())
+            if (Utils.SESerial.isPro())
             {
                 registerItem("X", "", Resources.GeneralSection, Resources.XProperty);
                 registerItem("Y", "", Resources.GeneralSection, Resources.YProperty);

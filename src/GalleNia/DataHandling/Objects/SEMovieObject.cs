@@ -208,7 +208,7 @@ namespace GalleNia.DataHandling.Objects
             _outlineMode = 0;
             _movieHeight = -1; _movieWidth = -1;
 
-            if (GalleNia.Utils.SESerial.isPro())
+            if (Utils.SESerial.isPro())
             {
                 registerItem("X", "", Resources.GeneralSection, Resources.XProperty);
                 registerItem("Y", "", Resources.GeneralSection, Resources.YProperty);

@@ -9,7 +9,6 @@ using GalleNia.Tools.SETextImage;
 using GalleNia.SEControls.SEPropertyGrid;
 using System.Windows.Forms;
 using System.IO;
-using GalleNia.Misc;
 using SEForms.Forms;
 using GalleNia.Properties;
 using Utils;

@@ -118,6 +118,41 @@ namespace GalleNia.SEControls.SEPropertyGrid
             set { _editor = value; }
         }
 
+        /// <summary>
+        /// Editor numbers of EditorFactory.Create, named for the media object properties.
+        /// </summary>
+        public enum TYPE_ID
+        {
+            LIST = 6,
+            STARTOFFSET = 8,
+            DURATION = 9,
+            BORDERWIDTH = 16,
+            COLOR = 17,
+            EFFECTLIST = 20,
+            OPACITY = 21,
+            CLICKTARGET = 22
+        }
+
+        public class Item
+        {
+            /// <summary>
+            /// Editor numbers of EditorFactory.Create, named for the text image properties.
+            /// </summary>
+            public enum DataType
+            {
+                Int = 2,
+                Delay = 8,
+                Duration = 9,
+                Text = 12,
+                Justify = 13,
+                Gradient = 15,
+                Effect = 20,
+                Opacity = 21,
+                ClickTarget = 22,
+                ChoiceItem = 23
+            }
+        }
+
         public class ChoiceItem
         {
             public int ID;

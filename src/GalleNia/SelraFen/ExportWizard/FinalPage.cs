@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SEForms;
 using SEForms.Forms;
-using SEForms.Communication;
 using GalleNia.Properties;
 using GalleNia;
 using GalleNia.Tools;

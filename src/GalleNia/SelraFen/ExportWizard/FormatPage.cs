@@ -1,6 +1,5 @@
 using System.Drawing;
 using SEForms.Forms;
-using SEForms.Communication;
 using GalleNia.Tools;
 using GalleNia.Properties;
 using GalleNia.SEControls;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Drawing;
 using SEForms.Forms;
-using SEForms.Communication;
 using GalleNia.Tools;
 using GalleNia.Properties;
 using GalleNia.SEControls;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
-using GalleNia.DataHandling.AdvancedSettings;
 using SEForms.Forms;
 using GalleNia;
 

@@ -1,15 +1,11 @@
 #region Using directives
 
-using DesignUI._Dialogs;
-using DesignUI._EditScript;
-using DesignUI.Helpers;
-using GalleNia.DataHandling.SEObject;
+using static GalleNia.DataHandling.SEObject;
 using GalleNia.Properties;
 using SEForms.Forms;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using GalleNia.BaseClasses;
 using GalleNia.DataHandling.Objects;
 
 

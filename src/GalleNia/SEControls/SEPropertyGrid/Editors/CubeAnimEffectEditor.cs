@@ -3,10 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using SEForms.Constants;
 using SEForms.Forms;
 using System.Drawing;
-using GalleNia.DataHandling.SEObject;
+using static GalleNia.DataHandling.SEObject;
 using GalleNia.Properties;
 #endregion
 

@@ -3,9 +3,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using SEForms.Constants;
 using SEForms.Forms;
-using GalleNia.DataHandling.SEObject;
+using static GalleNia.DataHandling.SEObject;
 using GalleNia.Properties;
 using GalleNia.DataHandling.Objects;
 #endregion

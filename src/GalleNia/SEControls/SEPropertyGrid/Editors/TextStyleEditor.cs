@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using SEForms.GUI;
 using GalleNia.DataHandling.Objects;
 
 namespace GalleNia.SEControls.SEPropertyGrid.Editors

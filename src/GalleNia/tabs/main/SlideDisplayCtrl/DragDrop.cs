@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
-using GalleNia.DataHandling.SlideElements;
-using GalleNia.tabs.main.SlideDisplayCtrl.CustomTransitions;
 using System.IO;
-using GalleNia.DataHandling.Settings;
 using System.Drawing.Imaging;
 using System.Drawing;
 

@@ -6,7 +6,6 @@ using GalleNia.DataHandling.Objects;
 using GalleNia.DataHandling;
 using SEForms.Forms;
 using SEForms.Clipboard;
-using GalleNia.DataHandling.Style;
 using SEForms;
 using GalleNia.Tools;
 using System.Drawing.Drawing2D;

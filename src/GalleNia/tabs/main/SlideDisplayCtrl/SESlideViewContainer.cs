@@ -1,5 +1,4 @@
 using SEForms.Forms;
-using GalleNia.Controls;
 using System.Collections.Generic;
 using System;
 using System.Drawing;
@@ -7,9 +6,7 @@ using SEForms.Clipboard;
 using GalleNia.SEControls.SEPropertyGrid;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
-using GalleNia.tabs.main.TextStyles;
 using GalleNia.Tools;
-using Style3DAPI.SEStyling;
 
 namespace GalleNia.tabs.main.SlideDisplayCtrl
 {
