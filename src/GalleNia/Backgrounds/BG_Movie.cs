@@ -168,8 +168,10 @@ namespace GalleNia.Backgrounds
 			// offsets and are clipped to the canvas.
 			Bitmap b = new Bitmap(1024, 768);
 			Graphics gr = Graphics.FromImage(b);
-			// Image.FromFile throws if the thumbnail file does not exist.
-			Image ii = Image.FromFile(GeneralTool.GetMovieThumbname(GeneralTool.AddFullPath(_movie)));
+			// A new movie background has no movie, so no thumbnail, yet: a blank 1x1 picture
+			// stands in and the canvas stays empty.
+			string thumb = GeneralTool.GetMovieThumbname(GeneralTool.AddFullPath(_movie));
+			Image ii = File.Exists(thumb) ? Image.FromFile(thumb) : new Bitmap(1, 1);
 
 			int w = ii.Width;
 			int h = ii.Height;
