@@ -151,8 +151,8 @@ namespace GalleNia
 		{
 			get
 			{
-				// StartupPath has no trailing separator, so one is appended here.
-				return Application.StartupPath + GeneralTool.Slash;
+				// GetAppDir has no trailing separator, so one is appended here.
+				return GeneralTool.GetAppDir() + GeneralTool.Slash;
 			}
 		}
 		

@@ -327,6 +327,8 @@ namespace GalleNia.Backgrounds {
         }
         
         private void _treeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e) {
+            // Mono raises AfterSelect already when SetText selects the root, before the pages exist.
+            if (_emitters.Count < 5) return;
             UpdatePanelDisplay();
         }
         

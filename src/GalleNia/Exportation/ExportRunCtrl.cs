@@ -602,7 +602,7 @@ namespace GalleNia.Exportation
 			}
 
 			
-			copyDir(appPath + "Data/Textures", exportPath + "Data/Textures");
+			copyDir(appPath + "Data/textures", exportPath + "Data/textures");
 
 			this._progress = 90;
 
@@ -824,7 +824,7 @@ namespace GalleNia.Exportation
 			}
 
 			
-			copyDir2Exe(appPath + "Data/Textures", "Data/Textures", exe);
+			copyDir2Exe(appPath + "Data/textures", "Data/textures", exe);
 			exe.Add(GeneralTool.GetAppDir() + "\\se.exe", "se.exe");
 
 

@@ -75,19 +75,10 @@ namespace GalleNia.SelraFen {
             writer_rect.Close();
             writer_rect_new.Close();
 
-            // Bit difference rounded to whole bytes away from zero. Integer division truncates, so
-            // +5 bits gives 12/8 = 1 byte and -3 bits gives -10/8 = -1 byte.
-            int len = (int)(length_new - length);
-            int max_buffer_len = 0;
-            if (len == 0){
-                max_buffer_len = oldlength;
-            } else if (len > 0){
-                len = (len + 7) / 8;
-                max_buffer_len = oldlength + len;
-            }else if (len < 0){
-                len = (len - 7) / 8;
-                max_buffer_len = oldlength + len;
-            }
+            // Byte difference of the two rects, each padded to whole bytes: 61 bits (8 bytes) to
+            // 57 bits (8 bytes) is 0, while rounding the 4-bit difference would give -1.
+            int len = ((int)length_new + 7) / 8 - ((int)length + 7) / 8;
+            int max_buffer_len = oldlength + len;
             
             // Drops the 8 header bytes, which are never compressed.
             max_buffer_len -= 8;
@@ -155,7 +146,7 @@ namespace GalleNia.SelraFen {
 
 
             // placeholder data in the template, replaced by the real data
-            string dummykey = "SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN!";
+            string dummykey = "SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-SELRAFEN-DATA-!!";
             // 128 ASCII characters, so the placeholder spans 128 bytes in the movie.
             int keylen = dummykey.Length;  
            
@@ -222,7 +213,9 @@ namespace GalleNia.SelraFen {
             // The 8 header bytes are left out of compression.
             compresser.SetInput(buff, 8, buff.Length - 8);
             compresser.Finish();
-            byte[] outBuff = new byte[max_buffer_len + newTotalLength];
+            // Incompressible media (JPEG) come out slightly larger: stored blocks add 5 bytes per
+            // 16 KB, plus the zlib header and checksum.
+            byte[] outBuff = new byte[max_buffer_len + newTotalLength + (max_buffer_len + newTotalLength) / 1000 + 64];
             // Deflate returns the number of bytes produced, and only those are written.
             int outLen = compresser.Deflate(outBuff);
             // #end compression and padding done.
