@@ -290,7 +290,9 @@ namespace SEForms.Forms
         {
             if (Shown != null)
             {
-                Shown(sender, e);
+                // Mono raises Shown before the form's message loop runs; the handlers run from
+                // the loop, as they do on Windows, so a handler may close and dispose the form.
+                (_innerControl as Form).BeginInvoke(Shown, sender, e);
             }
         }
 
