@@ -66,11 +66,11 @@ namespace GalleNia
 					// Read the count before Add so the index names the image about to be appended.
 					imageIndex = _imagesLarge.Images.Count;
 					
-					_imagesLarge.Images.Add (new Bitmap (Application.StartupPath + "/SlidesIcons/" + item._icon));
+					_imagesLarge.Images.Add (new Bitmap (GeneralTool.GetAppDir() + "/SlidesIcons/" + item._icon));
 					_listViewSlides.Items.Add (new ListViewItem (item._description, imageIndex));
 				} catch (ArgumentException) {
 					// A template whose icon cannot be loaded gets no list row.
-					parent.DisplayError (Properties.Resources.CannotFindIcon + Application.StartupPath + "/SlidesIcons/" + item._icon);
+					parent.DisplayError (Properties.Resources.CannotFindIcon + GeneralTool.GetAppDir() + "/SlidesIcons/" + item._icon);
 				}
 			}
 	

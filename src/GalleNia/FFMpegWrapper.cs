@@ -19,9 +19,10 @@ namespace GalleNia
 		private static String FFMPEG	   = "\\ffmpeg.exe";
 		/// <summary>
 		/// Working folder under GetTmpPath, created by the constructor. Converted videos and
-		/// preview frames go here.
+		/// preview frames go here. ffmpeg gets these paths as they are, so they use the system
+		/// separator.
 		/// </summary>
-		private static String TMPDIR	   = "\\tmp\\";
+		private static String TMPDIR	   = Path.DirectorySeparatorChar + "tmp" + Path.DirectorySeparatorChar;
 		
 		private   String _inFilename;
 		private   String _outFilename;
@@ -153,15 +154,6 @@ namespace GalleNia
 			_processImages.StartInfo.RedirectStandardInput = true;
 			_processImages.StartInfo.CreateNoWindow = true;
 		}
-		/// <summary>
-		/// The finalizer only releases the process handles; it does not stop running processes.
-		/// </summary>
-		~FFMpegWrapper()
-		{
-			_process.Close();
-			_processImages.Close();
-		}
-
 		void ComputeOutName()
 		{
 			// Example: "C:\clips\intro.avi" gives "<tmp>\tmp\<ticks>_intro.wmv" and
@@ -238,7 +230,9 @@ namespace GalleNia
             Log.WriteInFile("error"+error);
 			// Expects a line such as "Video: h264, yuv420p, 640x480 [SAR 1:1 DAR 4:3], 25 fps". It
 			// skips two comma fields after "Video:" and splits the third at 'x', giving 640 and
-			// 480. Any missing marker sets the size to 0x0.
+			// 480. Any missing marker sets the size to 0x0. Bracketed notes such as
+			// "(High)" or "yuv420p(tv, bt709, progressive)" are dropped first, since they may hold
+			// commas.
 			int  n = error.IndexOf("Video:");
             Log.WriteInFile("n value:" + n.ToString());
 			if (n < 0)
@@ -248,7 +242,7 @@ namespace GalleNia
 				return;
 			}
 
-			error = error.Substring(n);
+			error = System.Text.RegularExpressions.Regex.Replace(error.Substring(n), @"\([^()\n]*\)", "");
 			n = error.IndexOf(',');
             Log.WriteInFile("_n value:" + n.ToString());
 			if (n < 0)
@@ -472,15 +466,18 @@ namespace GalleNia
 		public int GetPercentConversion()
 		{
 			String s = GetOutput();
-			// Reads the seconds after "time=" up to the dot. Example: "time=41.20" with an 83 s
-			// duration gives 41*100/83 = 49.
+			// Reads the time after "time=" up to the dot, in seconds. Example: "time=00:00:41.20"
+			// (ffmpeg 5.1; older builds print "time=41.20") with an 83 s duration gives
+			// 41*100/83 = 49.
 			int   n = s.IndexOf("time=");
 			if (n > 0)
 			{
 				int n1 = s.IndexOf('.',n+5);
 				if (n1 > 0)
 				{
-					int time = int.Parse(s.Substring(n+5, n1-(n+5)));
+					int time = 0;
+					foreach (String part in s.Substring(n+5, n1-(n+5)).Split(':'))
+						time = time*60 + int.Parse(part);
 					if (_duration == 0)					// movie length unavailable, return special value
 						_percent = -1;
 					else

@@ -56,6 +56,7 @@ namespace GalleNia
 		private SEMenuItem _menuExitItem;
 		private SEMenuItem _menuExportItem;
 		private SEMenuItem _menuExportGifItem;
+		private SEMenuItem _menuExportBannerItem;
 		private SEMenuItem _menuPPExportItem;
 		private SEMenuItem _menuPPImportItem;
 		private SEMenuItem _menuBatchImportItem;
@@ -207,7 +208,7 @@ namespace GalleNia
 		{
 			get
 			{
-				return Application.StartupPath + FONT_PATH;
+				return GeneralTool.GetAppDir() + FONT_PATH;
 			}
 		}
 
@@ -1505,6 +1506,24 @@ namespace GalleNia
 			ewz.ShowDialog();
 		}
 
+		/// <summary>
+		/// Called when the user wants to export the project as a web banner. The size chosen in
+		/// BannerSizeDlg becomes the project's width and height, which the exporter writes into the
+		/// SWF and the HTML code.
+		/// </summary>
+		/// <param name="sender">Event sender.</param>
+		/// <param name="e">Event arguments.</param>
+		void OnExportBanner(object sender, System.EventArgs e)
+		{
+			GeneralTool.CleanGC();
+			GalleNia.SelraFen.BannerSizeDlg sizeDlg = new GalleNia.SelraFen.BannerSizeDlg();
+			sizeDlg.ShowModal();
+			_currentFile.Width = sizeDlg.BannerSize.Width;
+			_currentFile.Height = sizeDlg.BannerSize.Height;
+			GalleNia.SelraFen.ExportWizard.BannerExportWizard wizard = new GalleNia.SelraFen.ExportWizard.BannerExportWizard( this );
+			wizard.ShowModal();
+		}
+
 		void OnBatchImport(object sender, System.EventArgs e)
 		{
 			BatchPictureImportDlg dlg = new BatchPictureImportDlg();
@@ -2228,6 +2247,10 @@ namespace GalleNia
 			_menuExportItem = new SEMenuItem( Properties.Resources.MenuItemFileExport );
 			_menuExportItem.SetImage( Properties.Resources.export );
 			_menuExportItem.Clicked += new EventHandler(OnExport);
+			_menuExportBannerItem = new SEMenuItem( Properties.Resources.MenuItemFileExportBanner );
+			_menuExportBannerItem.Clicked += new EventHandler(OnExportBanner);
+			_menuExportGifItem = new SEMenuItem( Properties.Resources.MenuItemFileExportGif );
+			_menuExportGifItem.Clicked += new EventHandler(OnExportGif);
 				
 			_menuPPExportItem = new SEMenuItem( Properties.Resources.MenuFilePPExport );
 			_menuPPExportItem.Clicked += new EventHandler(OnPPExport);
@@ -2251,6 +2274,8 @@ namespace GalleNia
 				_menuFileMenu.AddItem( _menuPrintItem );
 				_menuFileMenu.AddSeparator();
 				_menuFileMenu.AddItem( _menuExportItem );
+				_menuFileMenu.AddItem( _menuExportBannerItem );
+				_menuFileMenu.AddItem( _menuExportGifItem );
 				_menuFileMenu.AddSeparator();
 				_menuFileMenu.AddItem( _menuBatchImportItem );
 				_menuFileMenu.AddSeparator();
@@ -2275,6 +2300,8 @@ namespace GalleNia
 				_menuFileMenu.AddItem( _menuPrintItem );
 				_menuFileMenu.AddSeparator();
 				_menuFileMenu.AddItem( _menuExportItem );
+				_menuFileMenu.AddItem( _menuExportBannerItem );
+				_menuFileMenu.AddItem( _menuExportGifItem );
 				_menuFileMenu.AddSeparator();
 				_menuFileMenu.AddItem( _menuBatchImportItem );
 				_menuFileMenu.AddSeparator();

@@ -198,7 +198,7 @@ namespace GalleNia
 				string line;
 			
 				//Pass the file path and file name to the StreamReader constructor
-				string path = Application.StartupPath + PATH + DEFAULT_FILENAME;
+				string path = GeneralTool.GetAppDir() + PATH + DEFAULT_FILENAME;
 
 				StreamReader sr = new StreamReader(path);
 

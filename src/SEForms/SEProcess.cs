@@ -11,6 +11,7 @@ namespace SEForms
     {
         //---------------------------------- variables ----------------------------------
         private Process _task;
+        private bool _started;
         string _app = "";
         string _param = "";
         string _workingDirectory = "";
@@ -60,6 +61,7 @@ namespace SEForms
             _task.StartInfo.UseShellExecute = false;
 
             _task.Start();
+            _started = true;
         }
         public void Start()
         {
@@ -70,10 +72,11 @@ namespace SEForms
         /// </summary>
         public bool HasExited
         {
-            // HasExited and Kill throw InvalidOperationException if the process was never started.
+            // A process that never started (Start threw) counts as exited, so the next preview
+            // does not call Kill on it.
             get
             {
-                return _task.HasExited;
+                return !_started || _task.HasExited;
             }
         }
 

@@ -66,10 +66,13 @@ namespace Stubs.Player
 					{
 						br.ReadInt32(); br.ReadInt32();		// id, version
 						string name = ReadString(br);
-						br.ReadInt32(); br.ReadInt32();		// mode, enabled
+						int mode = br.ReadInt32();
+						br.ReadInt32();						// enabled
 						int start = br.ReadInt32();
-						if (v >= 6) { br.ReadInt32(); br.ReadInt32(); br.ReadInt32(); } // slide, fade in, fade out
-						f.Musics.Add(name + " @" + start);
+						string more = "";
+						if (v >= 6)
+							more = ", slide " + br.ReadInt32() + ", fade in " + br.ReadInt32() + ", fade out " + br.ReadInt32();
+						f.Musics.Add(name + " @" + start + ", mode " + mode + more);
 					}
 					else if (tag == "[OBJECT]")
 					{

@@ -42,7 +42,8 @@ namespace GalleNia.DataHandling
             int slashPos = filename.LastIndexOf('/');
             int antiPos = filename.LastIndexOf('\\');
 
-            if (slashPos == -1)
+            // The last separator of either kind: under mono, media paths mix '/' and '\'.
+            if (slashPos < antiPos)
                 slashPos = antiPos;
 
             string name = filename.Substring(slashPos + 1);
@@ -204,7 +205,8 @@ namespace GalleNia.DataHandling
 
                                 using (StreamWriter sw = new StreamWriter(_exportDir + "/" + name, false))
                                 {
-                                    using (BinaryWriter bw = new BinaryWriter(sw.BaseStream))
+                                    // The stream is left to sw, whose Dispose flushes it before closing it.
+                                    using (BinaryWriter bw = new BinaryWriter(sw.BaseStream, System.Text.Encoding.UTF8, true))
                                     {
 
                                         Int64 size = br.ReadInt64();
@@ -230,6 +232,13 @@ namespace GalleNia.DataHandling
                             }
                         }
 
+                        // A truncated file can still end in 12 bytes that read as a trailer: the
+                        // entries of a whole file end where its trailer starts.
+                        if (br.BaseStream.Position != br.BaseStream.Length - 12)
+                        {
+                            return 2;
+                        }
+
                         br.Close();
                         sr.Close();
                         sr.Dispose();
@@ -237,13 +246,15 @@ namespace GalleNia.DataHandling
                     }
                 }
             }
-            catch (FileNotFoundException e)
+            catch (IOException e) when (e is FileNotFoundException || e is DirectoryNotFoundException)
             {
                 MainForm.Instance().DisplayError(e.Message);
                 return 0;
             }
-            catch (EndOfStreamException)
+            catch (Exception)
             {
+                // A truncated or damaged file fails in many ways while it is read (end of stream,
+                // a seek out of range, an entry shorter than its size).
                 return 2;
             }
 

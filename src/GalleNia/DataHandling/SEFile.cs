@@ -1301,12 +1301,13 @@ namespace GalleNia.DataHandling
             if(_status == OpenStatus.STATUS_CORRUPTED)
             {
                 // An empty result means the user declined. Otherwise the chosen file is copied
-                // over the archive and opened again, which can bring this dialog back.
+                // over the archive and opened again, which can bring this dialog back. It is
+                // opened through the window, so the slides and title show it.
                 string result = LoadSefErrorDlg.Display(_filename);
                 if(result != "")
                 {
                     GeneralTool.CopyFileOverwrite(result, _filename);
-                    OpenArchive(_filename);
+                    _parent.OpenProject(_filename, false, 0);
                 }
             }
 		}

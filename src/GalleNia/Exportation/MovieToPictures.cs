@@ -143,7 +143,8 @@ namespace GalleNia.Exportation
             processImages.StartInfo.RedirectStandardOutput = true;
             processImages.StartInfo.RedirectStandardError = true;
 
-            processImages.StartInfo.Arguments = " -i \"" + _inFilename + "\"";
+            // ffmpeg opens the files itself, so the stored '\' paths get the system separator.
+            processImages.StartInfo.Arguments = (" -i \"" + _inFilename + "\"").Replace('\\', Path.DirectorySeparatorChar);
             processImages.StartInfo.FileName = GeneralTool.GetAppDir() + FFMPEG;
             processImages.StartInfo.CreateNoWindow = true;
             processImages.Start();
@@ -184,7 +185,7 @@ namespace GalleNia.Exportation
             }
             error = error.Substring(logical);
 
-            int comma = error.IndexOf(',');
+            int comma = NextComma(error);
 
             if (comma < 0)
             {
@@ -193,7 +194,7 @@ namespace GalleNia.Exportation
             }
 
             error = error.Substring(comma + 1);
-            comma = error.IndexOf(',');
+            comma = NextComma(error);
 
             if (comma < 0)
             {
@@ -203,7 +204,7 @@ namespace GalleNia.Exportation
 
             error = error.Substring(comma + 1);
 
-            comma = error.IndexOf(',');
+            comma = NextComma(error);
 
             if (comma < 0)
             {
@@ -238,6 +239,25 @@ namespace GalleNia.Exportation
                 _h = Int32.Parse(error.Substring(logical + 1, end - (logical + 1)).Trim());
             }
 
+        }
+
+        /// <summary>
+        /// Position of the first comma outside brackets: ffmpeg 5.1 writes commas inside them, as
+        /// in "yuvj444p(pc, bt470bg/unknown/unknown), 640x480". -1 when there is none.
+        /// </summary>
+        private static int NextComma(String s)
+        {
+            int depth = 0;
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '(' || s[i] == '[')
+                    depth++;
+                else if (s[i] == ')' || s[i] == ']')
+                    depth--;
+                else if (s[i] == ',' && depth == 0)
+                    return i;
+            }
+            return -1;
         }
 
         /// <summary>
@@ -324,6 +344,7 @@ namespace GalleNia.Exportation
                 _processImages.StartInfo.Arguments = " -i \"" + _inFilename + "\" -y -s " + w + "x" + h + " -r " + _fps.ToString(CultureInfo.InvariantCulture) + " \"" + _outFilenameImage + "\"";
             }
 
+            _processImages.StartInfo.Arguments = _processImages.StartInfo.Arguments.Replace('\\', Path.DirectorySeparatorChar);
             _processImages.StartInfo.FileName = GeneralTool.GetAppDir() + FFMPEG;
             Log.Write("MovieToPictures Arguments: " + _processImages.StartInfo.Arguments);
             Log.Write("MovieToPictures Filename: " + _processImages.StartInfo.FileName);
@@ -349,7 +370,7 @@ namespace GalleNia.Exportation
 
         /// <summary>
         /// Reads up to 256 characters of stderr, blocking until they arrive, and takes the whole
-        /// seconds before the '.' after "time=". Example: time=41.20 with a duration of 83 gives
+        /// seconds before the '.' after "time=". Example: time=00:00:41.20 with a duration of 83 gives
         /// 41*100/83 = 49. It is -1 when the duration is unknown. If a chunk holds no "time=", the
         /// previous value is returned.
         /// </summary>
@@ -365,9 +386,10 @@ namespace GalleNia.Exportation
             {
 
                 int point = res.IndexOf('.', logical + 5);
-                if (point > 0)
+                TimeSpan time;
+                if (point > 0 && TimeSpan.TryParseExact(res.Substring(logical + 5, point - (logical + 5)), @"hh\:mm\:ss", CultureInfo.InvariantCulture, out time))
                 {
-                    temp = Int32.Parse(res.Substring(logical + 5, point - (logical + 5)));
+                    temp = (int)time.TotalSeconds;
                     if (_duration == 0)
                         _percent = -1;
                     else

@@ -220,6 +220,8 @@ namespace GalleNia.Exportation
             // _quality outside 0–3 adds nothing beyond -b.
             if (VideoCodecs.GetCodecs()[_vcodec].Quality)
             {
+                // The JPEG frames decode as full-range yuvj; libx264 would keep that format.
+                conv1 += " -pix_fmt yuv420p ";
                 // Levels rise in cost. 0 sets no B-frame options. 1 adds B-frames, 2 references
                 // and dct8x8. 2 switches to umh search, subq 7, 4 references and trellis 1. 3 uses
                 // tesa search over a range of 32, 16 references and trellis 2, adds partp4x4 and
@@ -245,8 +247,8 @@ namespace GalleNia.Exportation
                             conv1 += " -qmin 10 ";
                             conv1 += " -qmax 51 ";
                             conv1 += " -qdiff 4 ";
-                            conv1 += " -directpred 1 ";
-                            conv1 += " -flags2 +fastpskip ";
+                            conv1 += " -direct-pred 1 ";
+                            conv1 += " -fast-pskip 1 ";
                             conv1 += " -threads 0 ";
                         }
                         break;
@@ -271,10 +273,10 @@ namespace GalleNia.Exportation
                             conv1 += " -qdiff 4 ";
                             conv1 += " -bf 16 ";
                             conv1 += " -refs 2 ";
-                            conv1 += " -directpred 3 ";
+                            conv1 += " -direct-pred 3 ";
                             conv1 += " -bidir_refine 1 ";
                             conv1 += " -trellis 0 ";
-                            conv1 += " -flags2 +bpyramid+wpred+dct8x8+fastpskip ";
+                            conv1 += " -b-pyramid normal -weightb 1 -8x8dct 1 -fast-pskip 1 ";
                             conv1 += " -threads 0 ";
                         }
                         break;
@@ -299,10 +301,10 @@ namespace GalleNia.Exportation
                             conv1 += " -qdiff 4 ";
                             conv1 += " -bf 16 ";
                             conv1 += " -refs 4 ";
-                            conv1 += " -directpred 3 ";
+                            conv1 += " -direct-pred 3 ";
                             conv1 += " -bidir_refine 1 ";
                             conv1 += " -trellis 1 ";
-                            conv1 += " -flags2 +bpyramid+wpred+mixed_refs+dct8x8+fastpskip ";
+                            conv1 += " -b-pyramid normal -weightb 1 -mixed-refs 1 -8x8dct 1 -fast-pskip 1 ";
                             conv1 += " -threads 0 ";
                         }
                         break;
@@ -326,10 +328,10 @@ namespace GalleNia.Exportation
                             conv1 += " -qdiff 4 ";
                             conv1 += " -bf 16 ";
                             conv1 += " -refs 16 ";
-                            conv1 += " -directpred 3 ";
+                            conv1 += " -direct-pred 3 ";
                             conv1 += " -bidir_refine 1 ";
                             conv1 += " -trellis 2 ";
-                            conv1 += " -flags2 +bpyramid+wpred+mixed_refs+dct8x8-fastpskip ";
+                            conv1 += " -b-pyramid normal -weightb 1 -mixed-refs 1 -8x8dct 1 -fast-pskip 0 ";
                             conv1 += " -threads 0 ";
 
                         }
@@ -347,6 +349,9 @@ namespace GalleNia.Exportation
                 _processImages.StartInfo.Arguments = " -r " + _fps.ToString(CultureInfo.InvariantCulture) + " -i \"" + _startupPath + "/tmp_exp/output_%d.png\"" + convMusic + " -y " + conv1 + " -r " + _fps.ToString(CultureInfo.InvariantCulture) + convLine + codec + " \"" + _outFilename + "\"";
             else
                 _processImages.StartInfo.Arguments = " -r " + _fps.ToString(CultureInfo.InvariantCulture) + " -i \"" + _startupPath + "/tmp_exp/output_%d.jpg\"" + convMusic + " -y " + conv1 + " -r " + _fps.ToString(CultureInfo.InvariantCulture) + convLine + codec + " \"" + _outFilename + "\"";
+            // ffmpeg opens the files itself, so the stored '\' paths (music, output) get the system
+            // separator.
+            _processImages.StartInfo.Arguments = _processImages.StartInfo.Arguments.Replace('\\', System.IO.Path.DirectorySeparatorChar);
             _processImages.StartInfo.FileName = GeneralTool.GetAppDir() + FFMPEG;
             Log.Write("PictureToMovie Arguments: " + _processImages.StartInfo.Arguments);
             Log.Write("PictureToMovie Filename: " + _processImages.StartInfo.FileName);
@@ -371,7 +376,7 @@ namespace GalleNia.Exportation
         }
 
         /// <summary>
-        /// Example: time=30.00 with a TotalLength of 60000 gives 30*1000*100/60000 = 50. The result
+        /// Example: time=00:00:30.00 with a TotalLength of 60000 gives 30*1000*100/60000 = 50. The result
         /// is clamped to 0–100, so an unknown duration (-1) reports 0. A parse failure keeps the
         /// previous value.
         /// </summary>
@@ -391,7 +396,7 @@ namespace GalleNia.Exportation
 
                     try
                     {
-                        temp = Int32.Parse(res.Substring(logical + 5, point - (logical + 5)));
+                        temp = (int)TimeSpan.ParseExact(res.Substring(logical + 5, point - (logical + 5)), @"hh\:mm\:ss", CultureInfo.InvariantCulture).TotalSeconds;
                         if (_duration == 0)
                             _percent = -1;
                         else

@@ -48,6 +48,8 @@ namespace GalleNia.PrintSupport
             _previewButton.Text = Properties.Resources.PrintPagePreview;
             _layoutButton.Text = Properties.Resources.PrintPageSetup;
             _printButton.Text = Properties.Resources.PrintPage;
+            // Mono's AutoSize does not follow a text set after layout.
+            foreach (RadioButton r in new RadioButton[] { _slideRadio, _handoutRadio, _handoutNoteRadio }) r.Size = r.PreferredSize;
         }
 
         private void InitializeComponent()
@@ -229,11 +231,12 @@ namespace GalleNia.PrintSupport
             _document.PrinterSettings.FromPage = 1;
             _document.PrinterSettings.ToPage = MainForm.Instance().getCurrentDoc().Slides.Count;
             pd.Document = _document;
-            // Cancelling leaves this dialog open. Only a confirmed print hides and disposes it.
+            // Cancelling leaves this dialog open. Only a confirmed print closes and disposes it
+            // (under mono, only hiding it would leave the main window disabled).
             if (pd.ShowDialog() == DialogResult.OK)
             {
                 _document.Print();
-                Visible = false;
+                Close();
                 Dispose();
             }
         }

@@ -68,7 +68,7 @@ namespace GalleNia.PrintSupport
             if (_mode == 0) { SlideView(graphics, e); }
             else if (_mode == 1) { HandoutView(graphics, e); }
             else if (_mode == 2) { HandoutNoteView(graphics, e); }
-            graphics.Dispose();
+            // e.Graphics belongs to the print controller; under mono one Graphics serves every page.
 
             // The print dialog's page numbers are used as 1-based slide numbers, so they are
             // turned into 0-based indices. For example, ToPage 5 gives index 4. AllPages uses the
@@ -83,7 +83,6 @@ namespace GalleNia.PrintSupport
                 e.HasMorePages = true;
             }
             else{e.HasMorePages = false;}
-            graphics.Dispose();
         }
 
         private void SlideView(Graphics g, PrintPageEventArgs e)

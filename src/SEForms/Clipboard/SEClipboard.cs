@@ -37,7 +37,8 @@ namespace SEForms.Clipboard
 		private static void Refresh()
 		{
 			IDataObject o = System.Windows.Forms.Clipboard.GetDataObject();
-			_items = GetItems(o);
+			// Under mono an empty clipboard gives no data object at all.
+			_items = o == null ? new List<SEClipboardItem>() : GetItems(o);
 		}
 		
 		public static List<SEClipboardItem> GetItems(IDataObject o)

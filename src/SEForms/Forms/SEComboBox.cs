@@ -65,8 +65,9 @@ namespace SEForms.Forms
 
         public void AddItem(String item, Image img)
         {
-            (_innerControl as ComboBox).Items.Add(item);
+            // The image goes in first: under mono, Items.Add can paint the open list at once.
             _images.Add(img);
+            (_innerControl as ComboBox).Items.Add(item);
             // Once any item has an image, every item's text is indented, including items added
             // earlier.
             if (img != null)
@@ -75,9 +76,9 @@ namespace SEForms.Forms
 
         public void AddItem(String item, Image img, int ID)
         {
-            (_innerControl as ComboBox).Items.Add(item);
             _images.Add(img);
             _datas.Add(ID);
+            (_innerControl as ComboBox).Items.Add(item);
             if (img != null)
                 _hasImages = true;
         }

@@ -209,9 +209,8 @@ namespace SEForms.Forms
         }
         private void SEControl_DragOver(object sender, DragEventArgs e)
         {
-            // The effect follows the app's own clipboard, not the dragged data. Nothing can be
-            // dropped while that clipboard is empty.
-            if (SEForms.Clipboard.SEClipboard.IsEmpty())
+            // Nothing can be dropped when the dragged data holds no item the drop would add.
+            if (SEForms.Clipboard.SEClipboard.GetItems(e.Data).Count == 0)
             {
                 e.Effect = DragDropEffects.None;
             }

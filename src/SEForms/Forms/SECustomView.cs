@@ -213,6 +213,23 @@ namespace SEForms.Forms
             {
             }
             /// <summary>
+            /// A click gives the view the focus, which under mono stays where it was, so the arrow
+            /// and clipboard keys reach the view.
+            /// </summary>
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                Focus();
+                base.OnMouseDown(e);
+            }
+            /// <summary>
+            /// Arrow keys stay with the view. Otherwise mono takes them as dialog keys and moves
+            /// the focus on through the whole form after the first press.
+            /// </summary>
+            protected override bool IsInputKey(Keys keyData)
+            {
+                return keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
+            }
+            /// <summary>
             /// Arrow keys fire the hooks and still go on to base handling; the base result is
             /// returned unchanged.
             /// </summary>

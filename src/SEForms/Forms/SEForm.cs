@@ -346,12 +346,13 @@ namespace SEForms.Forms
 
         /// <summary>
         /// The main window really closes: OnClosing asks the exit confirmation and saves the
-        /// position, and the application ends with it. Any other form is only hidden, so OnClosing
-        /// is not raised; for a modal form, hiding ends ShowDialog.
+        /// position, and the application ends with it. A modal form is closed too, which ends
+        /// ShowDialog (under mono, hiding it would leave the other windows disabled). Any other
+        /// form is only hidden, so OnClosing is not raised.
         /// </summary>
         public void Close()
         {
-            if (_mainWindow)
+            if (_mainWindow || (_innerControl as Form).Modal)
             {
                 (_innerControl as Form).Close();
                 return;
