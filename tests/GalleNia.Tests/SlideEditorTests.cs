@@ -1,53 +1,340 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using GalleNia;
+using System.Windows.Forms;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
+using GalleNia.SEControls.SEPropertyGrid;
+using GalleNia.SEControls.SEPropertyGrid.Editors;
 using GalleNia.tabs.main;
+using GalleNia.tabs.main.SlideDisplayCtrl;
+using SEForms.Forms;
 using Xunit;
 
 namespace GalleNia.Tests
 {
+	/// <summary>
+	/// The Main tab: objects added through Tab, the property grid editors, the slide view's
+	/// commands and the movie import through ffmpeg. Dialogs are answered from a timer while the
+	/// code under test waits in them.
+	/// </summary>
 	[Collection("MainForm")]
-	public class SlideEditorTests
+	public class SlideEditorTests : IDisposable
 	{
-		private static Tab MainTab(MainForm form)
+		private readonly MainForm _form;
+		private readonly Tab _tab;
+		private readonly string _dir;
+
+		public SlideEditorTests()
 		{
-			return (Tab)typeof(MainForm).GetField("_tabMainPage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			_dir = Path.Combine(Path.GetTempPath(), "SlideEditorTests" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(_dir);
+			_form = new MainForm(null);
+			new AddSlideForm(_form).addBlankSlide();
+			_form.SetSelectedSlide(0);
+			_tab = Field<Tab>(_form, "_tabMainPage");
+		}
+
+		public void Dispose()
+		{
+			_form.InnerControl.Dispose();
+			Directory.Delete(_dir, true);
+		}
+
+		private SEFile Doc { get { return _form.getCurrentDoc(); } }
+
+		private static T Field<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (f != null)
+					return (T)f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		private static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+		}
+
+		/// <summary>
+		/// Runs answer on the next modal window, from a timer of the loop that the window runs.
+		/// </summary>
+		private static void OnNextDialog(Action<Form> answer)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+				if (dialog == null)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				answer(dialog);
+			};
+			timer.Start();
+		}
+
+		private static IEnumerable<Control> All(Control root)
+		{
+			foreach (Control c in root.Controls)
+			{
+				yield return c;
+				foreach (Control d in All(c))
+					yield return d;
+			}
+		}
+
+		private static void Press(Form dialog, string text)
+		{
+			All(dialog).OfType<Button>().First(b => b.Text == text).PerformClick();
+		}
+
+		private string MakePicture(string name, int w, int h)
+		{
+			string path = Path.Combine(_dir, name);
+			using (Bitmap b = new Bitmap(w, h))
+			{
+				using (Graphics g = Graphics.FromImage(b))
+					g.Clear(Color.Orange);
+				b.Save(path);
+			}
+			return path;
+		}
+
+		/// <summary>
+		/// A 3 s 320x240 clip whose stream line has commas inside brackets: "yuv420p(tv, bt709,
+		/// progressive)".
+		/// </summary>
+		private string MakeMovie()
+		{
+			string path = Path.Combine(_dir, "clip.mp4");
+			RunFFmpeg("-y -f lavfi -i testsrc=size=320x240:rate=25:duration=3 -f lavfi -i sine=duration=3 -pix_fmt yuv420p -c:v libx264 -colorspace bt709 -color_primaries bt709 -color_trc bt709 -color_range tv -c:a aac -shortest \"" + path + "\"");
+			return path;
+		}
+
+		private static string RunFFmpeg(string args)
+		{
+			Process p = Process.Start(new ProcessStartInfo(GeneralTool.GetAppDir() + "/ffmpeg.exe", args) { UseShellExecute = false, RedirectStandardError = true });
+			string err = p.StandardError.ReadToEnd();
+			p.WaitForExit();
+			return err;
+		}
+
+		private SEObject Add(int type, int x, int y, string data)
+		{
+			int count = Doc.Objects.Count;
+			_tab.OnAddObject(type, x, y, data);
+			Assert.Equal(count + 1, Doc.Objects.Count);
+			return Doc.Objects.Last();
+		}
+
+		private SESlideView View { get { return Field<SESlideView>(Field<SESlideViewContainer>(_tab, "_container"), "_seSlideView"); } }
+
+		/// <summary>
+		/// The editor of the named row in the grid of the selected object.
+		/// </summary>
+		private BaseEditor Row(SEObject o, string name)
+		{
+			_tab.OnSelectObject(View.SelectedObject);
+			SEPropertyControl grid = Field<SEPropertyControl>(Field<SESlideViewContainer>(_tab, "_container"), "_properties");
+			Assert.Same(o, grid.SelectedItem);
+			for (int i = 0; i < grid.NumberControls; i++)
+			{
+				BaseEditor e = grid.GetControl(i) as BaseEditor;
+				if (e != null && Field<SEPropertyItem>(e, "_item").Name == name)
+					return e;
+			}
+			throw new Exception("no row " + name);
+		}
+
+		private BaseEditor Select(SEObject o, string name)
+		{
+			View.SetSelected(o);
+			return Row(o, name);
 		}
 
 		[Fact]
-		public void Explore()
+		public void EachObjectKindAddedThroughTheTabIsSavedAndReadBack()
 		{
-			MainForm form = new MainForm(null);
-			try
+			SEImageObject image = (SEImageObject)Add(SEObjectTypes._IMAGE, 100, 200, MakePicture("photo.png", 64, 32));
+			SEMovieObject movie = (SEMovieObject)Add(SEObjectTypes._MOVIE, 110, 210, null);
+			SEText2DObject text2D = (SEText2DObject)Add(SEObjectTypes._TEXT2D, 120, 220, "Hello");
+			SEText3DObject text3D = (SEText3DObject)Add(SEObjectTypes._TEXT3D, 130, 230, null);
+			SECubeObject cube = (SECubeObject)Add(SEObjectTypes._CUBE, 140, 240, null);
+			image.Opacity = 40;
+			movie.Loop = true;
+			text2D.Color = Color.Red;
+			text2D.Justify = (int)GeneralTool.Justify.RIGHT;
+			text3D.Text = "Deep";
+			text3D.Material = 3;
+			cube.AngleX = 30;
+			Assert.Equal(new[] { 0, 1, 2, 3, 4 }, Doc.Objects.Select(o => o.ZOrder));
+
+			string sef = Path.Combine(_dir, "show.sef");
+			Doc.Filename = sef;
+			Doc.SaveArchive();
+			Doc.NewDocument();
+			// The picture comes back from the archive.
+			File.Delete(image.Filename);
+			Assert.True(Doc.OpenArchive(sef, null, 0));
+
+			List<SEObject> read = Doc.Objects;
+			Assert.Equal(new[] { typeof(SEImageObject), typeof(SEMovieObject), typeof(SEText2DObject), typeof(SEText3DObject), typeof(SECubeObject) }, read.Select(o => o.GetType()));
+			Assert.Equal(new[] { 100, 110, 120, 130, 140 }, read.Select(o => o.X));
+			Assert.Equal(new[] { 200, 210, 220, 230, 240 }, read.Select(o => o.Y));
+			SEImageObject image2 = (SEImageObject)read[0];
+			Assert.Equal(40, image2.Opacity);
+			Assert.Equal(new[] { 64, 32 }, new[] { image2.RealWidth, image2.RealHeight });
+			Assert.True(File.Exists(image2.Filename), image2.Filename);
+			Assert.True(((SEMovieObject)read[1]).Loop);
+			Assert.Equal("Hello", ((SEText2DObject)read[2]).Text);
+			Assert.Equal(Color.Red.ToArgb(), ((SEText2DObject)read[2]).Color.ToArgb());
+			Assert.Equal((int)GeneralTool.Justify.RIGHT, ((SEText2DObject)read[2]).Justify);
+			Assert.Equal("Deep", ((SEText3DObject)read[3]).Text);
+			Assert.Equal(3, ((SEText3DObject)read[3]).Material);
+			Assert.Equal(30, ((SECubeObject)read[4]).AngleX);
+		}
+
+		/// <summary>
+		/// Each row kind writes the value set in its control back to the selected object. X and
+		/// Scale are the Pro rows (registered behind SESerial.isPro), built here as registerItem
+		/// builds them.
+		/// </summary>
+		[Fact]
+		public void ValueEditorsWriteThroughToTheObject()
+		{
+			SEImageObject image = (SEImageObject)Add(SEObjectTypes._IMAGE, 100, 100, MakePicture("a.png", 40, 40));
+			SEText2DObject text2D = (SEText2DObject)Add(SEObjectTypes._TEXT2D, 200, 200, "Hello");
+			SEText3DObject text3D = (SEText3DObject)Add(SEObjectTypes._TEXT3D, 300, 300, null);
+			SECubeObject cube = (SECubeObject)Add(SEObjectTypes._CUBE, 400, 400, null);
+
+			Field<SETextBox>(Select(text3D, "Text"), "_value").Text = "Typed";
+			Assert.Equal("Typed", text3D.Text);
+			Field<SETextArea>(Select(text2D, "Text"), "_value").Text = "two\nlines";
+			Assert.Equal("two\nlines", text2D.Text);
+
+			BaseEditor colour = Row(text2D, "Color");
+			Field<SEColorControl>(colour, "_preview").Color = Color.Blue;
+			Call(colour, "_choose_Click", null, EventArgs.Empty);
+			Assert.Equal(Color.Blue, text2D.Color);
+			BaseEditor gradient = Row(text2D, "Gradient");
+			Field<SEColorControl>(gradient, "_preview").Color = Color.Green;
+			Call(gradient, "_choose_Click", null, EventArgs.Empty);
+			Assert.True(text2D.Gradient._enabled);
+			Assert.Equal(Color.Green, text2D.Gradient._color);
+			Call(Row(text2D, "Justify"), "_left_Click", null, EventArgs.Empty);
+			Assert.Equal((int)GeneralTool.Justify.LEFT, text2D.Justify);
+
+			BaseEditor shadow = Select(image, "Shadow");
+			Field<SECheckBox>(shadow, "_check").Checked = true;
+			Call(shadow, "_check_Click", null, EventArgs.Empty);
+			Assert.True(image.Shadow);
+			Field<SENumericUpDown>(Row(image, "Opacity"), "_value").Value = 40;
+			Assert.Equal(40, image.Opacity);
+			Field<SENumericUpDown>(Row(image, "OutlineWidth"), "_value").Value = 4;
+			Assert.Equal(4, image.OutlineWidth);
+			BaseEditor outline = Row(image, "OutlineColor");
+			Field<SEColorControl>(outline, "_preview").Color = Color.Red;
+			Call(outline, "_choose_Click", null, EventArgs.Empty);
+			Assert.Equal(Color.Red, image.OutlineColor);
+			Field<SENumericUpDown>(Row(image, "StartOffset"), "_value").Value = 2.5f;
+			Assert.Equal(2500, image.StartOffset);
+			Field<SERadioButton>(Row(image, "StartOffset"), "_clickRadio").Checked = true;
+			Assert.Equal(-1, image.StartOffset);
+			BaseEditor end = Row(image, "Duration");
+			Field<SECheckBox>(end, "_infinite").Checked = false;
+			Call(end, "_infinite_CheckedChanged", null, EventArgs.Empty);
+			Assert.Equal(10000, image.Duration);
+			Field<SENumericUpDown>(end, "_value").Value = 3;
+			Assert.Equal(3000, image.Duration);
+
+			Field<SENumericUpDown>(Select(cube, "AngleX"), "_value").Value = 30;
+			Assert.Equal(30, cube.AngleX);
+
+			BaseEditor x = EditorFactory.Create(new SEPropertyItem { Name = "X", Object = cube });
+			Assert.IsType<IntEditor>(x);
+			Field<SENumericUpDown>(x, "_value").Value = 123;
+			Assert.Equal(123, cube.X);
+			BaseEditor scale = EditorFactory.Create(new SEPropertyItem { Name = "Scale", Object = cube });
+			Assert.IsType<FloatEditor>(scale);
+			Field<SENumericUpDown>(scale, "_value").Value = 0.5f;
+			Assert.Equal(0.5f, cube.Scale);
+		}
+
+		/// <summary>
+		/// The list rows: each choice picked in the combo is written as the object expects it
+		/// (an ID, a name, an effect or a font), and the text image's style buttons set bits.
+		/// </summary>
+		[Fact]
+		public void ChoiceEditorsWriteThePickedChoice()
+		{
+			SEImageObject image = (SEImageObject)Add(SEObjectTypes._IMAGE, 100, 100, null);
+			SEText2DObject text2D = (SEText2DObject)Add(SEObjectTypes._TEXT2D, 200, 200, "Hello");
+			SEText3DObject text3D = (SEText3DObject)Add(SEObjectTypes._TEXT3D, 300, 300, null);
+			SECubeObject cube = (SECubeObject)Add(SEObjectTypes._CUBE, 400, 400, null);
+
+			Field<SEComboBox>(Select(text3D, "Material"), "_value").SelectedIndex = 2;
+			Assert.Equal(2, text3D.Material);
+			BaseEditor outline = Select(image, "Outline");
+			Field<SEComboBox>(outline, "_value").SelectedIndex = 1;
+			Assert.Equal(Field<SEPropertyItem>(outline, "_item").Choices[1].ID, image.Outline);
+
+			BaseEditor start = Row(image, "StartEffect");
+			Assert.IsType<EffectEditor>(start);
+			SEPropertyItem.ChoiceItem effect = Field<SEPropertyItem>(start, "_item").Choices[2];
+			Field<SEComboBox>(start, "_value").SelectedIndex = 2;
+			Assert.Equal(effect.ID, image.StartEffect._type);
+			Assert.Equal(effect.defaultDuration, image.StartEffect._durationOrSpeed);
+
+			BaseEditor font = Select(text2D, "Font");
+			Assert.IsType<StringComboEditor>(font);
+			Field<SEComboBox>(font, "_value").SelectedItem = "Arial Narrow";
+			Assert.Equal("Arial Narrow", text2D.Font);
+			BaseEditor alpha = Select(cube, "CubeAlpha");
+			Field<SEComboBox>(alpha, "_value").SelectedItem = Properties.Resources.AlphaLevelSemiTransparent;
+			Assert.Equal(Properties.Resources.AlphaLevelSemiTransparent, cube.CubeAlpha);
+			BaseEditor anim = Row(cube, "AnimEffect");
+			Assert.IsType<CubeAnimEffectEditor>(anim);
+			SEPropertyItem.ChoiceItem last = Field<SEPropertyItem>(anim, "_item").Choices.Last();
+			Field<SEComboBox>(anim, "_value").SelectedItem = last.name;
+			Assert.Equal(last.ID, cube.AnimEffect._type);
+
+			SETextImageObject textImage = new SETextImageObject(Doc.GetNextFreeObjectID());
+			SEPropertyItem fontEx = textImage.PropertyItems.First(i => i.Name == "FontEx");
+			BaseEditor fontEditor = EditorFactory.Create(fontEx);
+			Assert.IsType<FontEditor>(fontEditor);
+			Field<SEComboBox>(fontEditor, "_valueCombo").SelectedItem = fontEx.Choices.Last().name;
+			Assert.Equal(fontEx.Choices.Last().name, textImage.FontEx._font);
+			BaseEditor style = EditorFactory.Create(new SEPropertyItem { Name = "Style", Object = textImage, Editor = 19 });
+			Call(style, "_bold_Click", null, EventArgs.Empty);
+			Call(style, "_underline_Click", null, EventArgs.Empty);
+			Assert.Equal((int)(FontStyle.Bold | FontStyle.Underline), textImage.Style);
+		}
+
+		/// <summary>
+		/// A click action: the target from the combo, the address typed in ClickEditorSettingsDlg.
+		/// </summary>
+		[Fact]
+		public void ClickEditorWritesTheTargetAndTheDialogsAddress()
+		{
+			SEImageObject image = (SEImageObject)Add(SEObjectTypes._IMAGE, 100, 100, null);
+			BaseEditor click = Select(image, "ClickTarget");
+			Field<SEComboBox>(click, "_value").SelectedIndex = SEObject.TClick.CLICK_BLANK;
+			Assert.Equal(SEObject.TClick.CLICK_BLANK, image.ClickTarget._target);
+			OnNextDialog(d =>
 			{
-				AddSlideForm add = (AddSlideForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AddSlideForm));
-				typeof(AddSlideForm).GetField("_parent", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(add, form);
-				add.addBlankSlide();
-				Tab tab = MainTab(form);
-				form.SetSelectedSlide(0);
-				string png = Path.Combine(Path.GetTempPath(), "h13pic.png");
-				using (Bitmap b = new Bitmap(64, 32)) b.Save(png);
-				tab.OnAddObject((int)SEObjectTypes._IMAGE, 100, 200, png);
-				tab.OnAddObject((int)SEObjectTypes._MOVIE, 110, 210, null);
-				tab.OnAddObject((int)SEObjectTypes._TEXT2D, 120, 220, "Hello");
-				tab.OnAddObject((int)SEObjectTypes._TEXT3D, 130, 230, null);
-				tab.OnAddObject((int)SEObjectTypes._CUBE, 140, 240, null);
-				SEFile doc = form.getCurrentDoc();
-				foreach (SEObject o in doc.Objects) Console.WriteLine(o.GetType().Name + " " + o.X + " " + o.Y);
-				string sef = Path.Combine(Path.GetTempPath(), "h13.sef");
-				doc.SaveTmp(sef);
-				doc.Open(sef);
-				foreach (SEObject o in doc.Objects) Console.WriteLine("R " + o.GetType().Name + " " + o.X + " " + o.Y + " " + o.Dump());
-			}
-			finally
-			{
-				form.InnerControl.Dispose();
-			}
+				All(d).OfType<TextBox>().First(t => t.Visible).Text = "example.org";
+				Press(d, Properties.Resources.okLabel);
+			});
+			Call(click, "_prop_Clicked", null, EventArgs.Empty);
+			Assert.Equal("http://example.org", image.ClickTarget._url);
 		}
 	}
 }

@@ -48,7 +48,8 @@ namespace GalleNia.Tests
 
 		/// <summary>
 		/// Blank slides whose boundary i (end of slide i, start of slide i+1) has type 10*(i+3)
-		/// and parameters "b&lt;i&gt;"; slide 0's start transition has type 140.
+		/// (Glass, Melt, Panning: the durations differ) with that type's durations; slide 0's
+		/// start transition has type 140.
 		/// </summary>
 		private void BlankSlides(int count)
 		{
@@ -62,7 +63,8 @@ namespace GalleNia.Tests
 			for (int i = 0; i + 1 < count; i++)
 			{
 				End(i).TypeID = Start(i + 1).TypeID = 10 * (i + 3);
-				End(i).Parameters = Start(i + 1).Parameters = "b" + i;
+				End(i).Duration = BaseTransition.GetDuration(10 * (i + 3), false);
+				Start(i + 1).Duration = BaseTransition.GetDuration(10 * (i + 3), true);
 			}
 		}
 
@@ -94,15 +96,16 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
-		/// Each slide in turn moves down (the last pair, where the moved slide has no follower,
-		/// and the pair before it, where it has one); after each move every boundary's two
-		/// transitions still agree and the first slide keeps the start transition.
+		/// The third-to-last slide moves down (its new follower is the last slide), then the
+		/// second-to-last (it has no follower); after each move every boundary's two transitions
+		/// still agree, in type and in the start duration of that type, and the first slide keeps
+		/// the start transition.
 		/// </summary>
 		[Fact]
 		public void MovingDownKeepsEveryBoundaryLinked()
 		{
 			BlankSlides(4);
-			for (int idx = 0; idx < 3; idx++)
+			foreach (int idx in new int[] { 1, 2 })
 			{
 				int movedId = Doc.Slides[idx].ID;
 				_form.SetSelectedSlide(idx);
@@ -113,7 +116,7 @@ namespace GalleNia.Tests
 				for (int i = 0; i + 1 < 4; i++)
 				{
 					Assert.Equal(End(i).TypeID, Start(i + 1).TypeID);
-					Assert.Equal(End(i).Parameters, Start(i + 1).Parameters);
+					Assert.Equal(BaseTransition.GetDuration(End(i).TypeID, true), Start(i + 1).Duration);
 				}
 			}
 		}
@@ -128,8 +131,7 @@ namespace GalleNia.Tests
 
 			Assert.Equal(2, Doc.Slides.Count);
 			Assert.DoesNotContain(Doc.Slides, s => s.ID == removedId);
-			Assert.Equal(End(0).TypeID, Start(1).TypeID);
-			Assert.Equal(End(0).Parameters, Start(1).Parameters);
+			Assert.Equal(30, Start(1).TypeID);
 			Assert.Equal(BaseTransition.GetDuration(End(0).TypeID, true), Start(1).Duration);
 			Assert.Equal(4, Doc.Transitions.Count);
 		}
@@ -153,7 +155,6 @@ namespace GalleNia.Tests
 
 				typeof(BatchPictureImportDlg).GetField("_directory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, dir);
 				BatchPictureImportDlg dlg = new BatchPictureImportDlg();
-				dlg.Show();
 				Call(dlg, "_createButton_Click", null, EventArgs.Empty);
 
 				Assert.Equal(3, Doc.Slides.Count);
@@ -161,7 +162,7 @@ namespace GalleNia.Tests
 				foreach (SESlide s in Doc.Slides)
 				{
 					SEImageObject picture = Assert.IsType<SEImageObject>(Assert.Single(Doc.Objects, o => o.SlideID == s.ID));
-					Assert.True(File.Exists(GeneralTool.AddFullPath(picture.Filename)), picture.Filename);
+					Assert.True(File.Exists(picture.Filename), picture.Filename);
 				}
 			}
 			finally

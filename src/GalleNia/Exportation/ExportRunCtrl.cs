@@ -278,7 +278,9 @@ namespace GalleNia.Exportation
 				Log.Write("nFrames: " + nFrames);
 
 				
-				System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(System.Windows.Forms.Application.StartupPath + "\\se.exe", filename + args);
+				// The player is taken from the program folder, as ffmpeg.exe is; GetAppDir is that
+				// folder under a test host too.
+				System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(GeneralTool.GetAppDir() + "\\se.exe", filename + args);
 				startInfo.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
 
 				

@@ -104,11 +104,6 @@ namespace GalleNia.Exportation
             _processImages.StartInfo.RedirectStandardInput = true;
             _processImages.StartInfo.CreateNoWindow = true;
         }
-        ~MovieToPictures()
-        {
-            _processImages.Close();
-        }
-
         /// <summary>
         /// Example: "C:\clips\intro.mp4" becomes &lt;tmp&gt;\tmp_exp\intro_%d.png. ffmpeg replaces
         /// %d with the frame number. A '/' counts as a separator only when the name has no '\'.
@@ -185,7 +180,7 @@ namespace GalleNia.Exportation
             }
             error = error.Substring(logical);
 
-            int comma = NextComma(error);
+            int comma = error.IndexOf(',');
 
             if (comma < 0)
             {
@@ -194,7 +189,7 @@ namespace GalleNia.Exportation
             }
 
             error = error.Substring(comma + 1);
-            comma = NextComma(error);
+            comma = error.IndexOf(',');
 
             if (comma < 0)
             {
@@ -204,7 +199,7 @@ namespace GalleNia.Exportation
 
             error = error.Substring(comma + 1);
 
-            comma = NextComma(error);
+            comma = error.IndexOf(',');
 
             if (comma < 0)
             {

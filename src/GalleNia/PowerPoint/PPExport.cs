@@ -112,7 +112,7 @@ namespace GalleNia.PowerPoint
             }
             {
                 //Create background
-                string bgfn = tmpPath + "\\PowerPointExportBG-" + index + ".png";
+                string bgfn = tmpPath + "PowerPointExportBG-" + index + ".png";
                 System.Drawing.Bitmap bg = MainForm.Instance().GetBackground();
                 bg.Save(bgfn);
                 bg.Dispose();

@@ -680,8 +680,8 @@ namespace GalleNia.PowerPoint
         {
             string tmpdir = GeneralTool.GetTmpDir();
             string shapeName = ToFileNamePart(s.Name);
-            string tmpfilename = tmpdir + "\\PowerPointTmp-" + shapeName + ".png";
-            string filename = tmpdir + "\\PowerPoint-" + shapeName + ".png";
+            string tmpfilename = tmpdir + "PowerPointTmp-" + shapeName + ".png";
+            string filename = tmpdir + "PowerPoint-" + shapeName + ".png";
             // A leftover export with the same name is removed first.
             if (File.Exists(tmpfilename))
             {

@@ -834,13 +834,14 @@ namespace GalleNia.SelraFen
 
         static string CreateBackgroundImageForPlayer(string filename, int mode, int w, int h)
         {
-            string newImagePath = "";
+            string newImagePath = filename;
 
             Image img = GeneralTool.LoadImageFromFile(GeneralTool.AddFullPath(filename));
 
             // Adjust modes: 0 shrinks to fit, 1 crops centred, and 2 to 9 crop against an edge or
             // corner. An image no larger than the banner in either dimension keeps its original
-            // path. Any other mode returns an empty string.
+            // path, and so does any other mode (the slideshow's BG_Basic backgrounds keep other
+            // fields in this place, e.g. the image height).
             switch (mode)
             {
                 case 0://FILL

@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using GalleNia.DataHandling;
+using GalleNia.SelraFen;
+using GalleNia.Tools;
+using Xunit;
+
+namespace GalleNia.Tests
+{
+	/// <summary>
+	/// Banner export: the SWF template patch, the GIF palette, the FTP upload and the export of a
+	/// slideshow whose backgrounds are BG_Basic ones.
+	/// </summary>
+	[Collection("MainForm")]
+	public class BannerTests
+	{
+		/// <summary>
+		/// The movie of a CWS file: its 8-byte header, then the zlib body inflated.
+		/// </summary>
+		private static byte[] Inflate(string swf)
+		{
+			byte[] raw = File.ReadAllBytes(swf);
+			MemoryStream movie = new MemoryStream();
+			movie.Write(raw, 0, 8);
+			using (DeflateStream z = new DeflateStream(new MemoryStream(raw, 10, raw.Length - 10), CompressionMode.Decompress))
+				z.CopyTo(movie);
+			return movie.ToArray();
+		}
+
+		/// <summary>
+		/// Stage width and height in pixels and the frame rate, read as the program reads them.
+		/// </summary>
+		private static float[] Stage(byte[] movie)
+		{
+			BufferedBinaryReader reader = new BufferedBinaryReader(new MemoryStream(movie));
+			Assert.Equal("CWS", reader.ReadString(3));
+			reader.ReadByte();
+			Assert.Equal((uint)movie.Length, reader.ReadUInt32());
+			Rect rect = new Rect();
+			rect.ReadData(reader);
+			reader.SynchBits();
+			float fps = reader.ReadFloatWord(8, 8);
+
+			StringBuilder xml = new StringBuilder();
+			using (XmlWriter w = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
+				rect.Serialize(w);
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(xml.ToString());
+			XmlElement e = doc.DocumentElement;
+			return new float[] { int.Parse(e.GetAttribute("Xmax")) / 20f, int.Parse(e.GetAttribute("Ymax")) / 20f, fps };
+		}
+
+		private static bool Contains(byte[] haystack, byte[] needle)
+		{
+			for (int i = 0; i + needle.Length <= haystack.Length; i++)
+			{
+				int k = 0;
+				while (k < needle.Length && haystack[i + k] == needle[k])
+					k++;
+				if (k == needle.Length)
+					return true;
+			}
+			return false;
+		}
+
+		[Theory]
+		[InlineData(250, 250)]		// RECT one byte shorter than the template's 468 x 60
+		[InlineData(1920, 1080)]	// RECT one byte longer
+		public void UpdateFlashPutsSizeFrameRateAndDataIntoTheShippedTemplate(int w, int h)
+		{
+			string output = Path.Combine(Path.GetTempPath(), "banner_test_" + w + ".swf");
+			byte[] data = Encoding.ASCII.GetBytes("SE-FILE two slides " + new string('x', 500));
+			try
+			{
+				SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "/SelraFenFlashPlayer.swf", output, w, h, data, 12, 10, 20, 30);
+
+				byte[] movie = Inflate(output);
+				Assert.Equal(new float[] { w, h, 12 }, Stage(movie));
+				Assert.True(Contains(movie, data));
+			}
+			finally
+			{
+				File.Delete(output);
+			}
+		}
+
+		[Fact]
+		public void GifKeepsAtMostTheAskedNumberOfColours()
+		{
+			string output = Path.Combine(Path.GetTempPath(), "banner_test.gif");
+			Bitmap bmp = new Bitmap(64, 64);
+			for (int y = 0; y < 64; y++)
+				for (int x = 0; x < 64; x++)
+					bmp.SetPixel(x, y, Color.FromArgb(x * 4, y * 4, (x + y) * 2));
+			try
+			{
+				GifHelper.SaveGif(bmp, output, 16);
+
+				HashSet<int> colours = new HashSet<int>();
+				using (Bitmap gif = new Bitmap(output))
+					for (int y = 0; y < gif.Height; y++)
+						for (int x = 0; x < gif.Width; x++)
+							colours.Add(gif.GetPixel(x, y).ToArgb());
+				Assert.InRange(colours.Count, 2, 16);
+			}
+			finally
+			{
+				File.Delete(output);
+			}
+		}
+
+		[Fact]
+		public void FtpUploadCreatesTheDataFolderOnTheServer()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "banner_test_ftp");
+			Directory.CreateDirectory(root);
+			string file = Path.Combine(root, "..", "banner_test_upload.png");
+			File.WriteAllBytes(file, new byte[] { 1, 2, 3, 4, 5 });
+
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			// The real server (Debian's python3-pyftpdlib); timeout ends it if the test does not.
+			Process server = Process.Start(new ProcessStartInfo("timeout", "60 /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d " + root + " -u user -P pass") { UseShellExecute = false, RedirectStandardError = true });
+			try
+			{
+				for (int i = 0; i < 100 && !Listening(port); i++)
+					Thread.Sleep(100);
+
+				FTPHelper ftp = new FTPHelper();
+				ftp.Hostname = "127.0.0.1:" + port;
+				ftp.Directory = "/banners";
+				ftp.Anonymous = false;
+				ftp.Username = "user";
+				ftp.Password = "pass";
+				ftp.DirectoryFTP = "";
+				Assert.True(ftp.Test(), ftp.LastError);
+
+				// As UploadPage sends a data file: under <name>.data/, creating the folders.
+				ftp.StartUpload(file, "promo.data/banner_test_upload.png", true);
+				while (!ftp.IsUploadFinished())
+					Thread.Sleep(50);
+
+				Assert.Equal("", ftp.LastError);
+				Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, File.ReadAllBytes(Path.Combine(root, "banners", "promo.data", "banner_test_upload.png")));
+			}
+			finally
+			{
+				// timeout passes TERM on to the server.
+				Process.Start("kill", "-TERM " + server.Id).WaitForExit();
+				server.WaitForExit(5000);
+				File.Delete(file);
+				Directory.Delete(root, true);
+			}
+		}
+
+		private static bool Listening(int port)
+		{
+			try
+			{
+				using (TcpClient c = new TcpClient())
+				{
+					c.Connect(IPAddress.Loopback, port);
+					return true;
+				}
+			}
+			catch (SocketException)
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// A slideshow background (BG_Basic) keeps its image height where the banner layout has
+		/// its adjust mode; the export must keep the image rather than empty its path.
+		/// </summary>
+		[Fact]
+		public void ExportOfTwoSlidesWithPictureBackgroundsWritesSizedSwfAndScript()
+		{
+			MainForm form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+			FieldInfo instance = typeof(MainForm).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static);
+			object previous = instance.GetValue(null);
+			instance.SetValue(null, form);
+			string picture = GeneralTool.AddFullPath(@"\tmp\banner_test_back.jpg");
+			Directory.CreateDirectory(Path.GetDirectoryName(picture));
+			File.Copy(GeneralTool.GetAppDir() + "/Data/lens1.jpg", picture, true);
+			try
+			{
+				SEFile doc = new SEFile(form);
+				doc.EnableSaveState(false);
+				doc.Width = 300;
+				doc.Height = 250;
+				for (int i = 0; i < 2; i++)
+				{
+					SEBackground bg = new SEBackground(i);
+					bg.Parameters = string.Join("<][>", "255", "255", "255", "1", @"\tmp\banner_test_back.jpg", "0", "0", "0", "0", "1024", "768", "0", "", "0", "0", "0") + "<][>";
+					doc.Backgrounds.Add(bg);
+					SESlide slide = new SESlide(i);
+					slide.BackgroundID = i;
+					doc.Slides.Add(slide);
+				}
+				string swf = GeneralTool.GetTmpPath() + form.TmpPath + "banner_test.swf";
+
+				List<string> files = BannerExporter.ExportNew(swf, doc, 10, 10, true, true, "", 0, 0, false);
+
+				Assert.NotNull(files);
+				Assert.Equal(new float[] { 300, 250, doc.FPS }, Stage(Inflate(swf)));
+				string script = File.ReadAllText(swf.Replace(".swf", ".js"));
+				Assert.Contains("|300|250|", script);
+				Assert.Contains("banner_test_back", script);
+				Assert.Contains(files, f => GeneralTool.GetFilename(f).StartsWith("banner_test_back"));
+			}
+			finally
+			{
+				instance.SetValue(null, previous);
+				File.Delete(picture);
+			}
+		}
+	}
+}
