@@ -2212,6 +2212,7 @@ namespace GalleNia
 			_menuWebItem = new SEMenuItem( Properties.Resources.MenuWebItemFull );
 			_menuWebItem.Clicked += new EventHandler(OnWeb);
 			_menuWebBgItem = new SEMenuItem( Properties.Resources.MenuWebItemBgFull );
+			_menuWebBgItem.Clicked += new EventHandler( OnWebBg );
 			_menuBuyItem = new SEMenuItem( Properties.Resources.MenuWebItemDemo );
 			_menuBuyItem.SetImage( Properties.Resources.password16 );
 			_menuBuyItem.Clicked += new EventHandler( OnBuy );

@@ -1,6 +1,6 @@
 ; Installer script template for the "screensaver" EXE export (ExportRunCtrl.ExtractForExe(true)).
-; ExportRunCtrl replaces @TITLE@, @APP_PATH@ (the temp folder that holds tmp_exp), @OUT_PATH@ and
-; @OUT_NAME@, writes the result to tmp_exp/setup.iss and compiles it with inno/ISCC.exe.
+; ExportRunCtrl fills in the title, the temp folder that holds tmp_exp, the output folder and the
+; output name, writes the result to tmp_exp/setup.iss and compiles it with inno/ISCC.exe.
 ; The show goes to {app}; the screensaver @TITLE@.scr (a copy of SELauncher.dat) goes to {sys}.
 
 [Setup]

@@ -4,12 +4,14 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using GalleNia.DataHandling;
 using GalleNia.SelraFen;
@@ -196,6 +198,15 @@ namespace GalleNia.Tests
 			string picture = GeneralTool.AddFullPath(@"\tmp\banner_test_back.jpg");
 			Directory.CreateDirectory(Path.GetDirectoryName(picture));
 			File.Copy(GeneralTool.GetAppDir() + "/Data/lens1.jpg", picture, true);
+			// The export reports its errors in message boxes: each is counted and closed.
+			int errors = 0;
+			System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+			closer.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+					if (f.GetType().DeclaringType == typeof(MessageBox)) { errors++; f.Close(); }
+			};
+			closer.Start();
 			try
 			{
 				SEFile doc = new SEFile(form);
@@ -215,6 +226,7 @@ namespace GalleNia.Tests
 
 				List<string> files = BannerExporter.ExportNew(swf, doc, 10, 10, true, true, "", 0, 0, false);
 
+				Assert.Equal(0, errors);
 				Assert.NotNull(files);
 				Assert.Equal(new float[] { 300, 250, doc.FPS }, Stage(Inflate(swf)));
 				string script = File.ReadAllText(swf.Replace(".swf", ".js"));
@@ -224,8 +236,10 @@ namespace GalleNia.Tests
 			}
 			finally
 			{
+				closer.Dispose();
 				instance.SetValue(null, previous);
-				File.Delete(picture);
+				foreach (string f in Directory.GetFiles(Path.GetDirectoryName(picture), "banner_test*"))
+					File.Delete(f);
 			}
 		}
 	}

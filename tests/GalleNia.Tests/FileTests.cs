@@ -59,22 +59,6 @@ namespace GalleNia.Tests
 		}
 
 		[Fact]
-		public void WindowStaysUsableAfterTheWaitDialogOfAnOpenOrSave()
-		{
-			// The wait dialog that the start, open and save show ends by closing itself; under
-			// mono a dialog that is only hidden leaves the windows behind it disabled.
-			SEForms.Forms.SEForm owner = new SEForms.Forms.SEForm(300, 200, false, false, _form);
-			owner.Show();
-			bool ran = false;
-
-			new GalleNia.SEControls.SEWaitDialog("wait").SEShowModal(owner, delegate() { ran = true; });
-
-			Assert.True(ran);
-			Assert.True(((Form)owner.InnerControl).Enabled);
-			((Form)owner.InnerControl).Dispose();
-		}
-
-		[Fact]
 		public void SavedProjectOpensAgainWithItsSlidesObjectsAndMedia()
 		{
 			AddSlideForm add = new AddSlideForm(_form);

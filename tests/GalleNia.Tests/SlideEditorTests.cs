@@ -19,8 +19,8 @@ namespace GalleNia.Tests
 {
 	/// <summary>
 	/// The Main tab: objects added through Tab, the property grid editors, the slide view's
-	/// commands and the movie import through ffmpeg. Dialogs are answered from a timer while the
-	/// code under test waits in them.
+	/// commands and the movie import through ffmpeg. Dialogs are answered on their own loop while
+	/// the code under test waits in them.
 	/// </summary>
 	[Collection("MainForm")]
 	public class SlideEditorTests : IDisposable
@@ -60,25 +60,33 @@ namespace GalleNia.Tests
 
 		private static object Call(object o, string method, params object[] args)
 		{
-			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+			for (Type t = o.GetType(); ; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (m != null)
+					return m.Invoke(o, args);
+			}
 		}
 
 		/// <summary>
-		/// Runs answer on the next modal window, from a timer of the loop that the window runs.
+		/// Runs answer on the next modal window, on that window's thread, while the code that
+		/// opened it waits in it.
 		/// </summary>
 		private static void OnNextDialog(Action<Form> answer)
 		{
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += delegate
+			System.Threading.ThreadPool.QueueUserWorkItem(delegate
 			{
-				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-				if (dialog == null)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				answer(dialog);
-			};
-			timer.Start();
+				for (int i = 0; i < 600; i++)
+				{
+					System.Threading.Thread.Sleep(100);
+					Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+					if (dialog != null)
+					{
+						dialog.BeginInvoke(answer, dialog);
+						return;
+					}
+				}
+			});
 		}
 
 		private static IEnumerable<Control> All(Control root)
@@ -94,6 +102,15 @@ namespace GalleNia.Tests
 		private static void Press(Form dialog, string text)
 		{
 			All(dialog).OfType<Button>().First(b => b.Text == text).PerformClick();
+		}
+
+		/// <summary>
+		/// Types a path into mono's file dialog and confirms it.
+		/// </summary>
+		private static void PickFile(Form dialog, string path)
+		{
+			All(dialog).OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+			Press(dialog, "Open");
 		}
 
 		private string MakePicture(string name, int w, int h)
@@ -125,6 +142,16 @@ namespace GalleNia.Tests
 			string err = p.StandardError.ReadToEnd();
 			p.WaitForExit();
 			return err;
+		}
+
+		/// <summary>
+		/// Analyze runs ffmpeg from Application.StartupPath, which is the program folder in the
+		/// program but the test host's folder here.
+		/// </summary>
+		private static FFMpegWrapper InProgramFolder(FFMpegWrapper ffmpeg)
+		{
+			typeof(FFMpegWrapper).GetField("_startupPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ffmpeg, GeneralTool.GetAppDir());
+			return ffmpeg;
 		}
 
 		private SEObject Add(int type, int x, int y, string data)
@@ -319,11 +346,21 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
-		/// A click action: the target from the combo, the address typed in ClickEditorSettingsDlg.
+		/// The rows that open a window: a cube face picture from the file dialog, and a click
+		/// action whose address is typed in ClickEditorSettingsDlg.
 		/// </summary>
 		[Fact]
-		public void ClickEditorWritesTheTargetAndTheDialogsAddress()
+		public void DialogEditorsWriteWhatTheDialogReturns()
 		{
+			SECubeObject cube = (SECubeObject)Add(SEObjectTypes._CUBE, 400, 400, null);
+			string picture = MakePicture("face.jpg", 90, 60);
+			BaseEditor face = Select(cube, "Filename2");
+			OnNextDialog(d => PickFile(d, picture));
+			Call(face, "_choose_Click", null, EventArgs.Empty);
+			Assert.EndsWith("face.png", cube.Filename2.filename);
+			Assert.Equal(90, cube.Filename2.w);
+			Assert.True(File.Exists(cube.Filename2.filename));
+
 			SEImageObject image = (SEImageObject)Add(SEObjectTypes._IMAGE, 100, 100, null);
 			BaseEditor click = Select(image, "ClickTarget");
 			Field<SEComboBox>(click, "_value").SelectedIndex = SEObject.TClick.CLICK_BLANK;
@@ -335,6 +372,192 @@ namespace GalleNia.Tests
 			});
 			Call(click, "_prop_Clicked", null, EventArgs.Empty);
 			Assert.Equal("http://example.org", image.ClickTarget._url);
+		}
+
+		/// <summary>
+		/// ffmpeg 5.1's own lines: the stream line of Analyze has commas inside brackets, and a
+		/// progress line prints "time=00:00:02.97".
+		/// </summary>
+		[Fact]
+		public void FFMpegWrapperReadsTheSizeAndTheProgressOfFFmpeg51()
+		{
+			string clip = MakeMovie();
+			FFMpegWrapper ffmpeg = InProgramFolder(new FFMpegWrapper());
+			ffmpeg.InFilename = clip;
+			ffmpeg.Analyze();
+			Assert.Equal(new[] { 320, 240, 3 }, new[] { ffmpeg.Width, ffmpeg.Height, ffmpeg.TotalLength });
+
+			string output = RunFFmpeg("-y -i \"" + clip + "\" -t 2 -f null -");
+			string line = output.Split('\r', '\n').Last(l => l.Contains("time=0"));
+			string replay = Path.Combine(_dir, "progress.txt");
+			File.WriteAllText(replay, line);
+			Process p = Field<Process>(ffmpeg, "_process");
+			p.StartInfo.FileName = "/bin/sh";
+			p.StartInfo.Arguments = "-c 'cat \"" + replay + "\" >&2'";
+			p.Start();
+			Assert.Equal(2 * 100 / 3, ffmpeg.GetPercentConversion());
+			p.WaitForExit();
+		}
+
+		/// <summary>
+		/// A movie added through the tab is converted with its sound; the object gets the
+		/// converted size and file, and the preview frames are written beside it.
+		/// </summary>
+		[Fact]
+		public void MovieIsImportedWithItsSizeAndPreviewFrames()
+		{
+			string clip = MakeMovie();
+			OnNextDialog(d =>
+			{
+				InProgramFolder(Field<FFMpegWrapper>(Field<VideoSelectAudioForm>(d, "_parent"), "_ffmpeg"));
+				Press(d, Properties.Resources.VideoSoundButton);
+			});
+			SEMovieObject movie = (SEMovieObject)Add(SEObjectTypes._MOVIE, 300, 200, clip);
+			Assert.Equal(new[] { 320, 240 }, new[] { movie.MovieWidth, movie.MovieHeight });
+			Assert.True(movie.HasSound);
+			Assert.EndsWith("_clip.wmv", movie.Filename);
+			Assert.True(new FileInfo(movie.Filename).Length > 0);
+			string frames = movie.Filename.Substring(0, movie.Filename.Length - 4);
+			for (int i = 1; i <= 5; i++)
+				Assert.True(File.Exists(frames + "_" + i + ".png"), frames + "_" + i + ".png");
+			Assert.Contains("Video: wmv2", RunFFmpeg("-i \"" + movie.Filename.Replace('\\', '/') + "\""));
+			SEMovieDisplay display = (SEMovieDisplay)View.SelectedObject;
+			Assert.Equal(new[] { 320, 240 }, new[] { display.RealWidth, display.RealHeight });
+		}
+
+		/// <summary>
+		/// The slide view: picker selection, mouse move, resize and rotate, arrow keys, the
+		/// context menu's presets and z-order, and copy, cut, paste and delete.
+		/// </summary>
+		[Fact]
+		public void ViewCommandsChangeTheDocumentObjects()
+		{
+			SEText2DObject text = (SEText2DObject)Add(SEObjectTypes._TEXT2D, 300, 300, "Hello");
+			SEImageObject image = (SEImageObject)Add(SEObjectTypes._IMAGE, 600, 400, MakePicture("b.png", 200, 100));
+			SESlideView view = View;
+			// The view as the container lays it out: 4:3, here at the slide's own size.
+			view.Set43Size(new Size(1054, 798));
+
+			SEComboBox picker = Field<SEComboBox>(Field<SESlideViewContainer>(_tab, "_container"), "_selectedObjectCombo");
+			picker.SelectedIndex = 0;
+			Assert.Equal(text.ID, view.Selected);
+			picker.SelectedIndex = 1;
+			SEObjectDisplay d = view.SelectedObject;
+			Assert.Equal(image.ID, d.ID);
+
+			int sx = view.ConvertToXScreen(600), sy = view.ConvertToYScreen(400);
+			Call(view, "OnMouseDown", true, sx, sy);
+			Call(view, "OnMouseMove", true, sx + 60, sy + 30);
+			Call(view, "OnMouseUp", true, sx + 60, sy + 30);
+			Assert.True(image.X > 600 && image.Y > 400, image.X + "," + image.Y);
+			int x = image.X;
+			object[] key = { new Message(), Keys.Right };
+			Call(view.InnerControl, "ProcessCmdKey", key);
+			Assert.Equal(x + 1, image.X);
+
+			float scale = image.Scale;
+			int right = view.ConvertToXScreen(d.X + (int)(Field<int>(d, "_rw") * scale / 2)) - 3;
+			int bottom = view.ConvertToYScreen(d.Y + (int)(Field<int>(d, "_rh") * scale / 2)) - 3;
+			Call(view, "OnMouseDown", true, right, bottom);
+			Call(view, "OnMouseMove", true, right + 80, bottom + 40);
+			Call(view, "OnMouseUp", true, right + 80, bottom + 40);
+			Assert.True(image.Scale > scale, image.Scale + " " + scale);
+			int left = view.ConvertToXScreen(d.X - (int)(Field<int>(d, "_rw") * image.Scale / 2)) + 3;
+			bottom = view.ConvertToYScreen(d.Y + (int)(Field<int>(d, "_rh") * image.Scale / 2)) - 3;
+			Call(view, "OnMouseDown", true, left, bottom);
+			Call(view, "OnMouseMove", true, left, bottom + 100);
+			Call(view, "OnMouseUp", true, left, bottom + 100);
+			Assert.NotEqual(0, image.Angle);
+
+			Call(view, "onRotation3");
+			Assert.Equal(90, image.Angle);
+			Call(view, "onScale0");
+			Assert.Equal(0.25f, image.Scale);
+			Call(view, "toBack");
+			Assert.Equal(new[] { 1, 0 }, new[] { text.ZOrder, image.ZOrder });
+			Call(view, "toFront");
+			Assert.Equal(new[] { 0, 1 }, new[] { text.ZOrder, image.ZOrder });
+
+			Call(view, "onCopy");
+			Call(view, "onPaste");
+			SEImageObject copy = (SEImageObject)Doc.Objects.Last();
+			Assert.Equal(3, Doc.Objects.Count);
+			Assert.Equal(new object[] { image.Filename, 90, 0.25f }, new object[] { copy.Filename, copy.Angle, copy.Scale });
+			Assert.NotEqual(image.ID, copy.ID);
+			Assert.Equal(copy.ID, view.Selected);
+			Call(view, "onCut");
+			Assert.DoesNotContain(Doc.Objects, o => o.ID == copy.ID);
+			Call(view, "onPaste");
+			Assert.Equal(3, Doc.Objects.Count);
+			Assert.IsType<SEImageObject>(Doc.Objects.Last());
+			view.SetSelected(text);
+			Call(view, "onDelete");
+			Assert.DoesNotContain(Doc.Objects, o => o.ID == text.ID);
+			Assert.Equal(text.ID, Doc.LastDeletedObject.ID);
+		}
+
+		/// <summary>
+		/// A double click edits 2D text in EnterTextForm, 3D text in EnterTextFormSingleLine, and
+		/// asks an image for a new file.
+		/// </summary>
+		[Fact]
+		public void DoubleClickEditsTheObject()
+		{
+			SEText2DObject text2D = (SEText2DObject)Add(SEObjectTypes._TEXT2D, 300, 300, "Hello");
+			OnNextDialog(d =>
+			{
+				All(d).OfType<TextBox>().First().Text = "Two\r\nlines";
+				Press(d, Properties.Resources.okLabel);
+			});
+			Call(View, "OnDoubleClick");
+			Assert.Equal("Two\r\nlines", text2D.Text);
+
+			SEText3DObject text3D = (SEText3DObject)Add(SEObjectTypes._TEXT3D, 300, 300, null);
+			OnNextDialog(d =>
+			{
+				All(d).OfType<TextBox>().First().Text = "Solid";
+				Press(d, Properties.Resources.okLabel);
+			});
+			Call(View, "OnDoubleClick");
+			Assert.Equal("Solid", text3D.Text);
+
+			SEImageObject image = (SEImageObject)Add(SEObjectTypes._IMAGE, 300, 300, null);
+			string picture = MakePicture("new.bmp", 120, 80);
+			OnNextDialog(d => PickFile(d, picture));
+			Call(View, "OnDoubleClick");
+			Assert.EndsWith("new.jpg", image.Filename);
+			Assert.Equal(new[] { 120, 80 }, new[] { image.RealWidth, image.RealHeight });
+		}
+
+		/// <summary>
+		/// A dropped file, a dropped text and a command icon's drag data each add an object
+		/// where they fall, and the drag is accepted whatever the clipboard holds.
+		/// </summary>
+		[Fact]
+		public void DropsAddObjectsWhereTheyFall()
+		{
+			SESlideView view = View;
+			int sx = view.ConvertToXScreen(200), sy = view.ConvertToYScreen(150);
+			SEForms.Clipboard.SEClipboardItem icon = new SEForms.Clipboard.SEClipboardItem { _type = SEForms.Clipboard.SEClipboardType.TEXT3D, _data = "" };
+			IDataObject[] drops =
+			{
+				new DataObject(DataFormats.FileDrop, new[] { MakePicture("dropped.png", 50, 50) }),
+				new DataObject(DataFormats.StringFormat, "Dropped words"),
+				new DataObject(DataFormats.StringFormat, icon.ToString()),
+			};
+			Clipboard.Clear();
+			foreach (IDataObject data in drops)
+			{
+				DragEventArgs over = new DragEventArgs(data, 0, sx, sy, DragDropEffects.All, DragDropEffects.None);
+				Call(view, "SEControl_DragOver", null, over);
+				Assert.Equal(DragDropEffects.All, over.Effect);
+				SEForms.Clipboard.SEDragDrop.AddObject(data);
+				Call(view, "OnDragDrop", sx, sy);
+				Assert.Equal(new[] { view.ConvertToXFinal(sx), view.ConvertToYFinal(sy) }, new[] { Doc.Objects.Last().X, Doc.Objects.Last().Y });
+			}
+			Assert.Equal(new[] { typeof(SEImageObject), typeof(SEText2DObject), typeof(SEText3DObject) }, Doc.Objects.Select(o => o.GetType()));
+			Assert.Equal(50, ((SEImageObject)Doc.Objects[0]).RealWidth);
+			Assert.Equal("Dropped words", ((SEText2DObject)Doc.Objects[1]).Text);
 		}
 	}
 }

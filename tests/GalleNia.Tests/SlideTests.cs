@@ -72,6 +72,7 @@ namespace GalleNia.Tests
 		public void AddFromTemplateGivesTheTemplatesObjects()
 		{
 			AddSlideForm add = new AddSlideForm(_form);
+			// The list reports a selection only once its window exists, as in the dialog.
 			add.Show();
 			ListView list = (ListView)typeof(AddSlideForm).GetField("_listViewSlides", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(add);
 			List<SlideTemplateItem> items = (List<SlideTemplateItem>)typeof(AddSlideForm).GetField("_items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(add);

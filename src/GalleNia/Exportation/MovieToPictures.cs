@@ -180,7 +180,7 @@ namespace GalleNia.Exportation
             }
             error = error.Substring(logical);
 
-            int comma = error.IndexOf(',');
+            int comma = NextComma(error);
 
             if (comma < 0)
             {
@@ -189,7 +189,7 @@ namespace GalleNia.Exportation
             }
 
             error = error.Substring(comma + 1);
-            comma = error.IndexOf(',');
+            comma = NextComma(error);
 
             if (comma < 0)
             {
@@ -199,7 +199,7 @@ namespace GalleNia.Exportation
 
             error = error.Substring(comma + 1);
 
-            comma = error.IndexOf(',');
+            comma = NextComma(error);
 
             if (comma < 0)
             {

@@ -268,7 +268,7 @@ namespace GalleNia.Exportation
                             conv1 += " -qdiff 4 ";
                             conv1 += " -bf 16 ";
                             conv1 += " -refs 2 ";
-                            conv1 += " -directpred 3 ";
+                            conv1 += " -direct-pred 3 ";
                             conv1 += " -bidir_refine 1 ";
                             conv1 += " -trellis 0 ";
                             conv1 += " -b-pyramid normal -weightb 1 -8x8dct 1 -fast-pskip 1 ";
@@ -296,7 +296,7 @@ namespace GalleNia.Exportation
                             conv1 += " -qdiff 4 ";
                             conv1 += " -bf 16 ";
                             conv1 += " -refs 4 ";
-                            conv1 += " -directpred 3 ";
+                            conv1 += " -direct-pred 3 ";
                             conv1 += " -bidir_refine 1 ";
                             conv1 += " -trellis 1 ";
                             conv1 += " -b-pyramid normal -weightb 1 -mixed-refs 1 -8x8dct 1 -fast-pskip 1 ";
@@ -323,7 +323,7 @@ namespace GalleNia.Exportation
                             conv1 += " -qdiff 4 ";
                             conv1 += " -bf 16 ";
                             conv1 += " -refs 16 ";
-                            conv1 += " -directpred 3 ";
+                            conv1 += " -direct-pred 3 ";
                             conv1 += " -bidir_refine 1 ";
                             conv1 += " -trellis 2 ";
                             conv1 += " -b-pyramid normal -weightb 1 -mixed-refs 1 -8x8dct 1 -fast-pskip 0 ";
@@ -391,7 +391,7 @@ namespace GalleNia.Exportation
 
                     try
                     {
-                        temp = Int32.Parse(res.Substring(logical + 5, point - (logical + 5)));
+                        temp = (int)TimeSpan.ParseExact(res.Substring(logical + 5, point - (logical + 5)), @"hh\:mm\:ss", CultureInfo.InvariantCulture).TotalSeconds;
                         if (_duration == 0)
                             _percent = -1;
                         else

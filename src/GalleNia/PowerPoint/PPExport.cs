@@ -300,7 +300,8 @@ namespace GalleNia.PowerPoint
                 GeneralTool.CopyFileOverwrite(fn, movfnp);
 
                 FFMpegWrapper ffmpeg = new FFMpegWrapper();
-                ffmpeg.InFilename = fn;
+                // ffmpeg opens the file itself, so the path is given with '/'.
+                ffmpeg.InFilename = fn.Replace('\\', '/');
                 // The shape size comes from the video's own pixel size, scaled like other source
                 // units.
                 ffmpeg.Analyze();

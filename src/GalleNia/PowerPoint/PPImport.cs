@@ -446,12 +446,14 @@ namespace GalleNia.PowerPoint
                 fons |= System.Drawing.FontStyle.Bold;
             if (i)
                 fons |= System.Drawing.FontStyle.Italic;
-            System.Drawing.Font font = new System.Drawing.Font(f, s, fons);
+            // The point size is turned into pixels at the 66.67 dpi of the bitmap below: libgdiplus
+            // converts points at 96 dpi whatever the resolution.
+            System.Drawing.Font font = new System.Drawing.Font(f, s * 66.67f / 72f, fons, System.Drawing.GraphicsUnit.Pixel);
 
 
             System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(1024, 768);
             float dpi_x = bmp.HorizontalResolution;
-            // Measured widths depend on this resolution, because the font size is given in points.
+            // Measured widths depend on this resolution, through the font size above.
             bmp.SetResolution(66.67f, 66.67f);
             System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bmp);
 
