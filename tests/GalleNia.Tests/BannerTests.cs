@@ -210,6 +210,8 @@ namespace GalleNia.Tests
 			try
 			{
 				SEFile doc = new SEFile(form);
+				// Timers of other tests' main windows read the document through this instance.
+				typeof(MainForm).GetField("_currentFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, doc);
 				doc.EnableSaveState(false);
 				doc.Width = 300;
 				doc.Height = 250;

@@ -9,8 +9,18 @@ using Xunit;
 
 namespace GalleNia.Tests
 {
-	public class TransitionTests
+	[Collection("MainForm")]
+	public class TransitionTests : System.IDisposable
 	{
+		private static readonly FieldInfo MainFormField = typeof(MainForm).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static);
+		private readonly object _previous = MainFormField.GetValue(null);
+
+		/// <summary>The real main window of another test gets its instance back.</summary>
+		public void Dispose()
+		{
+			MainFormField.SetValue(null, _previous);
+		}
+
 		/// <summary>
 		/// ShuffleTransitions and the panels' undo reach the document through MainForm.Instance(),
 		/// which needs the whole UI. A MainForm is made without its constructor and given a
@@ -31,7 +41,7 @@ namespace GalleNia.Tests
 				doc.Transitions.Add(new SETransition(2 * i + 1));
 			}
 			typeof(MainForm).GetField("_currentFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, doc);
-			typeof(MainForm).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, form);
+			MainFormField.SetValue(null, form);
 			return doc;
 		}
 
