@@ -277,6 +277,12 @@ namespace GalleNia.Exportation
 
 		void _movieButton_Clicked(object sender, EventArgs e)
 		{
+			// A movie needs the show's length: a slide that waits for a click has none.
+			if (MainForm.Instance().getCurrentDoc().getTotalTime() == 0)
+			{
+				SEMessageBox.ShowError(Resources.ErrorTitle, Resources.ExportCannotClick, MainForm.Instance());
+				return;
+			}
 			ChooseType(TExportType.EXPORT_MOVIE);
 		}
 
