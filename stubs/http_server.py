@@ -26,18 +26,10 @@ import urllib.parse
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 
-def safe(name):
-    """One path component of a stored file name: no separators, no '..'."""
-    name = re.sub(r'[\\/\x00]', '_', name or '').strip()
-    return name if name not in ('', '.', '..') else '_'
-
-
 def multipart(body, content_type):
     """Fields and files of a multipart/form-data body: {name: (filename or None, bytes)}."""
     m = re.search(r'boundary="?([^";]+)"?', content_type)
     parts = {}
-    if not m:
-        return parts
     for part in body.split(b'--' + m.group(1).encode('ascii')):
         head, sep, data = part.partition(b'\r\n\r\n')
         if not sep:
@@ -65,18 +57,6 @@ class Handler(BaseHTTPRequestHandler):
         self.end_headers()
         self.wfile.write(data)
 
-    def body(self):
-        if self.headers.get('Transfer-Encoding', '').lower() == 'chunked':
-            data = b''
-            while True:
-                size = int(self.rfile.readline().split(b';')[0].strip() or b'0', 16)
-                if size == 0:
-                    self.rfile.readline()
-                    return data
-                data += self.rfile.read(size)
-                self.rfile.readline()
-        return self.rfile.read(int(self.headers.get('Content-Length') or 0))
-
     def log_request_json(self, entry):
         entry.update(method=self.command, url=self.path)
         with Handler.lock, open(os.path.join(self.store, 'requests.log'), 'a', encoding='utf-8') as f:
@@ -93,18 +73,14 @@ class Handler(BaseHTTPRequestHandler):
 
     def do_POST(self):
         path = urllib.parse.urlsplit(self.path).path
-        data = self.body()
+        data = self.rfile.read(int(self.headers['Content-Length']))
         if path.endswith('/customer_banners/upload_banner.php'):
-            parts = multipart(data, self.headers.get('Content-Type', ''))
+            parts = multipart(data, self.headers['Content-Type'])
             fields = {k: v[1].decode('utf-8', 'replace') for k, v in parts.items() if v[0] is None}
-            if 'file' not in parts:
-                self.log_request_json({'fields': fields, 'status': 'no file'})
-                self.reply(200, 'no file received')
-                return
-            filename, content = parts['file']
-            folder = os.path.join(self.store, 'upload_banner', safe(fields.get('id')), safe(fields.get('name')))
+            content = parts['file'][1]
+            folder = os.path.join(self.store, 'upload_banner', fields['id'], fields['name'])
             os.makedirs(folder, exist_ok=True)
-            target = os.path.join(folder, safe(fields.get('filename') or filename))
+            target = os.path.join(folder, fields['filename'])
             with open(target, 'wb') as f:
                 f.write(content)
             self.log_request_json({'fields': fields, 'stored': target, 'size': len(content)})

@@ -1096,9 +1096,8 @@ namespace GalleNia
 
 			// Store all the possible slides we will invert.
 			SESlide S1 = getCurrentDoc().Slides[index1];
-			// The following slide is taken whenever index2 is not the last slide. With 4 slides and
-			// index2 = 2, S3 is slide 3; only with index2 = 3 does S3 stay null and the else branch
-			// below run.
+			// S3, the slide after index2, stays null only when index2 is the last slide; the else
+			// branch below then runs.
 			SESlide S2 = getCurrentDoc().Slides[index2];
 			SESlide S3 = null;
 			if( index2 + 1 < getCurrentDoc().Slides.Count )

@@ -28,9 +28,7 @@ namespace GalleNia
             if (bold) style |= FontStyle.Bold;
             if (italic) style |= FontStyle.Italic;
             if (underline) style |= FontStyle.Underline;
-            if (size < 1) size = 1;
-            if (outlineWidth < 0) outlineWidth = 0;
-            int alpha = Math.Max(0, Math.Min(255, opacity * 255 / 100));
+            int alpha = opacity * 255 / 100;
 
             string[] lines = (text == null ? "" : text).Replace("\r", "").Split('\n');
             if (justify == (int)GeneralTool.Justify.BULLET)
@@ -104,20 +102,6 @@ namespace GalleNia
                     }
                 }
                 info._image = image;
-
-                // One height per line; the first and the last take the margins, so the heights
-                // add up to the image height.
-                int sum = 0;
-                for (int i = 0; i < lines.Length; i++)
-                {
-                    int lh = lineHeight;
-                    if (i == 0)
-                        lh -= top;
-                    if (i == lines.Length - 1)
-                        lh = h - sum;
-                    info._heights.Add(lh);
-                    sum += lh;
-                }
             }
             return info;
         }

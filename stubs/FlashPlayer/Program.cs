@@ -1,9 +1,10 @@
 // STAND-IN for flashplayer_10_sa.exe, the standalone Flash player that the GIF export
 // (MainForm.OnExportGif) and the banner wizard's preview (SizePage) start on tmp_banner.swf. The
-// real player is an outside program; this one only checks the SWF it is given (signature FWS or
-// CWS, zlib body, RECT, frame rate, tags) and reports its stage size, frame rate and payload
-// length (the content of the DefineBinaryData tag that SwfHelper.UpdateFlash fills in), to
-// standard output and to <swf>.flashplayer.log. Exit code 0 when the file is a readable SWF.
+// real player is an outside program; this one only checks the SWF it is given (signature CWS as
+// SwfHelper writes it, zlib body, RECT, frame rate, tags) and reports its stage size, frame rate
+// and payload length (the content of the DefineBinaryData tag that SwfHelper.UpdateFlash fills
+// in), to standard output and to <swf>.flashplayer.log. Exit code 0 when the file is a readable
+// SWF.
 //   flashplayer_10_sa.exe <file.swf>
 using System;
 using System.IO;
@@ -17,14 +18,9 @@ namespace Stubs.FlashPlayer
 		private static int Main(string[] args)
 		{
 			// The editor passes the path unquoted, so a path with spaces comes in several pieces.
-			string file = string.Join(" ", args).Trim().Trim('"');
+			string file = string.Join(" ", args).Trim();
 			if (Path.DirectorySeparatorChar == '/')
 				file = file.Replace('\\', '/');
-			if (file == "")
-			{
-				Console.Error.WriteLine("usage: flashplayer_10_sa.exe <file.swf>");
-				return 1;
-			}
 			file = Path.GetFullPath(file);
 			try
 			{
@@ -45,26 +41,18 @@ namespace Stubs.FlashPlayer
 		private static string Check(string file)
 		{
 			byte[] raw = File.ReadAllBytes(file);
-			string signature = raw.Length >= 8 ? Encoding.ASCII.GetString(raw, 0, 3) : "";
-			if (signature != "FWS" && signature != "CWS")
-				throw new InvalidDataException("not a SWF file (signature '" + signature + "')");
+			string signature = Encoding.ASCII.GetString(raw, 0, 3);
+			if (signature != "CWS")
+				throw new InvalidDataException("not a compressed SWF file (signature '" + signature + "')");
 			int version = raw[3];
 			int declared = BitConverter.ToInt32(raw, 4);
 
-			byte[] swf;
-			if (signature == "CWS")
-			{
-				// The body after the 8-byte header is zlib: a 2-byte header, deflate data, Adler-32.
-				MemoryStream body = new MemoryStream();
-				body.Write(raw, 0, 8);
-				using (DeflateStream inflater = new DeflateStream(new MemoryStream(raw, 10, raw.Length - 10), CompressionMode.Decompress))
-					inflater.CopyTo(body);
-				swf = body.ToArray();
-			}
-			else
-			{
-				swf = raw;
-			}
+			// The body after the 8-byte header is zlib: a 2-byte header, deflate data, Adler-32.
+			MemoryStream body = new MemoryStream();
+			body.Write(raw, 0, 8);
+			using (DeflateStream inflater = new DeflateStream(new MemoryStream(raw, 10, raw.Length - 10), CompressionMode.Decompress))
+				inflater.CopyTo(body);
+			byte[] swf = body.ToArray();
 			if (swf.Length != declared)
 				throw new InvalidDataException("header length " + declared + " but the movie has " + swf.Length + " bytes");
 

@@ -1,8 +1,8 @@
 // STAND-IN for ISCC.exe, Inno Setup's command-line compiler, which the editor runs as
 // inno/ISCC.exe "<tmp_exp>/setup.iss" for the installer and screensaver exports. It is not an
 // installer builder: it reads the script's [Setup] OutputDir and OutputBaseFilename and its [Files]
-// entries (Source with * and ? wildcards, Excludes, DestDir, DestName, Flags recursesubdirs) and
-// writes OutputDir/OutputBaseFilename.exe as a zip archive holding each file under
+// entries (Source, a file or a * mask, Excludes, DestDir, Flags recursesubdirs) as src/inno/*.iss
+// write them, and writes OutputDir/OutputBaseFilename.exe as a zip archive holding each file under
 // "<DestDir>/<name>", e.g. "{app}/se.exe". Exit code 0 on success, 2 on a compile error.
 using System;
 using System.Collections.Generic;
@@ -20,11 +20,6 @@ namespace Stubs.Iscc
 		//----------------------------------------------------------------------
 		private static int Main(string[] args)
 		{
-			if (args.Length < 1)
-			{
-				Console.Error.WriteLine("usage: ISCC.exe <script.iss>");
-				return 1;
-			}
 			try
 			{
 				string output = Compile(Fix(args[0]));
@@ -57,9 +52,9 @@ namespace Stubs.Iscc
 		{
 			string scriptDir = Path.GetDirectoryName(Path.GetFullPath(script));
 			string section = "";
-			string outputDir = "Output";
-			string baseName = "mysetup";
-			// Archive name -> source file; the first entry for a name is kept.
+			string outputDir = "";
+			string baseName = "";
+			// Archive name -> source file.
 			Dictionary<string, string> files = new Dictionary<string, string>();
 
 			foreach (string raw in File.ReadAllLines(script))
@@ -75,8 +70,6 @@ namespace Stubs.Iscc
 				if (section == "[setup]")
 				{
 					int eq = line.IndexOf('=');
-					if (eq < 0)
-						continue;
 					string key = line.Substring(0, eq).Trim().ToLowerInvariant();
 					string value = line.Substring(eq + 1).Trim().Trim('"');
 					if (key == "outputdir")
@@ -115,26 +108,18 @@ namespace Stubs.Iscc
 			foreach (Match m in Regex.Matches(line, "(\\w+)\\s*:\\s*(\"([^\"]*)\"|[^;]*)"))
 				p[m.Groups[1].Value.ToLowerInvariant()] = m.Groups[3].Success ? m.Groups[3].Value : m.Groups[2].Value.Trim();
 
-			string source;
-			if (!p.TryGetValue("source", out source))
-				throw new Exception("[Files] entry without Source: " + line);
-			source = Path.Combine(scriptDir, Fix(source));
-			string destDir = p.ContainsKey("destdir") ? p["destdir"].Replace('\\', '/').TrimEnd('/') : "{app}";
-			bool recurse = p.ContainsKey("flags") && p["flags"].ToLowerInvariant().Contains("recursesubdirs");
+			string source = Path.Combine(scriptDir, Fix(p["source"]));
+			string destDir = p["destdir"];
+			bool recurse = p["flags"].Contains("recursesubdirs");
 			List<Regex> excludes = new List<Regex>();
 			if (p.ContainsKey("excludes"))
 				foreach (string e in p["excludes"].Split(','))
-					if (e.Trim() != "")
-						excludes.Add(Wildcard(Fix(e.Trim()).Replace('\\', '/')));
+					excludes.Add(Wildcard(e.Trim()));
 
 			string mask = Path.GetFileName(source);
-			if (mask.IndexOf('*') < 0 && mask.IndexOf('?') < 0)
+			if (mask.IndexOf('*') < 0)
 			{
-				if (!File.Exists(source))
-					throw new FileNotFoundException("Source file \"" + source + "\" does not exist.");
-				string name = p.ContainsKey("destname") ? p["destname"] : mask;
-				if (!files.ContainsKey(destDir + "/" + name))
-					files[destDir + "/" + name] = source;
+				files[destDir + "/" + mask] = source;
 				return;
 			}
 
@@ -144,17 +129,20 @@ namespace Stubs.Iscc
 				string rel = file.Substring(dir.Length).Replace('\\', '/').TrimStart('/');
 				bool skip = false;
 				foreach (Regex e in excludes)
-					if (e.IsMatch(Path.GetFileName(file)) || e.IsMatch(rel))
+					if (e.IsMatch(Path.GetFileName(file)))
 						skip = true;
-				if (!skip && !files.ContainsKey(destDir + "/" + rel))
+				if (!skip)
 					files[destDir + "/" + rel] = file;
 			}
 		}
 
 		//----------------------------------------------------------------------
+		/// <summary>
+		/// An Excludes item, a file name with * wildcards.
+		/// </summary>
 		private static Regex Wildcard(string pattern)
 		{
-			return new Regex("^" + Regex.Escape(pattern).Replace("\\*", ".*").Replace("\\?", ".") + "$", RegexOptions.IgnoreCase);
+			return new Regex("^" + Regex.Escape(pattern).Replace("\\*", ".*") + "$", RegexOptions.IgnoreCase);
 		}
 	}
 }

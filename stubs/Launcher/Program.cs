@@ -33,13 +33,9 @@ namespace Stubs.Launcher
 			List<string> names = new List<string>();
 			using (BinaryReader br = new BinaryReader(File.OpenRead(file)))
 			{
-				if (br.BaseStream.Length < 8)
-					throw new InvalidDataException("no archive in " + file);
 				br.BaseStream.Seek(-8, SeekOrigin.End);
 				int start = br.ReadInt32();
 				int count = br.ReadInt32();
-				if (start < 0 || count <= 0 || start > br.BaseStream.Length - 8)
-					throw new InvalidDataException("no archive in " + file);
 				br.BaseStream.Seek(start, SeekOrigin.Begin);
 
 				for (int i = 0; i < count; i++)

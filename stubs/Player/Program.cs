@@ -29,7 +29,6 @@ namespace Stubs.Player
 			public bool TimeTransition;
 		}
 
-		public int Version;
 		public float Ratio;
 		public List<Slide> Slides = new List<Slide>();
 		public Dictionary<int, string> Backgrounds = new Dictionary<int, string>();
@@ -39,8 +38,9 @@ namespace Stubs.Player
 
 		//----------------------------------------------------------------------
 		/// <summary>
-		/// Reads the header and then the chunks by tag until the end, as SEFile.Open does. The
-		/// header counts are those of the whole document, so the chunks are what was handed over.
+		/// Reads the header and then the chunks by tag until the end, as SEFile.Open does, in the
+		/// layout of the version (10) that SEFile writes. The header counts are those of the whole
+		/// document, so the chunks are what was handed over.
 		/// </summary>
 		public static ShowFile Read(string filename)
 		{
@@ -49,15 +49,12 @@ namespace Stubs.Player
 			{
 				if (ReadString(br) != "SE-FILE")
 					throw new InvalidDataException("not an SE-FILE: " + filename);
-				int v = f.Version = br.ReadInt32();
+				br.ReadInt32();							// version
 				br.ReadInt32();							// loop
-				if (v >= 4) br.ReadInt32();				// wait space at start
-				f.Ratio = v >= 5 ? br.ReadInt32() / 1000f : -2;
-				if (v >= 8)
-				{
-					for (int i = 0; i < 5; i++) br.ReadInt32();	// document counts
-					ReadString(br);						// machine name
-				}
+				br.ReadInt32();							// wait space at start
+				f.Ratio = br.ReadInt32() / 1000f;
+				for (int i = 0; i < 5; i++) br.ReadInt32();	// document counts
+				ReadString(br);							// machine name
 
 				while (br.BaseStream.Position < br.BaseStream.Length)
 				{
@@ -69,32 +66,24 @@ namespace Stubs.Player
 						int mode = br.ReadInt32();
 						br.ReadInt32();						// enabled
 						int start = br.ReadInt32();
-						string more = "";
-						if (v >= 6)
-							more = ", slide " + br.ReadInt32() + ", fade in " + br.ReadInt32() + ", fade out " + br.ReadInt32();
-						f.Musics.Add(name + " @" + start + ", mode " + mode + more);
+						f.Musics.Add(name + " @" + start + ", mode " + mode + ", slide " + br.ReadInt32()
+							+ ", fade in " + br.ReadInt32() + ", fade out " + br.ReadInt32());
 					}
 					else if (tag == "[OBJECT]")
 					{
 						br.ReadInt32(); ReadString(br);			// id, name
 						for (int i = 0; i < 7; i++) br.ReadInt32();	// slide, type, version, offset, duration, in, out
 						ReadString(br);							// parameters
-						for (int i = 0; i < 4; i++) br.ReadInt32();	// scale, x, y, anim
-						if (v > 1) br.ReadInt32();				// z-order
-						if (v > 2) br.ReadInt32();				// angle
-						if (v >= 8) br.ReadInt32();				// has sound
-						if (v >= 9)
-						{
-							for (int i = 0; i < 3 * 11 + 1; i++) br.ReadInt32();	// three effects, click target
-							ReadString(br);						// click url
-						}
+						for (int i = 0; i < 7; i++) br.ReadInt32();	// scale, x, y, anim, z-order, angle, has sound
+						for (int i = 0; i < 3 * 11 + 1; i++) br.ReadInt32();	// three effects, click target
+						ReadString(br);							// click url
 						f.Objects++;
 					}
 					else if (tag == "[BACKGROUND]")
 					{
 						int id = br.ReadInt32();
 						br.ReadInt32(); br.ReadInt32();		// type, version
-						if (v >= 8) br.ReadInt32();			// has sound
+						br.ReadInt32();						// has sound
 						f.Backgrounds[id] = ReadString(br);
 					}
 					else if (tag == "[TRANSITION]")
@@ -131,10 +120,7 @@ namespace Stubs.Player
 		/// </summary>
 		private static string ReadString(BinaryReader br)
 		{
-			int n = br.ReadInt32();
-			if (n < 0 || n > br.BaseStream.Length - br.BaseStream.Position)
-				throw new InvalidDataException("bad string length " + n);
-			return Encoding.GetEncoding("iso-8859-1").GetString(br.ReadBytes(n));
+			return Encoding.GetEncoding("iso-8859-1").GetString(br.ReadBytes(br.ReadInt32()));
 		}
 
 		//----------------------------------------------------------------------
@@ -228,11 +214,6 @@ namespace Stubs.Player
 			string file = line.Trim('"');
 			if (Path.DirectorySeparatorChar == '/')
 				file = file.Replace('\\', '/');
-			if (file == "")
-			{
-				Console.Error.WriteLine("usage: se.exe <file> [-w|-1|-2|-r|-m] | <file> {W} [fps] #hwnd@ -e|-l");
-				return 1;
-			}
 			file = Path.GetFullPath(file);
 
 			ShowFile show;
@@ -305,8 +286,6 @@ namespace Stubs.Player
 		{
 			float fps = float.Parse(fpsText.Replace(',', '.'), CultureInfo.InvariantCulture);
 			int height = (int)Math.Round(width / show.RealRatio / 2) * 2;
-			if (width <= 0 || height <= 0 || fps <= 0)
-				throw new ArgumentException("bad size or fps: {" + width + "} [" + fpsText + "]");
 			int total = show.TotalTime;
 			int nFrames = (int)(total * fps / 1000.0f);
 
@@ -362,10 +341,7 @@ namespace Stubs.Player
 
 			if (talkOver)
 			{
-				string ffmpeg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ffmpeg.exe");
-				if (!File.Exists(ffmpeg))
-					ffmpeg = "ffmpeg";
-				ProcessStartInfo info = new ProcessStartInfo(ffmpeg,
+				ProcessStartInfo info = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ffmpeg.exe"),
 					"-y -f lavfi -i anullsrc=r=44100:cl=stereo -t 1 -q:a 9 \"" + Path.Combine(dir, "speak.mp3") + "\"");
 				info.UseShellExecute = false;
 				info.RedirectStandardError = true;

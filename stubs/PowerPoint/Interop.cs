@@ -1,7 +1,7 @@
 // Stand-in for PowerPoint: the Microsoft.Office.Interop.PowerPoint types that the PowerPoint import
 // and export call, and only those. As in the interop library, the objects are interfaces and their
-// collections start at 1. ApplicationClass keeps its presentations in memory (StandIn.cs); there is
-// no PowerPoint and no COM behind them.
+// collections start at 1; properties the program only sets are set-only. ApplicationClass keeps its
+// presentations in memory (StandIn.cs); there is no PowerPoint and no COM behind them.
 
 using System.Collections;
 using System.Reflection;
@@ -70,7 +70,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface Slide
     {
-        MsoTriState FollowMasterBackground { get; set; }
+        MsoTriState FollowMasterBackground { set; }
         Master Master { get; }
         Shapes Shapes { get; }
         int SlideIndex { get; }
@@ -79,7 +79,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         void Export(string FileName, string FilterName, int ScaleWidth, int ScaleHeight);
     }
 
-    public interface Shapes : IEnumerable
+    public interface Shapes
     {
         int Count { get; }
         Shape this[int index] { get; }
@@ -109,10 +109,10 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface TextFrame
     {
-        PpAutoSize AutoSize { get; set; }
+        PpAutoSize AutoSize { set; }
         MsoTriState HasText { get; }
         TextRange TextRange { get; }
-        MsoTriState WordWrap { get; set; }
+        MsoTriState WordWrap { set; }
     }
 
     public interface TextRange
@@ -160,7 +160,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface AnimationSettings
     {
-        PpAdvanceMode AdvanceMode { get; set; }
+        PpAdvanceMode AdvanceMode { set; }
     }
 
     public enum PpAdvanceMode
@@ -180,7 +180,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public enum PpMediaType
     {
-        ppMediaTypeOther = 1,
         ppMediaTypeMovie = 3
     }
 

@@ -1,7 +1,6 @@
 // Stand-in for PowerPoint: the presentations behind the interop interfaces of Interop.cs. They are
-// kept in memory; SaveAs writes a text file of this stand-in (not a PowerPoint file) and Open reads
-// it back. Slide.Export and Shape.Export write PNG files. Paths may come with '\' as the program
-// builds them; where the system separator is '/', they are read with '/'.
+// kept in memory; SaveAs writes a text file of this stand-in (not a PowerPoint file) with what the
+// import reads, and Open reads it back. Slide.Export and Shape.Export write PNG files.
 
 using System;
 using System.Collections;
@@ -36,7 +35,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         private const string Header = "PPSTANDIN 1";
         internal readonly List<SlideImpl> SlideList = new List<SlideImpl>();
         private readonly SlidesImpl _slides;
-        private float _width = 720f, _height = 540f;
         private int _lastShapeId;
 
         public PresentationImpl()
@@ -46,10 +44,10 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public PageSetup PageSetup => this;
         public Slides Slides => _slides;
-        public float SlideWidth => _width;
-        public float SlideHeight => _height;
-        public float Width => _width;
-        public float Height => _height;
+        public float SlideWidth => 720f;
+        public float SlideHeight => 540f;
+        public float Width => SlideWidth;
+        public float Height => SlideHeight;
 
         /// <summary>
         /// Shape names are unique in the whole presentation, e.g. "Picture 7".
@@ -62,38 +60,36 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         /// <summary>
         /// One record a line, fields split by tabs (tab, line breaks and '\' escaped with '\'):
-        /// "size" W H; "slide" FollowMasterBackground; "shape" kind name left top width height
-        /// rotation advanceMode; then for that shape "text" text autoSize wordWrap alignment
-        /// bullet, "font" name size bold italic shadow rgb, "picture" path base64-PNG-bytes and
+        /// "slide"; "shape" kind name left top width height rotation; then for that shape "text"
+        /// text alignment bullet, "font" name size shadow rgb, "picture" base64-PNG-bytes and
         /// "media" path. Positions and sizes are in points; enums are written as numbers.
         /// </summary>
         public void SaveAs(string FileName, PpSaveAsFileType FileFormat, MsoTriState EmbedTrueTypeFonts)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(Header + "\tpresentation written by the PowerPoint stand-in, not a PowerPoint file\n");
-            Line(sb, "size", _width, _height);
             foreach (SlideImpl slide in SlideList)
             {
-                Line(sb, "slide", (int)slide.FollowMasterBackground);
+                Line(sb, "slide");
                 foreach (ShapeImpl sh in slide.Items.List)
                 {
-                    Line(sb, "shape", sh.Kind, sh.Name, sh.Left, sh.Top, sh.Width, sh.Height, sh.Rotation, (int)sh.AdvanceMode);
+                    Line(sb, "shape", sh.Kind, sh.Name, sh.Left, sh.Top, sh.Width, sh.Height, sh.Rotation);
                     TextImpl t = sh.Text;
-                    Line(sb, "text", t.Text, (int)t.AutoSize, (int)t.WordWrap, (int)t.Alignment, (int)t.Visible);
+                    Line(sb, "text", t.Text, (int)t.Alignment, (int)t.Visible);
                     FontImpl f = t.FontData;
-                    Line(sb, "font", f.Name, f.Size, (int)f.Bold, (int)f.Italic, (int)f.Shadow, f.RGB);
+                    Line(sb, "font", f.Name, f.Size, (int)f.Shadow, f.RGB);
                     if (sh.Picture != null)
-                        Line(sb, "picture", sh.PicturePath, Convert.ToBase64String(sh.Picture));
+                        Line(sb, "picture", Convert.ToBase64String(sh.Picture));
                     if (sh.Kind == ShapeKind.Movie)
                         Line(sb, "media", sh.MediaPath);
                 }
             }
-            File.WriteAllText(Files.Local(FileName), sb.ToString(), new UTF8Encoding(false));
+            File.WriteAllText(FileName, sb.ToString(), new UTF8Encoding(false));
         }
 
         internal static PresentationImpl Load(string fileName)
         {
-            string[] lines = File.ReadAllLines(Files.Local(fileName), Encoding.UTF8);
+            string[] lines = File.ReadAllLines(fileName, Encoding.UTF8);
             if (lines.Length == 0 || !lines[0].StartsWith(Header))
                 throw new IOException(fileName + " is not a presentation of the PowerPoint stand-in.");
             PresentationImpl p = new PresentationImpl();
@@ -106,42 +102,30 @@ namespace Microsoft.Office.Interop.PowerPoint
                     f[j] = Unescape(f[j]);
                 switch (f[0])
                 {
-                    case "size":
-                        p._width = Num(f[1]);
-                        p._height = Num(f[2]);
-                        break;
                     case "slide":
                         slide = new SlideImpl(p);
-                        slide.FollowMasterBackground = (MsoTriState)Int(f[1]);
                         p.SlideList.Add(slide);
                         break;
                     case "shape":
                         sh = new ShapeImpl(slide.Items, (ShapeKind)Enum.Parse(typeof(ShapeKind), f[1]), f[2],
                             Num(f[3]), Num(f[4]), Num(f[5]), Num(f[6]));
                         sh.Rotation = Num(f[7]);
-                        sh.AdvanceMode = (PpAdvanceMode)Int(f[8]);
                         slide.Items.List.Add(sh);
-                        p._lastShapeId++;
                         break;
                     case "text":
                         sh.Text.Text = f[1];
-                        sh.Text.AutoSize = (PpAutoSize)Int(f[2]);
-                        sh.Text.WordWrap = (MsoTriState)Int(f[3]);
-                        sh.Text.Alignment = (PpParagraphAlignment)Int(f[4]);
-                        sh.Text.Visible = (MsoTriState)Int(f[5]);
+                        sh.Text.Alignment = (PpParagraphAlignment)Int(f[2]);
+                        sh.Text.Visible = (MsoTriState)Int(f[3]);
                         break;
                     case "font":
                         FontImpl font = sh.Text.FontData;
                         font.Name = f[1];
                         font.Size = Num(f[2]);
-                        font.Bold = (MsoTriState)Int(f[3]);
-                        font.Italic = (MsoTriState)Int(f[4]);
-                        font.Shadow = (MsoTriState)Int(f[5]);
-                        font.RGB = Int(f[6]);
+                        font.Shadow = (MsoTriState)Int(f[3]);
+                        font.RGB = Int(f[4]);
                         break;
                     case "picture":
-                        sh.PicturePath = f[1];
-                        sh.Picture = Convert.FromBase64String(f[2]);
+                        sh.Picture = Convert.FromBase64String(f[1]);
                         break;
                     case "media":
                         sh.MediaPath = f[1];
@@ -157,7 +141,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             foreach (object o in fields)
             {
                 string s = (o is float) ? ((float)o).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(o, CultureInfo.InvariantCulture);
-                sb.Append('\t').Append(s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\v", "\\v"));
+                sb.Append('\t').Append(s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n"));
             }
             sb.Append('\n');
         }
@@ -171,7 +155,7 @@ namespace Microsoft.Office.Interop.PowerPoint
                 if (c == '\\' && i + 1 < s.Length)
                 {
                     c = s[++i];
-                    c = c == 't' ? '\t' : c == 'r' ? '\r' : c == 'n' ? '\n' : c == 'v' ? '\v' : c;
+                    c = c == 't' ? '\t' : c == 'r' ? '\r' : c == 'n' ? '\n' : c;
                 }
                 sb.Append(c);
             }
@@ -229,7 +213,10 @@ namespace Microsoft.Office.Interop.PowerPoint
             Items = new ShapesImpl(this);
         }
 
-        public MsoTriState FollowMasterBackground { get; set; } = MsoTriState.msoTrue;
+        /// <summary>
+        /// Not kept: the slide's background is not drawn.
+        /// </summary>
+        public MsoTriState FollowMasterBackground { set { } }
         public Master Master => Presentation;
         public Shapes Shapes => Items;
         public int SlideIndex => Presentation.SlideList.IndexOf(this) + 1;
@@ -246,7 +233,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public SlideRange Duplicate()
         {
             SlideImpl copy = new SlideImpl(Presentation);
-            copy.FollowMasterBackground = FollowMasterBackground;
             foreach (ShapeImpl sh in Items.List)
                 copy.Items.List.Add(sh.Copy(copy.Items));
             Presentation.SlideList.Insert(SlideIndex, copy);
@@ -297,14 +283,12 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
 
         /// <summary>
-        /// The picture is always kept in the presentation, as with SaveWithDocument; its path is
-        /// kept for reference.
+        /// The picture is always kept in the presentation, as with SaveWithDocument.
         /// </summary>
         public Shape AddPicture(string FileName, MsoTriState LinkToFile, MsoTriState SaveWithDocument, float Left, float Top, float Width, float Height)
         {
-            byte[] picture = File.ReadAllBytes(Files.Local(FileName));
+            byte[] picture = File.ReadAllBytes(FileName);
             ShapeImpl sh = Add(ShapeKind.Picture, Left, Top, Width, Height);
-            sh.PicturePath = FileName;
             sh.Picture = picture;
             return sh;
         }
@@ -320,12 +304,6 @@ namespace Microsoft.Office.Interop.PowerPoint
             List.Add(sh);
             return sh;
         }
-
-        // Walks a copy, so shapes may be added or deleted meanwhile.
-        public IEnumerator GetEnumerator()
-        {
-            return List.ToArray().GetEnumerator();
-        }
     }
 
     internal enum ShapeKind
@@ -337,14 +315,14 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     /// <summary>
     /// Every shape has a text frame, but only a text box reports one. A shape is its own
-    /// LinkFormat (the movie path) and AnimationSettings.
+    /// LinkFormat (the movie path) and AnimationSettings (not kept: nothing plays the slides).
     /// </summary>
     internal class ShapeImpl : Shape, LinkFormat, AnimationSettings
     {
         internal ShapesImpl Owner;
         internal readonly ShapeKind Kind;
         internal TextImpl Text = new TextImpl();
-        internal string PicturePath = "", MediaPath = "";
+        internal string MediaPath = "";
         internal byte[] Picture;
 
         public ShapeImpl(ShapesImpl owner, ShapeKind kind, string name, float left, float top, float width, float height)
@@ -364,13 +342,13 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float Width { get; set; }
         public float Height { get; set; }
         public float Rotation { get; set; }
-        public PpAdvanceMode AdvanceMode { get; set; }
+        public PpAdvanceMode AdvanceMode { set { } }
         public AnimationSettings AnimationSettings => this;
         public LinkFormat LinkFormat => this;
         public string SourceFullName => MediaPath;
         public MsoTriState HasTextFrame => Kind == ShapeKind.TextBox ? MsoTriState.msoTrue : MsoTriState.msoFalse;
         public TextFrame TextFrame => Text;
-        public PpMediaType MediaType => Kind == ShapeKind.Movie ? PpMediaType.ppMediaTypeMovie : PpMediaType.ppMediaTypeOther;
+        public PpMediaType MediaType => Kind == ShapeKind.Movie ? PpMediaType.ppMediaTypeMovie : default(PpMediaType);
         public int ZOrderPosition => Owner.List.IndexOf(this) + 1;
 
         public void Delete()
@@ -426,24 +404,20 @@ namespace Microsoft.Office.Interop.PowerPoint
     }
 
     /// <summary>
-    /// The text frame of a shape, with its one text range, paragraph format and bullet.
+    /// The text frame of a shape, with its one text range, paragraph format and bullet. Auto-size
+    /// and word wrap are not kept: the bounds are those of the unwrapped text.
     /// </summary>
     internal class TextImpl : TextFrame, TextRange, ParagraphFormat, BulletFormat
     {
         internal FontImpl FontData = new FontImpl();
-        private string _text = "";
 
-        public string Text
-        {
-            get { return _text; }
-            set { _text = value ?? ""; }
-        }
+        public string Text { get; set; } = "";
 
-        public PpAutoSize AutoSize { get; set; } = PpAutoSize.ppAutoSizeShapeToFitText;
-        public MsoTriState WordWrap { get; set; } = MsoTriState.msoTrue;
+        public PpAutoSize AutoSize { set { } }
+        public MsoTriState WordWrap { set { } }
         public PpParagraphAlignment Alignment { get; set; } = PpParagraphAlignment.ppAlignLeft;
         public MsoTriState Visible { get; set; }
-        public MsoTriState HasText => _text.Length > 0 ? MsoTriState.msoTrue : MsoTriState.msoFalse;
+        public MsoTriState HasText => Text.Length > 0 ? MsoTriState.msoTrue : MsoTriState.msoFalse;
         public TextRange TextRange => this;
         public Font Font => FontData;
         public ParagraphFormat ParagraphFormat => this;
@@ -456,15 +430,10 @@ namespace Microsoft.Office.Interop.PowerPoint
         /// </summary>
         private SD.SizeF Measure()
         {
-            SD.FontStyle style = SD.FontStyle.Regular;
-            if (FontData.Bold == MsoTriState.msoTrue)
-                style |= SD.FontStyle.Bold;
-            if (FontData.Italic == MsoTriState.msoTrue)
-                style |= SD.FontStyle.Italic;
             using (SD.Bitmap bmp = new SD.Bitmap(1, 1))
             using (SD.Graphics g = SD.Graphics.FromImage(bmp))
-            using (SD.Font f = new SD.Font(FontData.Name, FontData.Size > 0 ? FontData.Size : 18f, style, SD.GraphicsUnit.Pixel))
-                return g.MeasureString(_text, f);
+            using (SD.Font f = new SD.Font(FontData.Name, FontData.Size, SD.GraphicsUnit.Pixel))
+                return g.MeasureString(Text, f);
         }
 
         internal TextImpl Copy()
@@ -476,13 +445,12 @@ namespace Microsoft.Office.Interop.PowerPoint
     }
 
     /// <summary>
-    /// A font is its own ColorFormat. Bold and italic are read only through the interface and stay
-    /// off unless a saved file sets them.
+    /// A font is its own ColorFormat. Bold and italic are only read, so they stay off.
     /// </summary>
     internal class FontImpl : Font, ColorFormat
     {
-        public MsoTriState Bold { get; internal set; }
-        public MsoTriState Italic { get; internal set; }
+        public MsoTriState Bold => MsoTriState.msoFalse;
+        public MsoTriState Italic => MsoTriState.msoFalse;
         public string Name { get; set; } = "Arial";
         public MsoTriState Shadow { get; set; }
         public float Size { get; set; } = 18f;
@@ -497,14 +465,12 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     internal static class Files
     {
-        internal static string Local(string path)
-        {
-            return Path.DirectorySeparatorChar == '/' ? path.Replace('\\', '/') : path;
-        }
-
+        /// <summary>
+        /// Through a file stream: under mono, File takes a path with '\', which GDI+ would not.
+        /// </summary>
         internal static void SavePng(SD.Bitmap bmp, string path)
         {
-            using (FileStream fs = File.Create(Local(path)))
+            using (FileStream fs = File.Create(path))
                 bmp.Save(fs, SD.Imaging.ImageFormat.Png);
         }
     }

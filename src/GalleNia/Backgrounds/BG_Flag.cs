@@ -7,8 +7,6 @@ using SEForms.Forms;
 
 using GalleNia.DataHandling;
 
-
-
 namespace GalleNia.Backgrounds
 {
 	#region BG_Flag

@@ -8,8 +8,6 @@ using SEForms.Forms;
 
 using GalleNia.DataHandling;
 
-
-
 namespace GalleNia.Backgrounds
 {
 	#region BG_Movie

@@ -191,9 +191,8 @@ namespace GalleNia.Exportation
 			// format Validate accepts. -y overwrites an existing output file, and the paths are
 			// quoted so spaces survive. Without metadata and with +bitexact, ffmpeg writes no LIST
 			// chunk before "data", so the samples start at byte 44 as clsWaveProcessor reads them.
-			_processConvertSound.StartInfo.Arguments = " -i \"" + _inFilename + "\" -y -map_metadata -1 -fflags +bitexact -ar 44100 -ac 2 -acodec pcm_s16le -sample_fmt s16  \"" + _outFilename + "\"";
 			// ffmpeg opens the files itself, so the stored '\' paths get the system separator.
-			_processConvertSound.StartInfo.Arguments = _processConvertSound.StartInfo.Arguments.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+			_processConvertSound.StartInfo.Arguments = (" -i \"" + _inFilename + "\" -y -map_metadata -1 -fflags +bitexact -ar 44100 -ac 2 -acodec pcm_s16le -sample_fmt s16  \"" + _outFilename + "\"").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 			_processConvertSound.StartInfo.FileName = GeneralTool.GetAppDir() + FFMPEG;
 			// and start the process
 			_processConvertSound.Start();

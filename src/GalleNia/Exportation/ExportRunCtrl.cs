@@ -278,8 +278,6 @@ namespace GalleNia.Exportation
 				Log.Write("nFrames: " + nFrames);
 
 				
-				// The player is taken from the program folder, as ffmpeg.exe is; GetAppDir is that
-				// folder under a test host too.
 				System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(GeneralTool.GetAppDir() + "\\se.exe", filename + args);
 				startInfo.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
 

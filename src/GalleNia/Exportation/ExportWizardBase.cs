@@ -153,7 +153,6 @@ namespace GalleNia.Exportation
 		/// </summary>
 		public bool EnableNavigation
 		{
-			get { return _navigation; }
 			set
 			{
 				_navigation = value;
@@ -315,8 +314,7 @@ namespace GalleNia.Exportation
 
 		void _backButton_Clicked(object sender, EventArgs e)
 		{
-			if (_page > PAGE_TYPE)
-				ShowPage(_page - 1);
+			ShowPage(_page - 1);
 		}
 
 		void _cancelButton_Clicked(object sender, EventArgs e)
@@ -331,16 +329,6 @@ namespace GalleNia.Exportation
 		{
 			StopExport();
 			base.OnFormClosing(e);
-		}
-
-		/// <summary>
-		/// KeyPreview is on, so the keys reach the form first and go on to the run page.
-		/// </summary>
-		protected override void OnKeyDown(KeyEventArgs e)
-		{
-			if (_runCtrl != null)
-				_runCtrl.OnSEKeyDown(e);
-			base.OnKeyDown(e);
 		}
 
 		#endregion
@@ -419,7 +407,6 @@ namespace GalleNia.Exportation
 			this.MinimizeBox = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
-			this.KeyPreview = true;
 			this.Name = "ExportWizardBase";
 			this.ResumeLayout(false);
 		}

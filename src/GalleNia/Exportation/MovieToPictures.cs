@@ -104,6 +104,7 @@ namespace GalleNia.Exportation
             _processImages.StartInfo.RedirectStandardInput = true;
             _processImages.StartInfo.CreateNoWindow = true;
         }
+
         /// <summary>
         /// Example: "C:\clips\intro.mp4" becomes &lt;tmp&gt;\tmp_exp\intro_%d.png. ffmpeg replaces
         /// %d with the frame number. A '/' counts as a separator only when the name has no '\'.
@@ -168,7 +169,9 @@ namespace GalleNia.Exportation
         /// Takes the third comma-separated field after "Video:". For "Video: h264, yuv420p,
         /// 1280x720 [SAR 1:1 DAR 16:9], 25 fps" the field is "1280x720 [SAR 1:1 DAR 16:9]", giving
         /// 1280 and 720, cut at '['. Width and height are 0 when a step finds nothing. Int32.Parse
-        /// throws FormatException when the field is not a plain number.
+        /// throws FormatException when the field is not a plain number. Bracketed notes such as
+        /// "yuvj444p(pc, bt470bg/unknown/unknown)" are dropped first, since ffmpeg 5.1 puts commas
+        /// in them.
         /// </summary>
         private void GetVideoSize(String error)
         {
@@ -178,18 +181,9 @@ namespace GalleNia.Exportation
                 _w = _h = 0;
                 return;
             }
-            error = error.Substring(logical);
+            error = System.Text.RegularExpressions.Regex.Replace(error.Substring(logical), @"\([^()\n]*\)", "");
 
-            int comma = NextComma(error);
-
-            if (comma < 0)
-            {
-                _w = _h = 0;
-                return;
-            }
-
-            error = error.Substring(comma + 1);
-            comma = NextComma(error);
+            int comma = error.IndexOf(',');
 
             if (comma < 0)
             {
@@ -198,8 +192,17 @@ namespace GalleNia.Exportation
             }
 
             error = error.Substring(comma + 1);
+            comma = error.IndexOf(',');
 
-            comma = NextComma(error);
+            if (comma < 0)
+            {
+                _w = _h = 0;
+                return;
+            }
+
+            error = error.Substring(comma + 1);
+
+            comma = error.IndexOf(',');
 
             if (comma < 0)
             {
@@ -234,25 +237,6 @@ namespace GalleNia.Exportation
                 _h = Int32.Parse(error.Substring(logical + 1, end - (logical + 1)).Trim());
             }
 
-        }
-
-        /// <summary>
-        /// Position of the first comma outside brackets: ffmpeg 5.1 writes commas inside them, as
-        /// in "yuvj444p(pc, bt470bg/unknown/unknown), 640x480". -1 when there is none.
-        /// </summary>
-        private static int NextComma(String s)
-        {
-            int depth = 0;
-            for (int i = 0; i < s.Length; i++)
-            {
-                if (s[i] == '(' || s[i] == '[')
-                    depth++;
-                else if (s[i] == ')' || s[i] == ']')
-                    depth--;
-                else if (s[i] == ',' && depth == 0)
-                    return i;
-            }
-            return -1;
         }
 
         /// <summary>
@@ -366,8 +350,8 @@ namespace GalleNia.Exportation
         /// <summary>
         /// Reads up to 256 characters of stderr, blocking until they arrive, and takes the whole
         /// seconds before the '.' after "time=". Example: time=00:00:41.20 with a duration of 83 gives
-        /// 41*100/83 = 49. It is -1 when the duration is unknown. If a chunk holds no "time=", the
-        /// previous value is returned.
+        /// 41*100/83 = 49. It is -1 when the duration is unknown. If a chunk holds no readable
+        /// "time=" (ffmpeg 5.1 also writes time=N/A), the previous value is returned.
         /// </summary>
         public int GetPercentConversion()
         {

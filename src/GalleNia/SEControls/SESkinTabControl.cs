@@ -10,15 +10,10 @@ namespace GalleNia.SEControls
     /// </summary>
     class SESkinTabControl : TabControl
     {
-        private Color _myBackColor = SystemColors.Control;
+        private Color _myBackColor;
         public Color myBackColor
         {
-            get { return _myBackColor; }
-            set
-            {
-                _myBackColor = value;
-                Invalidate();
-            }
+            set { _myBackColor = value; }
         }
 
         public SESkinTabControl() : base()
@@ -39,8 +34,7 @@ namespace GalleNia.SEControls
                 g.DrawImage(BackgroundImage, ClientRectangle);
             }
 
-            // Before SESkin.Init the text colour is empty; the control's own colour is used then.
-            Color textColor = SESkin.TextColor.IsEmpty ? ForeColor : SESkin.TextColor;
+            Color textColor = SESkin.TextColor;
             // The border is the text colour at half alpha, as on SESkinGroupBox.
             using (Pen border = new Pen(Color.FromArgb(128, textColor.R, textColor.G, textColor.B)))
             using (SolidBrush text = new SolidBrush(textColor))

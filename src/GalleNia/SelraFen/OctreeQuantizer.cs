@@ -9,8 +9,9 @@ namespace GalleNia.SelraFen
     /// <summary>
     /// Octree colour quantizer. Every pixel colour is added to a tree where each level splits
     /// the colour space by one more bit of red, green and blue. When the tree holds more leaves
-    /// than the colours asked for, a node of the deepest level folds its children into itself. The leaves left give the palette, each the average of its pixels. Alpha is
-    /// ignored: the result is opaque.
+    /// than the colours asked for, a node of the deepest level folds its children into itself.
+    /// The leaves left give the palette, each the average of its pixels. Alpha is ignored: the
+    /// result is opaque.
     /// </summary>
     class OctreeQuantizer
     {
@@ -35,13 +36,13 @@ namespace GalleNia.SelraFen
         private List<Node>[] _reducible;
 
         /// <summary>
-        /// maxColors is capped to 256, the size of an 8-bit palette. maxColorBits (1 to 8) is the
+        /// maxColors is at most 256, the size of an 8-bit palette. maxColorBits (1 to 8) is the
         /// tree depth, the number of bits of each channel that count.
         /// </summary>
         public OctreeQuantizer(int maxColors, int maxColorBits)
         {
-            _maxColors = Math.Max(1, Math.Min(256, maxColors));
-            _maxColorBits = Math.Max(1, Math.Min(8, maxColorBits));
+            _maxColors = maxColors;
+            _maxColorBits = maxColorBits;
         }
 
         /// <summary>
@@ -87,10 +88,7 @@ namespace GalleNia.SelraFen
             for (int i = 0; i < cp.Entries.Length; i++)
             {
                 // Unused entries repeat the last colour, so the image holds no extra colour.
-                if (palette.Count == 0)
-                    cp.Entries[i] = Color.Black;
-                else
-                    cp.Entries[i] = palette[Math.Min(i, palette.Count - 1)];
+                cp.Entries[i] = palette[Math.Min(i, palette.Count - 1)];
             }
             result.Palette = cp;
 

@@ -22,8 +22,6 @@ namespace GalleNia.Transitions
 
 		// Parameter layout, in the order the player reads it.
 		private string[] _values;
-		// Blocks the control events while values are put into the controls.
-		private bool _bSettingValues;
 		// Top of the next row.
 		private int _y = 11;
 
@@ -96,13 +94,9 @@ namespace GalleNia.Transitions
 			_durationTrackbar.Maximum = 100;
 			_durationTrackbar.Location = new Point (132, _y);
 			_durationTrackbar.Size = new Size (166, 45);
-			_bSettingValues = true;
 			_durationTrackbar.Value = Math.Max (1, Math.Min (100, Shown.Duration / 100));
-			_bSettingValues = false;
+			// Attached after the value is set, so loading writes nothing.
 			_durationTrackbar.Clicked += delegate(object sender, EventArgs e) {
-				if (_bSettingValues) {
-					return;
-				}
 				SEFile.SaveUndoState ();
 				int duration = _durationTrackbar.Value * 100;
 				if (_in != null) {
@@ -150,16 +144,11 @@ namespace GalleNia.Transitions
 			}
 
 			int selected;
-			_bSettingValues = true;
 			if (int.TryParse (_values[index], out selected) && selected >= 0 && selected < items.Length) {
 				c.SelectedIndex = selected;
 			}
-			_bSettingValues = false;
 
 			c.Clicked += delegate(object sender, EventArgs e) {
-				if (_bSettingValues || c.SelectedIndex < 0) {
-					return;
-				}
 				SEFile.SaveUndoState ();
 				_values[index] = c.SelectedIndex.ToString ();
 				WriteParameters ();

@@ -52,8 +52,7 @@ namespace SEForms.Forms
         /// </summary>
         public void SetLetterShortcut(string letter)
         {
-            Keys key = (Keys)Enum.Parse(typeof(Keys), letter.ToUpperInvariant());
-            (_innerControl as ToolStripMenuItem).ShortcutKeys = Keys.Control | key;
+            (_innerControl as ToolStripMenuItem).ShortcutKeys = Keys.Control | (Keys)Enum.Parse(typeof(Keys), letter);
         }
 
         /// <summary>

@@ -9,8 +9,6 @@ namespace SEForms.Forms
     /// </summary>
     public class SEPictureBox : SEControl
     {
-        private ToolTip _toolTip;
-
         public SEPictureBox()
         {
             _innerControl = new PictureBox();
@@ -58,14 +56,7 @@ namespace SEForms.Forms
 
         public string Tooltip
         {
-            set
-            {
-                if (_toolTip == null)
-                {
-                    _toolTip = new ToolTip();
-                }
-                _toolTip.SetToolTip(InnerControl, value);
-            }
+            set { new ToolTip().SetToolTip(InnerControl, value); }
         }
 
         public event EventHandler Clicked;

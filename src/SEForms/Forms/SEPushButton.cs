@@ -36,9 +36,6 @@ namespace SEForms.Forms
             set { (_innerControl as CheckBox).Checked = value; }
         }
 
-        /// <summary>
-        /// The button is always drawn square; the setting changes nothing.
-        /// </summary>
         public bool SquareButton
         {
             set {; }

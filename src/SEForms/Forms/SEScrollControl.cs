@@ -21,28 +21,15 @@ namespace SEForms.Forms
             (_innerControl as Panel).Resize += delegate(object sender, EventArgs e) { FitWidth(); };
         }
 
-        /// <summary>
-        /// Setting a new view takes the previous one out of the panel.
-        /// </summary>
         public SEControl InnerView
         {
             set
             {
-                if (_innerView != null)
-                {
-                    _innerView.InnerControl.SizeChanged -= InnerView_SizeChanged;
-                    (_innerControl as Panel).Controls.Remove(_innerView.InnerControl);
-                }
                 _innerView = value;
                 (_innerControl as Panel).Controls.Add(_innerView.InnerControl);
-                _innerView.InnerControl.SizeChanged += InnerView_SizeChanged;
+                _innerView.InnerControl.SizeChanged += delegate(object sender, EventArgs e) { FitWidth(); };
                 FitWidth();
             }
-        }
-
-        private void InnerView_SizeChanged(object sender, EventArgs e)
-        {
-            FitWidth();
         }
 
         /// <summary>
@@ -60,7 +47,7 @@ namespace SEForms.Forms
 
         private void FitWidth()
         {
-            if (_hScroll || _innerView == null)
+            if (_hScroll)
             {
                 return;
             }

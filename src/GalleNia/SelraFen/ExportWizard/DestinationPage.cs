@@ -106,10 +106,7 @@ namespace GalleNia.SelraFen.ExportWizard
             _emailLabel.Enabled = hosted;
             _emailTextBox.Enabled = hosted;
             _emailInfoLabel.Enabled = hosted;
-            if (_parent != null)
-            {
-                _parent.EnableNext(!hosted || _emailTextBox.Text.Trim() != "");
-            }
+            _parent.EnableNext(!hosted || _emailTextBox.Text.Trim() != "");
         }
 
         //--------------------------------------------------------

@@ -4,8 +4,8 @@ using System.Drawing;
 namespace GalleNia.Tools.SETextImage
 {
     /// <summary>
-    /// Result of SETextImage.CreateImage: the rendered text and the height of each of its lines,
-    /// top to bottom. The heights add up to the image height.
+    /// Result of SETextImage.CreateImage: the rendered text. _heights (line heights, read by
+    /// SETextImageObject for the player) is left empty, as nothing hands an info to the object.
     /// </summary>
     public class SETextImageInfo
     {
