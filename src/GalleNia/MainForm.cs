@@ -1008,6 +1008,14 @@ namespace GalleNia
 		}
 		public static void DisplayError( string error , string error2 , SEForm dlg )
 		{
+			// Under mono a box shown from a worker thread gets no input: it is shown from the
+			// thread of its owner window, and the worker waits until it is closed.
+			SEForm owner = dlg != null ? dlg : MainForm.Instance();
+			if( owner != null && owner.InnerControl.InvokeRequired )
+			{
+				owner.InnerControl.Invoke( new MethodInvoker( delegate { DisplayError( error , error2 , dlg ); } ) );
+				return;
+			}
 			Console.WriteLine( "Display Error: " + error + " - " + error2 );
 			Log.WriteInFile( "Display Error: " + error + " - " + error2 );
 			// With no owner given, the message box is parented to the main form. In Main this runs

@@ -156,7 +156,7 @@ namespace GalleNia {
 		
 		private void _cancelButton_Click(object sender, System.EventArgs e)
 		{
-			this.Visible = false;
+			Close();
 			_timer.Enabled = false;
 			Dispose();
 		}
@@ -202,7 +202,7 @@ namespace GalleNia {
 		private void _saveButton_Click(object sender, EventArgs ea) {
 			Save(null);
 			
-			this.Visible = false;
+			Close();
 			_timer.Enabled = false;
 			Dispose();
 		}

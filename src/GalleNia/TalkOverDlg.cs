@@ -182,7 +182,7 @@ namespace GalleNia
 
         private void _cancelButton_Click(object sender, System.EventArgs e)
         {
-            this.Visible = false;
+            Close();
             _timer.Enabled = false;
             // The timer is stopped before Dispose so no further Tick touches the disposed buttons.
             Dispose();
@@ -248,7 +248,7 @@ namespace GalleNia
         {
             Save(null);
             
-            this.Visible = false;
+            Close();
             _timer.Enabled = false;
             Dispose();
         }

@@ -341,7 +341,9 @@ namespace Stubs.Player
 
 			if (talkOver)
 			{
-				ProcessStartInfo info = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ffmpeg.exe"),
+				// ffmpeg stands beside se.exe. The editor starts se.exe as StartupPath + "\\se.exe",
+				// a path that mono's base directory would cut at the last '/'.
+				ProcessStartInfo info = new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/')), "ffmpeg.exe"),
 					"-y -f lavfi -i anullsrc=r=44100:cl=stereo -t 1 -q:a 9 \"" + Path.Combine(dir, "speak.mp3") + "\"");
 				info.UseShellExecute = false;
 				info.RedirectStandardError = true;

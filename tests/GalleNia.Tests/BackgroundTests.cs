@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -137,6 +138,26 @@ namespace GalleNia.Tests
 			Editor(bg);
 			Assert.Equal(stored, bg.Parameters);
 			Assert.Equal(media, bg.GetMediaList());
+		}
+
+		/// <summary>
+		/// A colour confirmed in either colour box of the Shapes Zoom editor is written to the
+		/// background.
+		/// </summary>
+		[Fact]
+		public void ShapesZoomWritesTheChosenColours()
+		{
+			SEBackground bg = new SEBackground(1);
+			bg.TypeID = 30;
+			BaseBackground editor = Editor(bg);
+			foreach (string box in new[] { "_firstColorPictureBox", "_secondColorPictureBox" })
+			{
+				SEColorControl color = (SEColorControl)Field(editor, typeof(BG_Shape2D), box);
+				color.Color = Color.FromArgb(255, 0, 0);
+				// As the box raises it when a colour is confirmed in its dialog.
+				((EventHandler)Field(color, typeof(SEColorControl), "_onColorChanged"))(color, EventArgs.Empty);
+			}
+			Assert.StartsWith(Join("255", "0", "0", "255", "0", "0"), bg.Parameters);
 		}
 
 		/// <summary>

@@ -1,7 +1,8 @@
 using System;
-using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using GalleNia;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
@@ -38,26 +39,49 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
-		/// Clicks Start of a recording dialog. The dialog runs se.exe from Application.StartupPath,
-		/// which is the test host's folder here, so the stand-in is then run as the dialog runs it.
+		/// Opens a recording dialog as its menu item does, clicks Start, which runs se.exe from
+		/// Application.StartupPath, then Save once the dialog has seen se.exe end. The test host's
+		/// folder is the StartupPath here: se.exe and ffmpeg.exe stand there while the dialog runs.
 		/// </summary>
-		private static void Record(object dlg, string file, string mode)
+		private void Record(string handler)
 		{
+			string[] programs = { "se.exe", "ffmpeg.exe" };
+			foreach (string name in programs)
+				File.Copy(GeneralTool.GetAppDir() + "/" + name, Application.StartupPath + "/" + name, true);
+			// A shown window of the program, as the main window is when the menu opens the dialog.
+			Form window = new Form();
+			window.Show();
+			bool started = false;
+			Timer timer = new Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+				if (dlg == null)
+					return;
+				if (!started)
+				{
+					started = true;
+					Call(dlg, "_startButton_Click", dlg, EventArgs.Empty);
+				}
+				else if (dlg.GetType().GetField("_process", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg) == null)
+				{
+					timer.Stop();
+					Call(dlg, "_saveButton_Click", dlg, EventArgs.Empty);
+				}
+			};
 			try
 			{
-				Call(dlg, "_startButton_Click", dlg, EventArgs.Empty);
+				timer.Start();
+				typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_form, new object[] { null, EventArgs.Empty });
+				// Closing the dialog gives the program's windows their input back.
+				Assert.True((bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { window.Handle }));
 			}
-			catch (TargetInvocationException)
+			finally
 			{
-			}
-			ProcessStartInfo info = new ProcessStartInfo(GeneralTool.GetAppDir() + "/se.exe", "\"" + file + "\" " + mode);
-			info.UseShellExecute = false;
-			info.RedirectStandardOutput = true;
-			using (Process p = Process.Start(info))
-			{
-				p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				Assert.Equal(0, p.ExitCode);
+				timer.Dispose();
+				window.Dispose();
+				foreach (string name in programs)
+					File.Delete(Application.StartupPath + "/" + name);
 			}
 		}
 
@@ -127,9 +151,8 @@ namespace GalleNia.Tests
 		public void TalkOverAppliesTheRecordedTimesAndSpeech()
 		{
 			Show();
-			TalkOverDlg dlg = new TalkOverDlg();
-			Record(dlg, GeneralTool.GetTmpPath() + "/tmp/tmp_to.set", "-r");
-			Call(dlg, "_saveButton_Click", dlg, EventArgs.Empty);
+			File.Delete(GeneralTool.GetTmpPath() + "/tmp/speak.mp3");
+			Record("OnRecordTalkOver");
 
 			Assert.Equal(new int[] { 4500, 5500, 6500 }, Doc.Slides.ConvertAll(s => s.Duration).ToArray());
 			Assert.EndsWith("speak.mp3", Assert.Single(Doc.Musics).Filename);
@@ -145,9 +168,7 @@ namespace GalleNia.Tests
 		{
 			Show();
 			Doc.Slides[1].KeyTransition = true;
-			MusicSyncDlg dlg = new MusicSyncDlg();
-			Record(dlg, GeneralTool.GetTmpPath() + "/tmp/tmp_ms.set", "-m");
-			Call(dlg, "_saveButton_Click", dlg, EventArgs.Empty);
+			Record("OnRecordMusicSync");
 
 			Assert.Equal(5000, Doc.Slides[1].Duration);
 			Assert.False(Doc.Slides[1].KeyTransition);

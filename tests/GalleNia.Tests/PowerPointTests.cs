@@ -30,6 +30,10 @@ namespace GalleNia.Tests
 		private readonly MainForm _form;
 		private readonly SEFile _doc;
 		private readonly List<string> _messages = new List<string>();
+		/// <summary>
+		/// For each message box, whether it was shown from another thread than the main window's.
+		/// </summary>
+		private readonly List<bool> _otherThread = new List<bool>();
 		private volatile bool _stop;
 		/// <summary>
 		/// The first key of AppPaths that the test created, or null if the whole path was there.
@@ -103,8 +107,12 @@ namespace GalleNia.Tests
 						if (f.GetType().DeclaringType != typeof(MessageBox) || !f.Visible || !answered.Add(f))
 							continue;
 						FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+						bool other = (bool)f.Invoke((Func<bool>)(() => _form.InnerControl.InvokeRequired));
 						lock (_messages)
+						{
 							_messages.Add(text != null ? (string)text.GetValue(f) : f.Text);
+							_otherThread.Add(other);
+						}
 						f.BeginInvoke((MethodInvoker)f.Close);
 					}
 				}
@@ -181,6 +189,22 @@ namespace GalleNia.Tests
 			Assert.Equal(5, _doc.Slides.Count);
 			Assert.Equal(new[] { "Slide 1", "Slide 2", "Slide 3", "Slide 4", "Slide 5" }, _doc.Objects.OfType<SEText2DObject>().Select(t => t.Text));
 			Assert.Equal(new[] { GalleNia.Properties.Resources.DemoVersionNoMoreThan3Slides_1 + Environment.NewLine + Environment.NewLine + GalleNia.Properties.Resources.DemoVersionNoMoreThan3Slides_2 }, _messages);
+		}
+
+		/// <summary>
+		/// The import runs on a worker thread; its error box is shown from the main window's
+		/// thread, where it gets its input under mono, and the wait box closes after it.
+		/// </summary>
+		[Fact]
+		public void ImportOfAFileThatIsNoPresentationShowsItsErrorFromTheWindowThread()
+		{
+			string bad = Path.Combine(_dir, "bad.ppt");
+			File.WriteAllText(bad, "plain text");
+
+			new GalleNia.PowerPoint.PPImport().Import(bad);
+
+			Assert.Contains("is not a presentation", Assert.Single(_messages));
+			Assert.Equal(new[] { false }, _otherThread);
 		}
 	}
 }

@@ -490,6 +490,10 @@ namespace GalleNia.Tests
 			Call(view, "onPaste");
 			Assert.Equal(3, Doc.Objects.Count);
 			Assert.IsType<SEImageObject>(Doc.Objects.Last());
+			// Data of another program that is neither text, files nor a bitmap adds nothing.
+			Clipboard.SetData("image/png", new byte[] { 1, 2, 3 });
+			Call(view, "onPaste");
+			Assert.Equal(3, Doc.Objects.Count);
 			view.SetSelected(text);
 			Call(view, "onDelete");
 			Assert.DoesNotContain(Doc.Objects, o => o.ID == text.ID);

@@ -458,7 +458,7 @@ namespace GalleNia.Backgrounds
             // 
             this._firstColorPictureBox.Location = new System.Drawing.Point(158, 11);
             this._firstColorPictureBox.Size = new System.Drawing.Size(109, 21);
-            this._firstColorPictureBox.ColorChanged += new EventHandler(_firstColorPictureBox_Click);
+            this._firstColorPictureBox.ColorChanged += new EventHandler(_chooseButton_Click);
             // 
             // _shapeComboBox
             // 
@@ -476,7 +476,7 @@ namespace GalleNia.Backgrounds
             // 
             this._secondColorPictureBox.Location = new System.Drawing.Point(158, 40);
             this._secondColorPictureBox.Size = new System.Drawing.Size(109, 21);
-            this._secondColorPictureBox.ColorChanged += new EventHandler(_secondColorPictureBox_Click);
+            this._secondColorPictureBox.ColorChanged += new EventHandler(_chooseSecondButton_Click);
             // 
             // _secondColorLabel
             // 
