@@ -10,6 +10,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -21,8 +22,8 @@ using Xunit;
 namespace GalleNia.Tests
 {
 	/// <summary>
-	/// Banner export: the SWF template patch, the GIF palette, the FTP upload and the export of a
-	/// slideshow whose backgrounds are BG_Basic ones.
+	/// Banner export: the SWF template patch, the GIF palette, the FTP upload, the export of a
+	/// slideshow whose backgrounds are BG_Basic ones, and the GIF export of the sample show.
 	/// </summary>
 	[Collection("MainForm")]
 	public class BannerTests
@@ -185,6 +186,41 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
+		/// The export reports its errors in message boxes: each is closed and kept in errors.
+		/// </summary>
+		private static System.Windows.Forms.Timer CloseErrors(List<Form> errors)
+		{
+			System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+			closer.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+					if (f.GetType().DeclaringType == typeof(MessageBox)) { errors.Add(f); f.Close(); }
+			};
+			closer.Start();
+			return closer;
+		}
+
+		/// <summary>
+		/// Runs answer once on each program dialog shown, from a timer that ticks in its modal loop.
+		/// </summary>
+		private static System.Windows.Forms.Timer OnDialogs(Action<SEForms.Forms.SEForm, Form> answer)
+		{
+			HashSet<Form> seen = new HashSet<Form>();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+				{
+					FieldInfo owner = f.GetType().GetField("_parent", BindingFlags.NonPublic | BindingFlags.Instance);
+					if (f.Visible && f.Modal && owner != null && seen.Add(f))
+						answer((SEForms.Forms.SEForm)owner.GetValue(f), f);
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
 		/// A slideshow background (BG_Basic) keeps its image height where the banner layout has
 		/// its adjust mode; the export must keep the image rather than empty its path.
 		/// </summary>
@@ -198,15 +234,8 @@ namespace GalleNia.Tests
 			string picture = GeneralTool.AddFullPath(@"\tmp\banner_test_back.jpg");
 			Directory.CreateDirectory(Path.GetDirectoryName(picture));
 			File.Copy(GeneralTool.GetAppDir() + "/Data/lens1.jpg", picture, true);
-			// The export reports its errors in message boxes: each is counted and closed.
-			int errors = 0;
-			System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
-			closer.Tick += delegate
-			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
-					if (f.GetType().DeclaringType == typeof(MessageBox)) { errors++; f.Close(); }
-			};
-			closer.Start();
+			List<Form> errors = new List<Form>();
+			System.Windows.Forms.Timer closer = CloseErrors(errors);
 			try
 			{
 				SEFile doc = new SEFile(form);
@@ -228,7 +257,7 @@ namespace GalleNia.Tests
 
 				List<string> files = BannerExporter.ExportNew(swf, doc, 10, 10, true, true, "", 0, 0, false);
 
-				Assert.Equal(0, errors);
+				Assert.Empty(errors);
 				Assert.NotNull(files);
 				Assert.Equal(new float[] { 300, 250, doc.FPS }, Stage(Inflate(swf)));
 				string script = File.ReadAllText(swf.Replace(".swf", ".js"));
@@ -242,6 +271,90 @@ namespace GalleNia.Tests
 				instance.SetValue(null, previous);
 				foreach (string f in Directory.GetFiles(Path.GetDirectoryName(picture), "banner_test*"))
 					File.Delete(f);
+			}
+		}
+
+		/// <summary>
+		/// File › Export as animated GIF… on the sample show, whose slides 2 and 3 have Equalizer
+		/// backgrounds, with a "Title and picture" slide added, whose picture is still empty.
+		/// </summary>
+		[Fact]
+		public void GifExportOfTheSampleShowWithAnEmptyPictureWritesTheSwf()
+		{
+			MainForm form = new MainForm(null);
+			List<Form> errors = new List<Form>();
+			System.Windows.Forms.Timer closer = CloseErrors(errors);
+			System.Windows.Forms.Timer create = null;
+			try
+			{
+				SEFile doc = form.getCurrentDoc();
+				Assert.True(doc.OpenArchive(GeneralTool.GetCommonDocDir() + "\\GalleNia/presentation.sef", null, 0));
+				AddSlideForm add = new AddSlideForm(form);
+				add.Show();
+				ListView templates = (ListView)typeof(AddSlideForm).GetField("_listViewSlides", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(add);
+				templates.Items.Cast<ListViewItem>().First(i => i.Text == "Title and picture").Selected = true;
+				typeof(AddSlideForm).GetMethod("OnAddNewSlide", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(add, new object[] { null, EventArgs.Empty });
+				Assert.Equal(4, doc.Slides.Count);
+				string swf = GeneralTool.GetTmpPath() + form.TmpPath + "tmp_banner.swf";
+				File.Delete(swf);
+
+				create = OnDialogs(delegate(SEForms.Forms.SEForm dlg, Form f)
+				{
+					typeof(GifExportDlg).GetMethod("_createButton_Clicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+				});
+				try
+				{
+					typeof(MainForm).GetMethod("OnExportGif", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+				}
+				catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception)
+				{
+					// The player is started from Application.StartupPath, the test host's folder here.
+				}
+
+				Assert.Empty(errors);
+				Assert.Equal(new float[] { doc.Width, doc.Height, 5 }, Stage(Inflate(swf)));
+			}
+			finally
+			{
+				if (create != null)
+					create.Dispose();
+				closer.Dispose();
+				form.InnerControl.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// The background readers take the banner layout only from type 0: the presets Green
+		/// (Gradient) and Let It Snow (Particles), whose fields read in that layout name a picture
+		/// "255" or "200" and a particle colour of 500, export with no image of that layout, and a
+		/// type 0 background in the banner layout (as addBlankSlide writes it) still gets its
+		/// gradient and particle images.
+		/// </summary>
+		[Theory]
+		[InlineData(105, "0|96|0|128|255|128|4|0|0||0|0|0", "")]
+		[InlineData(45, "255|255|255|200|200|255|0|128|192|2|1|2|1|500|0|250|0|1|0||0|0|0|0||0|0|0", "")]
+		[InlineData(0, "255|0|0|0||1|0|0|255|0|0|2|0|255|0|1|0|0|5|0|0|0", "g_25500002550.jpg p_02550.png")]
+		public void OnlyTypeZeroBackgroundsAreReadInTheBannerLayout(int type, string parameters, string made)
+		{
+			MainForm form = new MainForm(null);
+			List<Form> errors = new List<Form>();
+			System.Windows.Forms.Timer closer = CloseErrors(errors);
+			try
+			{
+				new AddSlideForm(form).addBlankSlide();
+				SEBackground bg = form.getCurrentDoc().Backgrounds[0];
+				bg.TypeID = type;
+				bg.Parameters = parameters.Replace("|", "<][>") + "<][>";
+
+				List<string> files = BannerExporter.ExportNew(GeneralTool.GetTmpPath() + form.TmpPath + "banner_test.swf", form.getCurrentDoc(), 10, 10, true, true, "", 0, 0, false);
+
+				Assert.Empty(errors);
+				Assert.Equal(made, string.Join(" ", files.Select(f => Regex.Match(f, @"[gp]_\d+\.(jpg|png)$").Value).Where(f => f != "")));
+			}
+			finally
+			{
+				closer.Dispose();
+				form.InnerControl.Dispose();
 			}
 		}
 	}

@@ -527,6 +527,8 @@ namespace GalleNia.SelraFen
             List<string> particleImages = new List<string>();
             foreach (GalleNia.DataHandling.SEBackground bg in f.Backgrounds)
             {
+                // Only backgrounds of the banner's own type hold the banner layout read below.
+                if (bg.TypeID - bg.TypeID % 10 != BG_BannerBasic.BASE_BACKGROUND_ID) continue;
                 GalleNia.DataHandling.ParameterParser pp = new GalleNia.DataHandling.ParameterParser(bg.Parameters);
 
                 // Skips the eleven leading background fields: colour r, g, b, use-image flag,
@@ -670,6 +672,7 @@ namespace GalleNia.SelraFen
 
             foreach (GalleNia.DataHandling.SEBackground bg in f.Backgrounds)        
             {
+                if (bg.TypeID - bg.TypeID % 10 != BG_BannerBasic.BASE_BACKGROUND_ID) continue;
                 GalleNia.DataHandling.ParameterParser pp = new GalleNia.DataHandling.ParameterParser(bg.Parameters);
                 int r = pp.GetInt();
                 int g = pp.GetInt();
@@ -808,6 +811,7 @@ namespace GalleNia.SelraFen
             //optimize backgrounds
             foreach (GalleNia.DataHandling.SEBackground bg in f.Backgrounds)
             {
+                if (bg.TypeID - bg.TypeID % 10 != BG_BannerBasic.BASE_BACKGROUND_ID) continue;
                 GalleNia.DataHandling.ParameterParser pp = new GalleNia.DataHandling.ParameterParser(bg.Parameters);
                 int r = pp.GetInt();
                 int gr = pp.GetInt();
@@ -1063,7 +1067,7 @@ namespace GalleNia.SelraFen
                     foreach (string fn in fns)
                     {
                         pic.Add(fn);
-                        if (!fn.ToLower().EndsWith("_t.png"))//dont scale tracking markers
+                        if (!fn.ToLower().EndsWith("_t.png") && fn != AppDir)//dont scale tracking markers, nor an image with no file
                         {
                             float maxScale = o.Scale;
                             List<SEObject> clones = new List<SEObject>();
