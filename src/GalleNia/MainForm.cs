@@ -1524,7 +1524,10 @@ namespace GalleNia
 		{
 			GeneralTool.CleanGC();
 			GalleNia.SelraFen.BannerSizeDlg sizeDlg = new GalleNia.SelraFen.BannerSizeDlg();
-			sizeDlg.ShowModal();
+			if( !sizeDlg.ShowModal() )
+			{
+				return;
+			}
 			_currentFile.Width = sizeDlg.BannerSize.Width;
 			_currentFile.Height = sizeDlg.BannerSize.Height;
 			GalleNia.SelraFen.ExportWizard.BannerExportWizard wizard = new GalleNia.SelraFen.ExportWizard.BannerExportWizard( this );

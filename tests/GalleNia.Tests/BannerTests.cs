@@ -221,6 +221,32 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
+		/// File › Export banner…: closing the size dialog without choosing a size opens no wizard.
+		/// </summary>
+		[Fact]
+		public void BannerExportStopsWhenTheSizeDialogIsClosed()
+		{
+			MainForm form = new MainForm(null);
+			List<string> shown = new List<string>();
+			System.Windows.Forms.Timer closer = OnDialogs(delegate(SEForms.Forms.SEForm dlg, Form f)
+			{
+				shown.Add(dlg.GetType().Name);
+				f.Close();
+			});
+			try
+			{
+				typeof(MainForm).GetMethod("OnExportBanner", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+				Assert.Equal(new[] { "BannerSizeDlg" }, shown);
+			}
+			finally
+			{
+				closer.Dispose();
+				form.InnerControl.Dispose();
+			}
+		}
+
+		/// <summary>
 		/// A slideshow background (BG_Basic) keeps its image height where the banner layout has
 		/// its adjust mode; the export must keep the image rather than empty its path.
 		/// </summary>

@@ -38,6 +38,8 @@ namespace GalleNia.SelraFen
         public BannerSizeDlg()
             : base(690, 380, false, false, MainForm.Instance())
 		{
+            // Closing the window without choosing a size cancels the export.
+            DialogClosedWithOk = false;
 			_listBanner = new SEListView(false);
             _addButton = new SEForms.Forms.SEButton();
 
@@ -214,6 +216,7 @@ namespace GalleNia.SelraFen
                         }
                 }
             }
+            DialogClosedWithOk = true;
             Close();
         }
 	}
