@@ -311,6 +311,7 @@ namespace GalleNia.Tests
 			List<Form> errors = new List<Form>();
 			System.Windows.Forms.Timer closer = CloseErrors(errors);
 			System.Windows.Forms.Timer create = null;
+			string player = Application.StartupPath + "/flashplayer_10_sa.exe";
 			try
 			{
 				SEFile doc = form.getCurrentDoc();
@@ -328,14 +329,10 @@ namespace GalleNia.Tests
 				{
 					typeof(GifExportDlg).GetMethod("_createButton_Clicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
 				});
-				try
-				{
-					typeof(MainForm).GetMethod("OnExportGif", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-				}
-				catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception)
-				{
-					// The player is started from Application.StartupPath, the test host's folder here.
-				}
+				// The Flash player is started from Application.StartupPath, the test host's folder
+				// here: the stand-in stands there while the export runs.
+				File.Copy(GeneralTool.GetAppDir() + "/flashplayer_10_sa.exe", player, true);
+				typeof(MainForm).GetMethod("OnExportGif", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
 				Assert.Empty(errors);
 				Assert.Equal(new float[] { doc.Width, doc.Height, 5 }, Stage(Inflate(swf)));
@@ -344,6 +341,7 @@ namespace GalleNia.Tests
 			{
 				if (create != null)
 					create.Dispose();
+				File.Delete(player);
 				closer.Dispose();
 				form.InnerControl.Dispose();
 			}
