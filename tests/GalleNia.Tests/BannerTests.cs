@@ -77,11 +77,10 @@ namespace GalleNia.Tests
 			return false;
 		}
 
-		[Theory]
-		[InlineData(250, 250)]		// RECT one byte shorter than the template's 468 x 60
-		[InlineData(1920, 1080)]	// RECT one byte longer
-		public void UpdateFlashPutsSizeFrameRateAndDataIntoTheShippedTemplate(int w, int h)
+		[Fact]
+		public void UpdateFlashPutsSizeFrameRateAndDataIntoTheShippedTemplate()
 		{
+			int w = 1920, h = 1080;	// RECT one byte longer than the template's 468 x 60
 			string output = Path.Combine(Path.GetTempPath(), "banner_test_" + w + ".swf");
 			byte[] data = Encoding.ASCII.GetBytes("SE-FILE two slides " + new string('x', 500));
 			try

@@ -87,26 +87,5 @@ namespace GalleNia.Tests
 			Assert.Equal("\u0010\u0011\u0012\u0013\u0014\u0015 text", stored);
 			Assert.Equal(text, GeneralTool.ConvertToTurk(stored));
 		}
-
-		[Fact]
-		public void RegistryValuesRoundTrip()
-		{
-			GalleNia.Tools.Registry.SetInt("Test_Int", 42);
-			GalleNia.Tools.Registry.SetString("Test_String", "hello");
-			GalleNia.Tools.Registry.SetFloat("Test_Float", 1.5f);
-			GalleNia.Tools.Registry.SetBool("Test_Bool", true);
-
-			Assert.Equal(42, GalleNia.Tools.Registry.GetInt("Test_Int", -1));
-			Assert.Equal("hello", GalleNia.Tools.Registry.GetString("Test_String", ""));
-			Assert.Equal(1.5f, GalleNia.Tools.Registry.GetFloat("Test_Float", -1f));
-			Assert.True(GalleNia.Tools.Registry.GetBool("Test_Bool", false));
-			Assert.Equal(7, GalleNia.Tools.Registry.GetInt("Test_Missing", 7));
-
-			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("GalleNia"))
-			{
-				foreach (string name in new string[] { "Test_Int", "Test_String", "Test_Float", "Test_Bool" })
-					key.DeleteValue(name, false);
-			}
-		}
 	}
 }

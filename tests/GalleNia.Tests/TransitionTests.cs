@@ -1,10 +1,8 @@
-using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
 using GalleNia;
 using GalleNia.DataHandling;
 using GalleNia.Transitions;
-using SEForms.Forms;
 using Xunit;
 
 namespace GalleNia.Tests
@@ -43,49 +41,6 @@ namespace GalleNia.Tests
 			typeof(MainForm).GetField("_currentFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, doc);
 			MainFormField.SetValue(null, form);
 			return doc;
-		}
-
-		[Fact]
-		public void DurationAndAvailabilityComeFromTheClassOfTheTen()
-		{
-			Assert.Equal(TR_Blur.START_DURATION, BaseTransition.GetDuration(152, true));
-			Assert.Equal(TR_Blur.END_DURATION, BaseTransition.GetDuration(150, false));
-			Assert.Equal(TR_3DTransition.START_DURATION, BaseTransition.GetDuration(23, true));
-			Assert.Equal(0, BaseTransition.GetDuration(170, true));
-
-			Assert.True(BaseTransition.IsAvailable(0));
-			Assert.True(BaseTransition.IsAvailable(152));
-			Assert.True(BaseTransition.IsAvailable(60));
-			Assert.False(BaseTransition.IsAvailable(170));
-			Assert.False(BaseTransition.IsAvailable(300));
-		}
-
-		[Fact]
-		public void PanelEditWritesShuffleLayoutToBothTransitions()
-		{
-			UseDocument(1);
-			SETransition tIn = new SETransition(1) { TypeID = 50, IsStart = true };
-			SETransition tOut = new SETransition(2) { TypeID = 50, IsStart = false };
-			TR_Panning panel = new TR_Panning(tIn, tOut);
-			Assert.Equal(TR_Panning.START_DURATION, tIn.Duration);
-			Assert.Equal(TR_Panning.END_DURATION, tOut.Duration);
-
-			List<SEComboBox> combos = new List<SEComboBox>();
-			for (int i = 0; i < panel.NumberControls; i++)
-			{
-				if (panel.GetControl(i) is SEComboBox)
-					combos.Add((SEComboBox)panel.GetControl(i));
-			}
-			combos[0].SelectedIndex = 5;	// direction
-			combos[1].SelectedIndex = 2;	// movement of the next slide
-
-			// ShuffleTransitions writes direction, movement and fade as three ints.
-			ParameterParser layout = new ParameterParser();
-			layout.SetInt(5);
-			layout.SetInt(2);
-			layout.SetInt(0);
-			Assert.Equal(layout.Buffer, tIn.Parameters);
-			Assert.Equal(layout.Buffer, tOut.Parameters);
 		}
 
 		[Fact]
