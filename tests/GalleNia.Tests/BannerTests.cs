@@ -247,7 +247,7 @@ namespace GalleNia.Tests
 
 		/// <summary>
 		/// A slideshow background (BG_Basic) keeps its image height where the banner layout has
-		/// its adjust mode; the export must keep the image rather than empty its path.
+		/// its adjust mode; the export must not read it in that layout, and keeps the image.
 		/// </summary>
 		[Fact]
 		public void ExportOfTwoSlidesWithPictureBackgroundsWritesSizedSwfAndScript()
@@ -347,16 +347,19 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
-		/// The background readers take the banner layout only from type 0: the presets Green
-		/// (Gradient) and Let It Snow (Particles), whose fields read in that layout name a picture
-		/// "255" or "200" and a particle colour of 500, export with no image of that layout, and a
-		/// type 0 background in the banner layout (as addBlankSlide writes it) still gets its
-		/// gradient and particle images.
+		/// The background readers take the banner layout only from a type 0 background that holds
+		/// it: the presets Green (Gradient) and Let It Snow (Particles), whose fields read in that
+		/// layout name a picture "255" or "200" and a particle colour of 500, export with no image
+		/// of that layout, and so do the slideshow's type 0 Basic backgrounds, one with a
+		/// foreground image and one stretched with rotation and zoom. A type 0 background in the
+		/// banner layout (as addBlankSlide writes it) still gets its gradient and particle images.
 		/// </summary>
 		[Theory]
 		[InlineData(105, "0|96|0|128|255|128|4|0|0||0|0|0", "")]
 		[InlineData(45, "255|255|255|200|200|255|0|128|192|2|1|2|1|500|0|250|0|1|0||0|0|0|0||0|0|0", "")]
 		[InlineData(0, "255|0|0|0||1|0|0|255|0|0|2|0|255|0|1|0|0|5|0|0|0", "g_25500002550.jpg p_02550.png")]
+		[InlineData(0, "255|255|255|0||0|0|0|0|0|0|1|\\tmp\\banner_test_fg.jpg|0|0|0", "")]
+		[InlineData(0, "255|255|255|1|\\tmp\\banner_test_fg.jpg|2|0|-50|4000|0|0|0||0|0|0", "")]
 		public void OnlyTypeZeroBackgroundsAreReadInTheBannerLayout(int type, string parameters, string made)
 		{
 			MainForm form = new MainForm(null);
@@ -364,6 +367,9 @@ namespace GalleNia.Tests
 			System.Windows.Forms.Timer closer = CloseErrors(errors);
 			try
 			{
+				string picture = GeneralTool.AddFullPath(@"\tmp\banner_test_fg.jpg");
+				Directory.CreateDirectory(Path.GetDirectoryName(picture));
+				File.Copy(GeneralTool.GetAppDir() + "/Data/lens1.jpg", picture, true);
 				new AddSlideForm(form).addBlankSlide();
 				SEBackground bg = form.getCurrentDoc().Backgrounds[0];
 				bg.TypeID = type;

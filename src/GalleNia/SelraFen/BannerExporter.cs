@@ -520,6 +520,13 @@ namespace GalleNia.SelraFen
         } 
         #endregion
 
+        // The slideshow's BG_Basic backgrounds are type 0 as well, but hold 16 fields; only the
+        // banner layout of BG_BannerBasic and addBlankSlide has 22.
+        static bool HoldsBannerLayout(GalleNia.DataHandling.SEBackground bg)
+        {
+            return bg.TypeID - bg.TypeID % 10 == BG_BannerBasic.BASE_BACKGROUND_ID && bg.Parameters.Split(new string[] { "<][>" }, StringSplitOptions.None).Length > 22;
+        }
+
         static void CreateParticleImages(GalleNia.DataHandling.SEFile f)
         {
             Image original = GeneralTool.LoadImageFromFile(GeneralTool.GetAppDir() + GeneralTool.Slash + "data" + GeneralTool.Slash + "particles.png");
@@ -527,8 +534,7 @@ namespace GalleNia.SelraFen
             List<string> particleImages = new List<string>();
             foreach (GalleNia.DataHandling.SEBackground bg in f.Backgrounds)
             {
-                // Only backgrounds of the banner's own type hold the banner layout read below.
-                if (bg.TypeID - bg.TypeID % 10 != BG_BannerBasic.BASE_BACKGROUND_ID) continue;
+                if (!HoldsBannerLayout(bg)) continue;
                 GalleNia.DataHandling.ParameterParser pp = new GalleNia.DataHandling.ParameterParser(bg.Parameters);
 
                 // Skips the eleven leading background fields: colour r, g, b, use-image flag,
@@ -672,7 +678,7 @@ namespace GalleNia.SelraFen
 
             foreach (GalleNia.DataHandling.SEBackground bg in f.Backgrounds)        
             {
-                if (bg.TypeID - bg.TypeID % 10 != BG_BannerBasic.BASE_BACKGROUND_ID) continue;
+                if (!HoldsBannerLayout(bg)) continue;
                 GalleNia.DataHandling.ParameterParser pp = new GalleNia.DataHandling.ParameterParser(bg.Parameters);
                 int r = pp.GetInt();
                 int g = pp.GetInt();
@@ -811,7 +817,7 @@ namespace GalleNia.SelraFen
             //optimize backgrounds
             foreach (GalleNia.DataHandling.SEBackground bg in f.Backgrounds)
             {
-                if (bg.TypeID - bg.TypeID % 10 != BG_BannerBasic.BASE_BACKGROUND_ID) continue;
+                if (!HoldsBannerLayout(bg)) continue;
                 GalleNia.DataHandling.ParameterParser pp = new GalleNia.DataHandling.ParameterParser(bg.Parameters);
                 int r = pp.GetInt();
                 int gr = pp.GetInt();
@@ -838,14 +844,13 @@ namespace GalleNia.SelraFen
 
         static string CreateBackgroundImageForPlayer(string filename, int mode, int w, int h)
         {
-            string newImagePath = filename;
+            string newImagePath = "";
 
             Image img = GeneralTool.LoadImageFromFile(GeneralTool.AddFullPath(filename));
 
             // Adjust modes: 0 shrinks to fit, 1 crops centred, and 2 to 9 crop against an edge or
             // corner. An image no larger than the banner in either dimension keeps its original
-            // path, and so does any other mode (the slideshow's BG_Basic backgrounds keep other
-            // fields in this place, e.g. the image height).
+            // path. Any other mode returns an empty string.
             switch (mode)
             {
                 case 0://FILL
