@@ -42,7 +42,7 @@ namespace GalleNia
 				// The ratio must be set before Parse, since it comes from the open document.
 				template.Ratio = MainForm.Instance().getCurrentDoc().RealRatio;
 				template.Parse ();
-				_items = template.Items;
+				_items = new System.Collections.Generic.List<SlideTemplateItem> ();
 
 							
 
@@ -68,6 +68,7 @@ namespace GalleNia
 					
 					_imagesLarge.Images.Add (new Bitmap (GeneralTool.GetAppDir() + "/SlidesIcons/" + item._icon));
 					_listViewSlides.Items.Add (new ListViewItem (item._description, imageIndex));
+					_items.Add (item);
 				} catch (ArgumentException) {
 					// A template whose icon cannot be loaded gets no list row.
 					parent.DisplayError (Properties.Resources.CannotFindIcon + GeneralTool.GetAppDir() + "/SlidesIcons/" + item._icon);
