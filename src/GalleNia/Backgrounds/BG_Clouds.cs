@@ -131,6 +131,7 @@ namespace GalleNia.Backgrounds
 			if (_gray) _comboCloudColor.SelectedIndex = 1;
 			else _comboCloudColor.SelectedIndex = 0;
 
+			_logoEnableCheckBox.Checked = _logoEnabled;
 			_logoButton.Enabled = _logoEnabled;
 
 			if (_logo != null && _logo != "" && _logoEnabled)
