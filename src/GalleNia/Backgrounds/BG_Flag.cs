@@ -168,7 +168,7 @@ namespace GalleNia.Backgrounds
 			_backColor = Color.FromArgb(r, g, b);
 
 			_flagPosition     = p.GetInt();
-			_flagImage        = p.GetString();			
+			_flagImage        = p.GetPath();			
 		}
 
 		/// <summary>
