@@ -93,9 +93,9 @@ namespace GalleNia.Backgrounds.BG_ParticleExPanels {
             p.SetInt(((int)(c.G)));
             p.SetInt(((int)(c.B)));
             p.SetInt(((int)(this._colorVariationEdit.Value)));
-            p.SetFloat(((int)(this._rChangeEdit.Value)));
-            p.SetFloat(((int)(this._gChangeEdit.Value)));
-            p.SetFloat(((int)(this._bChangeEdit.Value)));
+            p.SetFloat(this._rChangeEdit.Value);
+            p.SetFloat(this._gChangeEdit.Value);
+            p.SetFloat(this._bChangeEdit.Value);
         }
         
         /// <summary>
