@@ -112,7 +112,7 @@ namespace GalleNia.Backgrounds
                     return 0f;
                 if (selected == Properties.Resources.SmallSize)
                     return 3f;
-                if (selected == Properties.Resources.Medium)
+                if (selected == Properties.Resources.MediumSize)
                     return 5f;
                 if (selected == Properties.Resources.BigSize)
                     return 8f;
@@ -127,7 +127,7 @@ namespace GalleNia.Backgrounds
                 if (value == 3f)
                     _amplitudeXComboBox.SelectedItem = Properties.Resources.SmallSize;
                 if (value == 5f)
-                    _amplitudeXComboBox.SelectedItem = Properties.Resources.Medium;
+                    _amplitudeXComboBox.SelectedItem = Properties.Resources.MediumSize;
                 if (value == 8f)
                     _amplitudeXComboBox.SelectedItem = Properties.Resources.BigSize;
             }
@@ -142,7 +142,7 @@ namespace GalleNia.Backgrounds
                     return 0f;
                 if (selected == Properties.Resources.SmallSize)
                     return 3f;
-                if (selected == Properties.Resources.Medium)
+                if (selected == Properties.Resources.MediumSize)
                     return 5f;
                 if (selected == Properties.Resources.BigSize)
                     return 8f;
@@ -155,7 +155,7 @@ namespace GalleNia.Backgrounds
                 if (value == 3f)
                     _amplitudeYComboBox.SelectedItem = Properties.Resources.SmallSize;
                 if (value == 5f)
-                    _amplitudeYComboBox.SelectedItem = Properties.Resources.Medium;
+                    _amplitudeYComboBox.SelectedItem = Properties.Resources.MediumSize;
                 if (value == 8f)
                     _amplitudeYComboBox.SelectedItem = Properties.Resources.BigSize;
             }
