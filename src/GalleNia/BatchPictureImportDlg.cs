@@ -388,10 +388,11 @@ namespace GalleNia
 					}
 				}
 				
-				// The template slide is removed after the loop, even when the folder holds no
-				// pictures. Its index is still valid because every new slide was inserted after
+				// The template slide is removed after the loop, only when at least one slide was
+				// added. Its index is still valid because every new slide was inserted after
 				// it.
-				f.RemoveSlide(slideIndex);
+				if (currentSlideIndex > slideIndex + 1)
+					f.RemoveSlide(slideIndex);
 			};
 			
 			// The work runs inside the modal wait dialog. DoEvents in the loop keeps it
