@@ -427,7 +427,7 @@ namespace GalleNia.DataHandling.Objects
                 nparam.SetInt(0); nparam.SetInt(0); nparam.SetInt(0); nparam.SetInt(0); nparam.SetInt(5);
             }
 
-            pp.SetInt(100); // Opacity
+            nparam.SetInt(100); // Opacity
 
             return nparam.Buffer;
         }
