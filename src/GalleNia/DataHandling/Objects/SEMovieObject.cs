@@ -408,6 +408,7 @@ namespace GalleNia.DataHandling.Objects
             o.Reflexion = _reflexion;
             o.Loop = _loop;
             o.Outline = _outlineMode;
+            o._outlineColor = _outlineColor;
             o.MovieHeight = _movieHeight;
             o.MovieWidth = _movieWidth;
             base.internalClone(o);
