@@ -158,7 +158,7 @@ namespace GalleNia.DataHandling.Objects
 			}
 			else if(_defaultFont!="")
 			{
-				Font = _defaultFont;
+				maxName = _defaultFont;
 			}
 
 		    Font = maxName;
