@@ -190,6 +190,12 @@ namespace GalleNia.DataHandling
                             {
                                 string name = br.ReadString();
 
+                                string exportRoot = Path.GetFullPath(_exportDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
+                                if (Path.GetFullPath(Path.Combine(_exportDir, name)).StartsWith(exportRoot, StringComparison.OrdinalIgnoreCase) == false)
+                                {
+                                    return 2;
+                                }
+
                                 try
                                 {
                                     if (System.IO.File.Exists(_exportDir + "/" + name))
