@@ -554,7 +554,8 @@ namespace GalleNia.DataHandling
                 Log.WriteInFile("SEFile.SaveArchive | about to create dir : " + GeneralTool.GetTmpPath() + MainForm.Instance().TmpPath);
                 Directory.CreateDirectory(GeneralTool.GetTmpPath() + MainForm.Instance().TmpPath);
                 Log.WriteInFile("SEFile.SaveArchive | about to save tmp");
-                SaveTmp(galleniapath);
+                if (!SaveTmp(galleniapath))
+                    return;
 
                 string tmpPathon = GeneralTool.GetTmpPath();
 
@@ -932,8 +933,8 @@ namespace GalleNia.DataHandling
 
 		/// <summary>
 		/// Chunks are written as musics, objects, backgrounds, transitions, slides. Open dispatches
-		/// on each chunk tag, so it does not depend on this order. The method returns true even
-		/// when an exception was caught and shown.
+		/// on each chunk tag, so it does not depend on this order. The method returns false when
+		/// an exception was caught and shown.
 		/// </summary>
 		public bool Save()
 		{
@@ -1004,6 +1005,7 @@ namespace GalleNia.DataHandling
 			catch (Exception ex)
 			{
 				_parent.DisplayError(ex.Message);
+				return false;
 			}
 
 			return true;
@@ -2776,8 +2778,16 @@ namespace GalleNia.DataHandling
 			int objAdd = GetHighestObjectID() + 1;
 
 			SEFile f = new SEFile(_parent);
+			// The undo history is shared, and opening the temporary document clears it, so it is
+			// kept aside and put back afterwards.
+			List<SEFile> savedUndo = new List<SEFile>(_undoList);
+			SEFile savedRedo = _redoItem;
 			// If the archive does not open, f is an empty document and nothing is merged.
 			f.OpenArchive(filename, dlg, 50);
+			_undoList.Clear();
+			_undoList.AddRange(savedUndo);
+			_redoItem = savedRedo;
+			MainForm.Instance().UpdateUndoRedo();
 			int currentIndex = index;
 
 			foreach (SESlide s in f.Slides)
