@@ -233,7 +233,7 @@ namespace GalleNia.Exportation
                     {
                         if (MediaList[i] != "")
                         {
-                            if ((MediaList[i].EndsWith(".wmv")) || (MediaList[i].EndsWith(".avi")))
+                            if ((MediaList[i].ToLower().EndsWith(".wmv")) || (MediaList[i].ToLower().EndsWith(".avi")))
                             {
                                 // One background can serve several slides. Its sound is mixed once
                                 // per slide, from that slide's start for the slide duration,
@@ -387,7 +387,7 @@ namespace GalleNia.Exportation
                     {
                         if (MediaList[i] != "")
                         {
-                            if ((MediaList[i].EndsWith(".wmv")) || (MediaList[i].EndsWith(".avi")))
+                            if ((MediaList[i].ToLower().EndsWith(".wmv")) || (MediaList[i].ToLower().EndsWith(".avi")))
                             {
                                 foreach (DataHandling.SESlide slide in MainForm.Instance().getCurrentDoc().Slides)
                                 {
@@ -487,7 +487,8 @@ namespace GalleNia.Exportation
                             waveProc.WaveMix(outFilename, convertSound.OutFilename, tmpTotal, tmpDur);
                             tmpTotal += tmpDuration;
                         }
-                        waveProc.WaveMix(outFilename, convertSound.OutFilename, tmpTotal, duration - tmpTotal);
+                        if (duration - tmpTotal > 0)
+                            waveProc.WaveMix(outFilename, convertSound.OutFilename, tmpTotal, duration - tmpTotal);
                     }
                 }
             }
