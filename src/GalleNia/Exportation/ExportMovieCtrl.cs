@@ -349,6 +349,7 @@ namespace GalleNia.Exportation
                     // fields' step of 2.
                     newHeight = (newHeight / 2) * 2;
                     newWidth = (newWidth / 2) * 2;
+                    newHeight = Math.Max(newHeight, (int)_heightField.Minimum);
 
                     // Writing the width re-enters this handler, which the guard turns into a
                     // no-op.
@@ -397,6 +398,7 @@ namespace GalleNia.Exportation
 
                     newHeight = (newHeight / 2) * 2;
                     newWidth = (newWidth / 2) * 2;
+                    newWidth = Math.Max(newWidth, (int)_widthField.Minimum);
                     _heightField.Value = newHeight;
                     _parent.MovieHeight = newHeight;
                     _parent.MovieWidth = newWidth;
@@ -461,6 +463,7 @@ namespace GalleNia.Exportation
 
                     newHeight = (newHeight / 2) * 2;
                     newWidth = (newWidth / 2) * 2;
+                    newHeight = Math.Max(newHeight, (int)_heightField.Minimum);
 
                     _widthField.Value = newWidth;
                     _parent.MovieHeight = newHeight;
