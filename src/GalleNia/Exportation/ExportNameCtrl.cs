@@ -133,9 +133,10 @@ namespace GalleNia.Exportation
             _parent.ExportTitle = _textBoxName.Text;
 
             // Si on a aussi le filename, on peux continuer
-            if (_parent.ExportFilename != "")
+            if (_parent.ExportFilename != "" &&
+                (_parent.Type != ExportWizardBase.TExportType.EXPORT_EXE || _parent.ExportTitle != ""))
             {
-                // Also reached when the box is cleared, because an empty title passes both checks.
+                // An empty title passes both checks, but EXPORT_EXE still waits for a title here.
                 _parent.AuthorizeNext();
             }
         }
