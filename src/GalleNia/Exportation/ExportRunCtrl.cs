@@ -319,9 +319,9 @@ namespace GalleNia.Exportation
 					// rendering and 75-100 for encoding. Without inner movies, rendering covers
 					// 0-75 instead.
 					if (nMovies > 0)
-						nRatio = 25 + 50 * currentFrame / nFrames;
+						nRatio = 25 + 50 * currentFrame / Math.Max(nFrames, 1);
 					else
-						nRatio = 75 * currentFrame / nFrames;
+						nRatio = 75 * currentFrame / Math.Max(nFrames, 1);
 
 					
 					// Clamped so the value handed to the progress bar never goes above 100.
@@ -414,6 +414,11 @@ namespace GalleNia.Exportation
 
 				_progress = 100;
 				_progressText = Resources.ExportResultText + this._parent.ExportFilename;
+			}
+			else
+			{
+				Log.Write("saving tmp file failed");
+				return;
 			}
 			_progressText = Resources.ExportResultText + this._parent.ExportFilename;
 			_displaySuccess = true;
@@ -647,7 +652,15 @@ namespace GalleNia.Exportation
 
 			
 			process.WaitForExit();
+			int exitCode = process.ExitCode;
 			process.Close();
+
+			if (exitCode != 0)
+			{
+				Log.Write("ISCC failed: " + pConsoleError);
+				_progressText = pConsoleOutput + pConsoleError;
+				return;
+			}
 
 			this._progress = 100;
 			_displaySuccess = true;
@@ -1025,9 +1038,8 @@ namespace GalleNia.Exportation
 
 		
 		/// <summary>
-		/// Only .wmv and .avi media are converted to pictures, and the extension check is
-		/// case-sensitive. Paths under \data\backgrounds\ are resolved from the application folder,
-		/// and others from appPath.
+		/// Only .wmv and .avi media, in any case, are converted to pictures. Paths under
+		/// \data\backgrounds\ are resolved from the application folder, and others from appPath.
 		/// </summary>
 		private void ExportInnerMovies(SEBase o, int currentMovie, int nMovies, string appPath)
 		{
@@ -1038,7 +1050,7 @@ namespace GalleNia.Exportation
 				if (l[i] != "")
 				{
 
-					if (l[i].EndsWith(".wmv") || l[i].EndsWith(".avi"))
+					if (l[i].ToLower().EndsWith(".wmv") || l[i].ToLower().EndsWith(".avi"))
 					{
 
 						MovieToPictures convert = new MovieToPictures();
