@@ -212,7 +212,7 @@ namespace GalleNia.Exportation
               
             BinaryWriter w2 = new BinaryWriter(fs2);
             
-            if (lengthInms < ms && loop == true)
+            if (lengthInms < ms && loop == true && imput.Length > 0)
             {
                 // Writes whole copies of the clip and cuts the last one short. Example: a 100-byte
                 // clip with a 250-byte target writes 100, 100, then 50.
@@ -233,7 +233,7 @@ namespace GalleNia.Exportation
                     }
                 }
             }
-            else if (lengthInms < ms && loop == false)
+            else if (lengthInms < ms)
             {
                 w2.Write(imput);
                 // A zero-filled block, reused for padding 256 bytes per write.
