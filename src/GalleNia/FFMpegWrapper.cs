@@ -194,9 +194,9 @@ namespace GalleNia
 			processAnalyze.StartInfo.FileName = _startupPath + FFMPEG;
 			processAnalyze.StartInfo.CreateNoWindow = true;
 			processAnalyze.Start();
+			String error = processAnalyze.StandardError.ReadToEnd();
             processAnalyze.WaitForExit();
             
-			String error = processAnalyze.StandardError.ReadToEnd();
             // Empty output shows the diagnostic dialog. Parsing still runs and leaves size and
             // duration at 0.
             if(error == "")
@@ -434,6 +434,7 @@ namespace GalleNia
 			// grap the firt frames
 			_processImages.StartInfo.FileName = GeneralTool.GetAppDir() + FFMPEG;
 			_processImages.Start();
+			_processImages.BeginErrorReadLine();
 		}
 		public void StopConversion()
 		{
