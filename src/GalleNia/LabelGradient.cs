@@ -52,6 +52,8 @@ namespace GalleNia
             Graphics graphics = pevent.Graphics;
             // LinearGradientBrush throws on a rectangle with zero width or height.
             Rectangle rectangle = new Rectangle(0, 0, Width, Height);
+            if (rectangle.Width <= 0 || rectangle.Height <= 0)
+                return;
             using (LinearGradientBrush gradientBrush = new LinearGradientBrush(rectangle, _gradientColorOne, _gradientColorTwo, _lgm))
             {
                 graphics.FillRectangle(gradientBrush, rectangle);

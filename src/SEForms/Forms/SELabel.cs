@@ -234,6 +234,8 @@ namespace SEForms.Forms
             {
                 Graphics g = pevent.Graphics;
                 Rectangle rect = new Rectangle(0, 0, Width, Height);
+                if (rect.Width <= 0 || rect.Height <= 0)
+                    return;
                 using (LinearGradientBrush brush = new LinearGradientBrush(rect, _gradientColorOne, _gradientColorTwo, _lgm))
                 {
                     g.FillRectangle(brush, rect);
