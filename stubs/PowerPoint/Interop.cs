@@ -16,6 +16,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public interface Application
     {
         Presentations Presentations { get; }
+        void Quit();
     }
 
     /// <summary>
@@ -28,6 +29,13 @@ namespace Microsoft.Office.Interop.PowerPoint
         public virtual Presentations Presentations
         {
             get { return _presentations; }
+        }
+
+        /// <summary>
+        /// No process runs behind the stand-in, so there is nothing to end.
+        /// </summary>
+        public virtual void Quit()
+        {
         }
     }
 
@@ -42,6 +50,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         PageSetup PageSetup { get; }
         Slides Slides { get; }
         void SaveAs(string FileName, PpSaveAsFileType FileFormat, MsoTriState EmbedTrueTypeFonts);
+        void Close();
     }
 
     public interface PageSetup

@@ -87,6 +87,14 @@ namespace Microsoft.Office.Interop.PowerPoint
             File.WriteAllText(FileName, sb.ToString(), new UTF8Encoding(false));
         }
 
+        /// <summary>
+        /// Drops the slides held in memory; what was saved stays in its file.
+        /// </summary>
+        public void Close()
+        {
+            SlideList.Clear();
+        }
+
         internal static PresentationImpl Load(string fileName)
         {
             string[] lines = File.ReadAllLines(fileName, Encoding.UTF8);

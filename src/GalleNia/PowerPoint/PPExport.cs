@@ -34,6 +34,14 @@ namespace GalleNia.PowerPoint
         {
             if (_pp != null)
             {
+                try
+                {
+                    _pp.Quit();
+                    Marshal.ReleaseComObject(_pp);
+                }
+                catch (System.Exception)
+                {
+                }
                 _pp = null;
             }
         }
@@ -61,11 +69,12 @@ namespace GalleNia.PowerPoint
 
         private void ExportThread()
         {
+            Presentation newPresentation = null;
             try
             {
                 // The presentation is created without a window. Its slide size, read here, is the
                 // target that every 1024 x 768 source coordinate is scaled to.
-                Presentation newPresentation = _pp.Presentations.Add(MsoTriState.msoFalse);
+                newPresentation = _pp.Presentations.Add(MsoTriState.msoFalse);
                 _height = newPresentation.PageSetup.SlideHeight;
                 _width = newPresentation.PageSetup.SlideWidth;
 
@@ -85,6 +94,11 @@ namespace GalleNia.PowerPoint
             catch (System.Exception e)
             {
                 MainForm.Instance().DisplayError("Unable to export the PowerPoint presentation. Error: " + e.Message);
+            }
+            finally
+            {
+                if (newPresentation != null)
+                    newPresentation.Close();
             }
         }
 
