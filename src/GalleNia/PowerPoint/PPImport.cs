@@ -472,7 +472,7 @@ namespace GalleNia.PowerPoint
                 // Strings of three characters or fewer are never shortened, even when too wide.
                 if (r.Length > 3)
                 {
-                    while (w > Width)
+                    while (w > Width && r.Length > 1)
                     {
                         r = r.Substring(0, r.Length - 1);
                         sif = graphics.MeasureString(r, font);
