@@ -134,7 +134,7 @@ namespace GalleNia.PrintSupport
                     if( this.PrinterSettings.PrintRange == System.Drawing.Printing.PrintRange.AllPages)
                     {ToPage = MainForm.Instance().getCurrentDoc().Slides.Count-1;}
                     
-                    if (_slidePrinted <= ToPage)
+                    if (_slidePrinted <= ToPage && _slidePrinted < MainForm.Instance().getCurrentDoc().Slides.Count)
                     {
                         MainForm.Instance().SetSelectedSlide(_slidePrinted);
 
@@ -180,7 +180,7 @@ namespace GalleNia.PrintSupport
                 if( this.PrinterSettings.PrintRange == System.Drawing.Printing.PrintRange.AllPages)
                 {ToPage = MainForm.Instance().getCurrentDoc().Slides.Count - 1;}
                 
-                if (_slidePrinted <= ToPage)
+                if (_slidePrinted <= ToPage && _slidePrinted < MainForm.Instance().getCurrentDoc().Slides.Count)
                 {
                     MainForm.Instance().SetSelectedSlide(_slidePrinted);
                     Bitmap img = MainForm.Instance().GetPreview();
