@@ -55,10 +55,10 @@ namespace GalleNia.SEControls.SEPropertyGrid.Editors
             SEPerf.Start("BaseEditor::OnLayout");
             int sizew = 250;
 
-            sizew = dx(sizew);
+            int scaledw = dx(sizew);
 
             // Height is 0 here; each subclass sets its own height in SEInitLayout.
-            Size = new Size(sizew, 0);
+            Size = new Size(scaledw, 0);
 
             int x1 = 5, w1 = 0, x2 = 0, w2 = 0;
 
