@@ -277,7 +277,6 @@ namespace GalleNia.SEControls.SEPropertyGrid.Editors {
                     _value.SelectedItem = ci.name;
                     a._showColor = ci.useColor;
                     a._showAmplitude = ci.useAmplitude;
-                    a._durationOrSpeed = ci.defaultDuration;
                     a._showAsSpeed = ci.showAsSpeed;
                     a._useDuration = ci.useDuration;
                     a._showProperties = ci.showProperties;
