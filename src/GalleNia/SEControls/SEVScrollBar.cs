@@ -129,7 +129,7 @@ namespace GalleNia.SEControls
 				pos = 0;
 				// A zero range leaves the thumb at the top instead of dividing by zero.
 				if (rangeSize != 0) {
-					pos = (Single)moValue / (Single)rangeSize;
+					pos = (Single)(moValue - Minimum) / (Single)rangeSize;
 				}
 				Single posT = (pos * remainingHeight);
 				moThumbTop = (Int32)posT;
@@ -286,8 +286,7 @@ namespace GalleNia.SEControls
 		protected override void OnMouseWheel(int dt)
 		{
 			int newHeight = Size.Height - (_arrowHeight + _arrowHeight);
-			Single pct = Convert.ToSingle(LargeChange) / Convert.ToSingle(Maximum) * newHeight;
-			int thumbHeight = (int)pct;
+			int thumbHeight = GetThumbHeight();
 			
 			int rangeSize = Maximum - Minimum - LargeChange;
 			int remainingHeight = newHeight - thumbHeight;
@@ -308,7 +307,7 @@ namespace GalleNia.SEControls
 				Single pos = Convert.ToSingle(moThumbTop) / Convert.ToSingle(remainingHeight);
 				// Converts thumb travel back to a value. Example: top 56 of 112 travel with
 				// Maximum 100 and LargeChange 10 gives 0.5 * 90 = 45.
-				Single val = pos * (Maximum - LargeChange);
+				Single val = Minimum + pos * rangeSize;
 				moValue = (int)val;
 				
 				if (ValueChanged != null)
@@ -382,7 +381,7 @@ namespace GalleNia.SEControls
 							moThumbTop += relativeChange;
 						
 						Single pos = Convert.ToSingle(moThumbTop) / Convert.ToSingle(remainingHeight);
-						Single val = pos * (Maximum - LargeChange);
+						Single val = Minimum + pos * rangeSize;
 						moValue = (int)val;
 					
 						if (ValueChanged != null)
@@ -416,7 +415,7 @@ namespace GalleNia.SEControls
 
 					
 					Single pos = Convert.ToSingle(moThumbTop) / Convert.ToSingle(remainingHeight);
-					Single val = pos * (Maximum - LargeChange);
+					Single val = Minimum + pos * rangeSize;
 					moValue = (int)val;
 				
 					if (ValueChanged != null)
@@ -446,7 +445,7 @@ namespace GalleNia.SEControls
 
 					
 					Single pos = Convert.ToSingle(moThumbTop) / Convert.ToSingle(remainingHeight);
-					Single val = pos * (Maximum - LargeChange);
+					Single val = Minimum + pos * rangeSize;
 					moValue = (int)val;
 				
 					if (ValueChanged != null)
@@ -509,7 +508,7 @@ namespace GalleNia.SEControls
 				}
 				
 				Single pos = (Single)moThumbTop / (Single)remainingHeight;
-				Single val = pos * (Maximum - LargeChange);
+				Single val = Minimum + pos * (Maximum - Minimum - LargeChange);
 				moValue = (int)val;
 				SEApplication.DoEvents();
 				Invalidate();
