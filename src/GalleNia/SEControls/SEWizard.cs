@@ -78,7 +78,7 @@ namespace GalleNia.SEControls
             else
                 _PreviousButton.Enabled = true;
 
-            if (_currentPage == _pages.Count - 1)
+            if (_currentPage == LastEnabledPage())
                 _nextButton.Text = Properties.Resources.ExportButtonFinish;
             else
                 _nextButton.Text = Properties.Resources.ExportButtonNext;
@@ -110,7 +110,7 @@ namespace GalleNia.SEControls
             _pages[_currentPage].OnHide(false);
             // On the last page, Next reads as Finish, so the click closes the wizard instead of
             // advancing.
-            if (_currentPage == _pages.Count - 1)
+            if (_currentPage == LastEnabledPage())
             {
                 Close();
                 return;
@@ -131,6 +131,14 @@ namespace GalleNia.SEControls
         public void EnableNext(bool e)
         {
             _nextButton.Enabled = e;
+        }
+
+        private int LastEnabledPage()
+        {
+            int last = _pages.Count - 1;
+            while (last > _currentPage && !_pages[last].Enabled)
+                last--;
+            return last;
         }
     }
 }
