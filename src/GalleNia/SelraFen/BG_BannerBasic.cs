@@ -445,6 +445,7 @@ namespace GalleNia.SelraFen
 			string sFilename = "tmp" + GeneralTool.Slash + _bg.ID + _backColor.R + _backColor.G + _backColor.B + _backColor2.R + _backColor2.G + _backColor2.B + _gradient + _gradientMode + _border + _borderColor.R + _borderColor.G + _borderColor.B + _borderWidth + _imageEnabled + _imageMode + imgname + ".png";
 
 			BmpPreview.Save(GeneralTool.GetTmpPath() + sFilename);
+			BmpPreview.Dispose();
 			return sFilename;
 		}
 
