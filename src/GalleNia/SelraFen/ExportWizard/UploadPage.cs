@@ -138,6 +138,7 @@ namespace GalleNia.SelraFen.ExportWizard
             string baseUrl = ftpHost + "/" + ftpDir + "/";
             baseUrl = baseUrl.Replace("//", "/");
             baseUrl = baseUrl.Replace("http:/", "http://");
+            baseUrl = baseUrl.Replace("https:/", "https://");
 
             _mustKill = false;
             foreach (string file in files)
