@@ -127,13 +127,13 @@ namespace GalleNia.SelraFen
                 // find the best "green" color in the palette
                 int index = -1;
                 Color bestGreen = Color.FromArgb(0, 255, 0);
-                // Keeps the entry with the smallest |R-255| + |G| + |B-255|. Index -1 makes the
+                // Keeps the entry with the smallest |R| + |G-255| + |B-255|. Index -1 makes the
                 // first entry the starting pick, and ties keep the earlier entry.
                 for (int i = 0; i < quant.Palette.Entries.Length; i++)
                 {
                     Color toTest = cp.Entries[i];
-                    int newDist = Math.Abs(toTest.R - 255) + Math.Abs(toTest.G) + Math.Abs(toTest.B - 255);
-                    int oldDist = Math.Abs(bestGreen.R - 255) + Math.Abs(bestGreen.G) + Math.Abs(bestGreen.B - 255);
+                    int newDist = Math.Abs(toTest.R) + Math.Abs(toTest.G - 255) + Math.Abs(toTest.B - 255);
+                    int oldDist = Math.Abs(bestGreen.R) + Math.Abs(bestGreen.G - 255) + Math.Abs(bestGreen.B - 255);
                     if (index == -1 || newDist < oldDist)
                     {
                         index = i;
@@ -455,6 +455,7 @@ namespace GalleNia.SelraFen
             }
             inMs.Close();
             outMs.Flush();
+            outMs.Seek(0, SeekOrigin.Begin);
 
             return new Bitmap(outMs);
         }
