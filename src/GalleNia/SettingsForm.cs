@@ -534,6 +534,7 @@ namespace GalleNia
             _tabPageClickTag.Add(this._urlLabel);
             _tabPageClickTag.Location = new Point(4, 22);
             _tabPageClickTag.Size = new Size(413, 290); 
+            _tabControl.AddTab(Properties.Resources.ClickTargetSection, _tabPageClickTag, Properties.Resources.settings_export);
 
             // 
             // _exampleUrlLabel
