@@ -319,12 +319,12 @@ namespace GalleNia
         protected override void OnMouseDown(bool lmb, int x, int y)
         {
             // Converts the click to content coordinates. Only rows that can be on screen are
-            // tested: with ScrollValue 160 and height 300 that is rows 2 to 6 (end 2 + 300/74 + 1
-            // = 7, exclusive), capped at the slide count. Keep this range in step with OnPaint.
+            // tested: with ScrollValue 160 and height 300 that is rows 2 to 7 (end 2 + 300/74 + 2
+            // = 8, exclusive), capped at the slide count. Keep this range in step with OnPaint.
             y += _scrollValue;
             int yoffset;
             int firstPotential = (int)(_scrollValue / _heightThumbnails);
-            int lastPotential = firstPotential + Size.Height / _heightThumbnails + 1;
+            int lastPotential = firstPotential + Size.Height / _heightThumbnails + 2;
             if (firstPotential < 0) firstPotential = 0;
             if (lastPotential > _slides.Count) lastPotential = _slides.Count;
             for (int i = firstPotential; i < lastPotential; ++i)
@@ -423,7 +423,7 @@ namespace GalleNia
 
             // Draws only the rows that can be visible, the same range OnMouseDown tests.
             int firstPotential = (int)(_scrollValue / _heightThumbnails);
-            int lastPotential = firstPotential + Size.Height / _heightThumbnails + 1;
+            int lastPotential = firstPotential + Size.Height / _heightThumbnails + 2;
             if (firstPotential < 0) 
                 firstPotential = 0;
             
