@@ -307,8 +307,8 @@ namespace GalleNia.Tools
 				// In this loop x holds the vertical offset inside the bottom strip and y the
 				// horizontal position, so the Point arguments are swapped.
 				verts.Add(new Point(y + sx, x + sy));
-				x1 = x;
-				y1 = y;
+				x1 = y;
+				y1 = x;
 
 			}
 
@@ -406,6 +406,7 @@ namespace GalleNia.Tools
 
 			// A grid of size-pixel dots. The gaps between dots become transparent. Example: rw 600
 			// with size 10 and margin 0 gives 60 columns.
+			if (size < 1) size = 1;
 			int numw = (ex - sx) / (size + margin) + margin;
 			int numh = (ey - sy) / (size + margin) + margin;
 			for (int i = 0; i < numw; i++)
@@ -471,11 +472,11 @@ namespace GalleNia.Tools
 			Brush b = Brushes.White;
 
 			// Each pass insets the shape by 1 pixel and draws a lighter grey, so the mask rises
-			// from black at the border. Example: with corner_size 20, pass 10 draws grey 127. If
-			// corner_size is 0, nothing is drawn and the mask stays black.
+			// from black at the border. Example: with corner_size 20, pass 10 draws grey 140 and
+			// the last pass white. If corner_size is 0, nothing is drawn and the mask stays black.
 			for (int i = 0; i < corner_size; i++)
 			{
-				int col = i * 255 / corner_size;
+				int col = (i + 1) * 255 / corner_size;
 				b = new SolidBrush(Color.FromArgb(col, col, col));
 				g.FillEllipse(b, sx, sy, (corner_size - i) * 2, (corner_size - i) * 2);
 				g.FillEllipse(b, sx + rw - 2 * (corner_size - i) - 1, sy, (corner_size - i) * 2, (corner_size - i) * 2);
