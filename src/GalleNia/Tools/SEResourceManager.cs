@@ -136,7 +136,7 @@ namespace GalleNia.Tools
                     r._disposed = false;
                     return r._bmp;
                 }
-                else if ((r._name == filename) && (r._bt == borderType) && (r._scale == scale) && (r._ow == outlineWidth) && (r._oc==outlineColor))
+                else if ((r._name == filename) && (r._bt == borderType) && (r._scale == scale) && (r._ow == outlineWidth) && (r._oc==outlineColor) && (r._type == 2))
                 {
                     r._disposed = false;
                     return r._bmp;
