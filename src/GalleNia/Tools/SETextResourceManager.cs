@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Drawing2D;
 using System.IO;
 
 namespace GalleNia.Tools
@@ -199,7 +200,8 @@ namespace GalleNia.Tools
                 imageAttr.SetColorMatrix(colorMatrix);
 
                 Rectangle region = new Rectangle(0, 0, res_coloredFont.Width, res_coloredFont.Height);
-                g2.DrawImage(res_coloredFont, region, region.X, region.Y, region.Width, region.Height, GraphicsUnit.Pixel, imageAttr);
+                g2.CompositingMode = CompositingMode.SourceCopy;
+                g2.DrawImage(res._basicFonts._bmp, region, region.X, region.Y, region.Width, region.Height, GraphicsUnit.Pixel, imageAttr);
 
                 g2.Dispose();
 
