@@ -56,13 +56,14 @@ namespace GalleNia.Tools
 				string filename = ThumbnailManager.GetFilename(name);
 				if (System.IO.File.Exists(filename) == true)
 				{
+					Bitmap loaded = GeneralTool.LoadImageFromFile(filename) as Bitmap;
 					if (_thumbs.ContainsKey(name) == true)
 					{
 						// The old bitmap is disposed before it is replaced, so earlier callers
 						// must not keep using it.
 						_thumbs[name].Dispose();
 					}
-					_thumbs[name] = GeneralTool.LoadImageFromFile(filename) as Bitmap;
+					_thumbs[name] = loaded;
 					return true;
 				}
 				return false;
