@@ -49,7 +49,7 @@ namespace GalleNia.tabs.common
             public bool isEqual(BGThumbnail b)
             {
                 if (ID != b.ID) return false;
-                if (paramString.IndexOf(b.paramString) != -1 || b.paramString.IndexOf(paramString) != -1) return true;
+                if ((paramString ?? "").IndexOf(b.paramString ?? "") != -1 || (b.paramString ?? "").IndexOf(paramString ?? "") != -1) return true;
                 return false;
             }
 
