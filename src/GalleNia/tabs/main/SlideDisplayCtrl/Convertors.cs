@@ -753,7 +753,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                 float f;
                 if(!float.TryParse(s, out f))
                 {
-                    return 1337;
+                    throw new FormatException();
                 }
                 return (int)(f*1000.0f);
             }
