@@ -184,7 +184,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
 				this.fireListener(1, this._draggedObject.X, this._draggedObject.Y, fn);
 			}
 			//from gallenia clipboard
-			else if (e.Data.GetDataPresent("GALLENIA"))
+			else if (e.Data.GetDataPresent("GALLENIA") && this._clipboardObject != null)
 			{
 				// Position and ID come from the object stored at copy time. The GALLENIA entry
 				// only marks that one exists.
