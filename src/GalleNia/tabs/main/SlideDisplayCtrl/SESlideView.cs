@@ -675,10 +675,10 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                     case 1:
                     {
                         // The scaled tile must be at least one pixel. At the thumbnail scale of
-                        // about 0.0635, an image under 16 pixels wide or high gives 0 here, and
-                        // the modulo below divides by zero.
-                        int be1 = (int)                ( ((float) _bgImage.Width ) *tmp_zoom );
-                        int af1 = (int)                ( ((float) _bgImage.Height )*tmp_zoom );
+                        // about 0.0635, an image under 16 pixels wide or high would truncate to 0,
+                        // so the size is raised to 1 for the modulo below.
+                        int be1 = Math.Max(1, (int)                ( ((float) _bgImage.Width ) *tmp_zoom ));
+                        int af1 = Math.Max(1, (int)                ( ((float) _bgImage.Height )*tmp_zoom ));
                         // The start is pulled left by half the width modulo the tile, so the first
                         // column begins at or before 0. The +1 on each tile overlaps neighbours to
                         // hide seams from truncation.
@@ -738,8 +738,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                         break;
                     case 1:
                     {
-                        int be4 = (int)                ( ((float) _fgImage.Width)  *tmp_zoom );
-                        int af4 = (int)                ( ((float) _fgImage.Height) *tmp_zoom );
+                        int be4 = Math.Max(1, (int)                ( ((float) _fgImage.Width)  *tmp_zoom ));
+                        int af4 = Math.Max(1, (int)                ( ((float) _fgImage.Height) *tmp_zoom ));
                         int ch2 = w/2 - (w/2) / be4 * be4;
                         int	cs2 = h/2 - (h/2) / af4 * af4;
                         
@@ -1744,6 +1744,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
         public override void OnKeyboardDown()
         {
             // Arrow keys move by one slide unit without grid snapping.
+            if (_selected == null)
+                return;
             _selected.Y += 1;
             Invalidate();
             
@@ -1755,6 +1757,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
 
         public override void OnKeyboardUp()
         {
+            if (_selected == null)
+                return;
             _selected.Y -= 1;
             Invalidate();
             
@@ -1766,6 +1770,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
 
         public override void OnKeyboardLeft()
         {
+            if (_selected == null)
+                return;
             _selected.X -= 1;
             Invalidate();
             
@@ -1777,6 +1783,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
 
         public override void OnKeyboardRight()
         {
+            if (_selected == null)
+                return;
             _selected.X += 1;
             Invalidate();
             
