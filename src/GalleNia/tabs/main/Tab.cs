@@ -173,7 +173,7 @@ namespace GalleNia.tabs.main
 
 			_container.SelectObject(null, false, _currentSlide, _container.GetSelectedObject());
 
-			if (_currentSlide != -1)
+			if (_currentSlide != -1 && _currentSlide < MainForm.Instance().getCurrentDoc().Slides.Count)
 			{
 				foreach (SEObject s in MainForm.Instance().getCurrentDoc().Objects)
 				{
