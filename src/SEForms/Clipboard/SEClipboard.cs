@@ -222,16 +222,28 @@ namespace SEForms.Clipboard
 		public static void CheckMetaOnClipboard(IntPtr wnd, String fn)
 		{
 			OpenClipboard(wnd);
-			if (IsClipboardFormatAvailable(CF_ENHMETAFILE))
+			try
 			{
-				IntPtr hEnhMeta = GetClipboardData(CF_ENHMETAFILE);
-				// With false, the clipboard keeps ownership of the handle, and disposing the
-				// Metafile does not delete it.
-				Metafile mf = new Metafile(hEnhMeta, false);
-				mf.Save(fn,ImageFormat.Png);
-				mf.Dispose();
+				if (IsClipboardFormatAvailable(CF_ENHMETAFILE))
+				{
+					IntPtr hEnhMeta = GetClipboardData(CF_ENHMETAFILE);
+					// With false, the clipboard keeps ownership of the handle, and disposing the
+					// Metafile does not delete it.
+					Metafile mf = new Metafile(hEnhMeta, false);
+					try
+					{
+						mf.Save(fn,ImageFormat.Png);
+					}
+					finally
+					{
+						mf.Dispose();
+					}
+				}
 			}
-			CloseClipboard();
+			finally
+			{
+				CloseClipboard();
+			}
 		}
 		
 		public static bool PutEnhMetafileOnClipboard(IntPtr hWnd, Metafile mf)
