@@ -201,11 +201,11 @@ namespace SEForms.Forms
         {
         }
         /// <summary>
-        /// Passes item.ToString() as text data, and only works when the wrapped control is a Panel.
+        /// Passes item.ToString() as text data.
         /// </summary>
         public void DoDragDrop(SEForms.Clipboard.SEClipboardItem item)
         {
-            (_innerControl as Panel).DoDragDrop(item.ToString(), DragDropEffects.All);
+            (_innerControl as Control).DoDragDrop(item.ToString(), DragDropEffects.All);
         }
         private void SEControl_DragOver(object sender, DragEventArgs e)
         {
