@@ -192,7 +192,7 @@ namespace SEForms.Forms
             {
                 // Stores a clone, so later drawing into the view's buffer does not change the
                 // shown image until the next assignment.
-                set { _buffer = (value.Clone() as Bitmap); }
+                set { Bitmap old = _buffer; _buffer = (value.Clone() as Bitmap); if (old != null) old.Dispose(); }
             }
 
             protected override void OnPaint(PaintEventArgs e)
