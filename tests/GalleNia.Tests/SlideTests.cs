@@ -165,6 +165,16 @@ namespace GalleNia.Tests
 					SEImageObject picture = Assert.IsType<SEImageObject>(Assert.Single(Doc.Objects, o => o.SlideID == s.ID));
 					Assert.True(File.Exists(picture.Filename), picture.Filename);
 				}
+
+				// A folder with no pictures adds nothing and keeps the selected slide.
+				foreach (string name in new string[] { "a.jpg", "b.png", "c.bmp" })
+					File.Delete(Path.Combine(dir, name));
+				SESlide kept = Doc.Slides[0];
+				_form.SetSelectedSlide(0);
+				Call(new BatchPictureImportDlg(), "_createButton_Click", null, EventArgs.Empty);
+
+				Assert.Equal(3, Doc.Slides.Count);
+				Assert.Same(kept, Doc.Slides[0]);
 			}
 			finally
 			{
@@ -205,6 +215,10 @@ namespace GalleNia.Tests
 				}
 				SEObject mergedPicture = Assert.Single(Doc.Objects, o => o.SlideID == Doc.Slides[2].ID);
 				Assert.Equal(picture.ID + objAdd, mergedPicture.ID);
+
+				// The merge is one step of the undo history.
+				Doc.Undo();
+				Assert.Equal(own.Select(s => s.ID), Doc.Slides.Select(s => s.ID));
 			}
 			finally
 			{
