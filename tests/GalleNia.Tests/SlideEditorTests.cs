@@ -498,6 +498,9 @@ namespace GalleNia.Tests
 			Call(view, "onDelete");
 			Assert.DoesNotContain(Doc.Objects, o => o.ID == text.ID);
 			Assert.Equal(text.ID, Doc.LastDeletedObject.ID);
+			// With nothing selected, an arrow key moves nothing.
+			Assert.Null(view.SelectedObject);
+			Call(view.InnerControl, "ProcessCmdKey", key);
 		}
 
 		/// <summary>
