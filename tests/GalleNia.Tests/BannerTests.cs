@@ -104,7 +104,7 @@ namespace GalleNia.Tests
 			Bitmap bmp = new Bitmap(64, 64);
 			for (int y = 0; y < 64; y++)
 				for (int x = 0; x < 64; x++)
-					bmp.SetPixel(x, y, Color.FromArgb(x * 4, y * 4, (x + y) * 2));
+					bmp.SetPixel(x, y, Color.FromArgb(x < 8 && y < 8 ? 0 : 255, x * 4, y * 4, (x + y) * 2));
 			try
 			{
 				GifHelper.SaveGif(bmp, output, 16);
@@ -115,6 +115,10 @@ namespace GalleNia.Tests
 						for (int x = 0; x < gif.Width; x++)
 							colours.Add(gif.GetPixel(x, y).ToArgb());
 				Assert.InRange(colours.Count, 2, 16);
+				// The see-through corner takes the palette entry made transparent, which is cleared to
+				// black, and not the cyan that marks hidden pixels.
+				using (Bitmap gif = new Bitmap(output))
+					Assert.Equal(0, gif.GetPixel(0, 0).ToArgb() & 0xFFFFFF);
 			}
 			finally
 			{
