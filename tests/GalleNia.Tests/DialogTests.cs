@@ -126,10 +126,15 @@ namespace GalleNia.Tests
 				main.SetSelectedSlide(0);
 				SEFile doc = main.getCurrentDoc();
 				Assert.Null(ThumbnailManager.GetThumbnail(doc.Slides[1].Name));
+				Control urlBox = null;
 
 				WhenShown(f => Owner(f) is SettingsForm, delegate(Form f)
 				{
 					SettingsForm form = (SettingsForm)Owner(f);
+					// The click target's URL box sits on one of the form's tabs.
+					urlBox = Field<SETextBox>(form, "_urlTextBox").InnerControl;
+					while (urlBox != null && urlBox != f)
+						urlBox = urlBox.Parent;
 					form.LoopSlideShow = true;
 					form.WaitSpaceStart = true;
 					form.BackgroundColor = System.Drawing.Color.FromArgb(0, 10, 20, 30);
@@ -138,6 +143,7 @@ namespace GalleNia.Tests
 				});
 				Call(main, "OnSettings", null, EventArgs.Empty);
 
+				Assert.NotNull(urlBox);
 				Assert.True(doc.Loop);
 				Assert.True(doc.WaitSpaceAtStart);
 				Assert.Equal(2.5f, doc.Ratio);
