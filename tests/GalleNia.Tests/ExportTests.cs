@@ -106,6 +106,15 @@ namespace GalleNia.Tests
 				doc.Objects.Add(clip);
 
 				wizard = new ExportWizardBase();
+				// Custom settings with the ratio lock: a width whose height would fall under the
+				// fields' minimum of 10 gives that minimum.
+				wizard.MoviePreset = 7;
+				ExportMovieCtrl sizes = new ExportMovieCtrl(wizard);
+				System.Windows.Forms.ComboBox presets = (System.Windows.Forms.ComboBox)Field(sizes, "_comboTypeExport");
+				presets.SelectedIndex = presets.Items.Count - 1;
+				((System.Windows.Forms.CheckBox)Field(sizes, "_ratioCheck")).Checked = true;
+				((System.Windows.Forms.NumericUpDown)Field(sizes, "_widthField")).Value = 12;
+				Assert.Equal(10, wizard.MovieHeight);
 				wizard.MoviePreset = 7;
 				Call(wizard, "_movieButton_Clicked", wizard, EventArgs.Empty);
 				wizard.ExportFilename = movie;
