@@ -89,9 +89,9 @@ namespace GalleNia.Backgrounds.BG_ParticleExPanels {
             p.SetInt(((int)(this._variationAlphaEdit.Value)));
             p.SetInt(((int)(this._changeAlphaEdit.Value)));
             System.Drawing.Color c = this._colorPictureBox.Color;
-            p.SetInt(((int)(c.R)));
-            p.SetInt(((int)(c.G)));
-            p.SetInt(((int)(c.B)));
+            p.SetInt(c.R);
+            p.SetInt(c.G);
+            p.SetInt(c.B);
             p.SetInt(((int)(this._colorVariationEdit.Value)));
             p.SetFloat(this._rChangeEdit.Value);
             p.SetFloat(this._gChangeEdit.Value);

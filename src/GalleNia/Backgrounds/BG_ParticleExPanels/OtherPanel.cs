@@ -60,9 +60,9 @@ namespace GalleNia.Backgrounds.BG_ParticleExPanels
     }
 
     public void SaveParameters(ParameterParser p) {
-      p.SetFloat((float)_pulsationEdit.Value);  
+      p.SetFloat(_pulsationEdit.Value);  
       p.SetInt(_addedBlenCombo.SelectedIndex);
-      p.SetFloat((float)_nearCameraEdit.Value);
+      p.SetFloat(_nearCameraEdit.Value);
     }
 
     /// <summary>

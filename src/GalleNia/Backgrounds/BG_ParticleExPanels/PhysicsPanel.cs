@@ -93,12 +93,12 @@ namespace GalleNia.Backgrounds.BG_ParticleExPanels
         public void SaveParameters(ParameterParser p)
         {
             // Writes in the fixed order that LoadParameters reads back.
-            p.SetFloat((float)_weightEdit.Value);
-            p.SetFloat((float)_weightVariationEdit.Value);
+            p.SetFloat(_weightEdit.Value);
+            p.SetFloat(_weightVariationEdit.Value);
             // The cast to int drops any fraction, so a lifetime of 12.7 would be saved as 12.
             p.SetInt((int)_lifeTimeEdit.Value);
-            p.SetFloat((float)_groundHeightEdit.Value);
-            p.SetFloat((float)_elasticityEdit.Value);
+            p.SetFloat(_groundHeightEdit.Value);
+            p.SetFloat(_elasticityEdit.Value);
             p.SetInt((int)_maxBounceEdit.Value);
         }
 

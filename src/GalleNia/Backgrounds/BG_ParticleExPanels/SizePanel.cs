@@ -75,10 +75,10 @@ namespace GalleNia.Backgrounds.BG_ParticleExPanels
         public void SaveParameters(ParameterParser p)
         {
             // Same order as LoadParameters: initial, variation, growth, maximum.
-            p.SetFloat((float)_initialSizeEdit.Value);
-            p.SetFloat((float)_sizeVariationEdit.Value);
-            p.SetFloat((float)_sizeChangeEdit.Value);
-            p.SetFloat((float)_maxSizeEdit.Value);
+            p.SetFloat(_initialSizeEdit.Value);
+            p.SetFloat(_sizeVariationEdit.Value);
+            p.SetFloat(_sizeChangeEdit.Value);
+            p.SetFloat(_maxSizeEdit.Value);
         }
 
         #region イベントハンドラ

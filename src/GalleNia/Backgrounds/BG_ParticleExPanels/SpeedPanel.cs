@@ -91,12 +91,12 @@ namespace GalleNia.Backgrounds.BG_ParticleExPanels
         public void SaveParameters(ParameterParser p)
         {
             // Same order as LoadParameters: speed, variation, change, then random X, Y and Z.
-            p.SetFloat((float)_speedEdit.Value);
-            p.SetFloat((float)_speedVariationEdit.Value);
-            p.SetFloat((float)_speedChangeEdit.Value);
-            p.SetFloat((float)_randomSpeedXEdit.Value);
-            p.SetFloat((float)_randomSpeedYEdit.Value);
-            p.SetFloat((float)_randomSpeedZEdit.Value);
+            p.SetFloat(_speedEdit.Value);
+            p.SetFloat(_speedVariationEdit.Value);
+            p.SetFloat(_speedChangeEdit.Value);
+            p.SetFloat(_randomSpeedXEdit.Value);
+            p.SetFloat(_randomSpeedYEdit.Value);
+            p.SetFloat(_randomSpeedZEdit.Value);
         }
 
         #region イベントハンドラ

@@ -83,12 +83,12 @@ namespace GalleNia.Backgrounds.BG_ParticleExPanels
         /// </summary>
         public void SaveParameters(ParameterParser p)
         {
-            p.SetFloat((float)_offsetStartXEdit.Value);
-            p.SetFloat((float)_offsetStartYEdit.Value);
-            p.SetFloat((float)_offsetStartZEdit.Value);
-            p.SetFloat((float)_offsetWidthXEdit.Value);
-            p.SetFloat((float)_offsetWidthYEdit.Value);
-            p.SetFloat((float)_offsetWidthZEdit.Value);
+            p.SetFloat(_offsetStartXEdit.Value);
+            p.SetFloat(_offsetStartYEdit.Value);
+            p.SetFloat(_offsetStartZEdit.Value);
+            p.SetFloat(_offsetWidthXEdit.Value);
+            p.SetFloat(_offsetWidthYEdit.Value);
+            p.SetFloat(_offsetWidthZEdit.Value);
             p.SetInt(_emissionShapeCombo.SelectedIndex);
             // Angles are stored as ints. Their edits have no decimal places and are limited to
             // -180..180, so the cast loses nothing.
