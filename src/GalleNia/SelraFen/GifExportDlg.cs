@@ -124,20 +124,20 @@ namespace GalleNia.SelraFen
             if (hasTransparency)
             {
                 ColorPalette cp = quant.Palette;
-                // find the best "green" color in the palette
+                // find the palette entry closest to the cyan of the hidden pixels
                 int index = -1;
-                Color bestGreen = Color.FromArgb(0, 255, 0);
+                Color bestCyan = Color.FromArgb(0, 255, 0);
                 // Keeps the entry with the smallest |R| + |G-255| + |B-255|. Index -1 makes the
                 // first entry the starting pick, and ties keep the earlier entry.
                 for (int i = 0; i < quant.Palette.Entries.Length; i++)
                 {
                     Color toTest = cp.Entries[i];
                     int newDist = Math.Abs(toTest.R) + Math.Abs(toTest.G - 255) + Math.Abs(toTest.B - 255);
-                    int oldDist = Math.Abs(bestGreen.R) + Math.Abs(bestGreen.G - 255) + Math.Abs(bestGreen.B - 255);
+                    int oldDist = Math.Abs(bestCyan.R) + Math.Abs(bestCyan.G - 255) + Math.Abs(bestCyan.B - 255);
                     if (index == -1 || newDist < oldDist)
                     {
                         index = i;
-                        bestGreen = toTest;
+                        bestCyan = toTest;
                     }
                 }
                 if (index != -1)
