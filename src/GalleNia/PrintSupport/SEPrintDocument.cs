@@ -28,7 +28,7 @@ namespace GalleNia.PrintSupport
             set 
             { 
                 _mode = value;
-                if(_mode == 0)
+                if(_mode == PrintMode.Slides)
                     this.DefaultPageSettings.Landscape = true;
                 else this.DefaultPageSettings.Landscape = false;
             }
@@ -65,9 +65,9 @@ namespace GalleNia.PrintSupport
 
             Graphics graphics = e.Graphics;
 
-            if (_mode == 0) { SlideView(graphics, e); }
-            else if (_mode == 1) { HandoutView(graphics, e); }
-            else if (_mode == 2) { HandoutNoteView(graphics, e); }
+            if (_mode == PrintMode.Slides) { SlideView(graphics, e); }
+            else if (_mode == PrintMode.Handouts) { HandoutView(graphics, e); }
+            else if (_mode == PrintMode.HandoutsNotes) { HandoutNoteView(graphics, e); }
             // e.Graphics belongs to the print controller; under mono one Graphics serves every page.
 
             // The print dialog's page numbers are used as 1-based slide numbers, so they are
