@@ -282,19 +282,19 @@ namespace GalleNia.Exportation
 				startInfo.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
 
 				
-				System.Diagnostics.Process blitzerPoject = new System.Diagnostics.Process();
+				System.Diagnostics.Process playerProcess = new System.Diagnostics.Process();
 
 
-				blitzerPoject.StartInfo = startInfo;
+				playerProcess.StartInfo = startInfo;
 
 				
 				Log.Write("start blitz in export");
-				blitzerPoject.Start();
+				playerProcess.Start();
 				Log.Write("started");
 
 
 				int currentFrame = 0;
-				while (!blitzerPoject.HasExited)
+				while (!playerProcess.HasExited)
 				{
 					System.Threading.Thread.Sleep(200);
 					string frm = GeneralTool.GetTmpPath() + MainForm.Instance().TmpExportPath + "/output_" + currentFrame + ".jpg";
@@ -334,14 +334,14 @@ namespace GalleNia.Exportation
 					if (CheckForStopExport())
 					{
 						Log.Write("export stopped");
-						blitzerPoject.Kill();
+						playerProcess.Kill();
 						return;
 					}
 				}
 				
 				Log.Write("export finished");
 				Log.WriteInFile("export finished");
-				blitzerPoject.Close();
+				playerProcess.Close();
 
 				Log.Write("music export ok");
 				Log.WriteInFile("music export ok");
