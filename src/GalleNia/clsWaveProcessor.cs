@@ -297,7 +297,8 @@ namespace GalleNia
 
                         if (booIncrease)
                         {
-                            shBF += shtVar;
+                            // A louder sample that leaves the 16-bit range is clipped to its limit.
+                            shBF = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, shBF + shtVar));
                         }
                         else
                         {
@@ -362,7 +363,9 @@ namespace GalleNia
 			
             int max = wave1.GetSoundLength();
             // The window is clipped to the end of the main sound. With a 60000 ms file and start
-            // 50000, a duration of 20000 becomes 10000.
+            // 50000, a duration of 20000 becomes 10000; a start past the end mixes nothing.
+            if (start > max)
+                start = max;
             if (start + duration > max)
                 duration = max - start;
 
@@ -460,7 +463,8 @@ namespace GalleNia
                             two = (short)(two * ((float)duration - (float)cur) / 5000.0);
                     }
 
-                    short sh = 0;
+                    // A sum outside the 16-bit range is clipped to the nearest limit.
+                    short sh = (one + two) < 0 ? short.MinValue : short.MaxValue;
                     if ((one + two) >= short.MinValue && (one + two) <= short.MaxValue)
                         sh = System.Convert.ToInt16(one + two);
                     // A chunk can run past the window end. Those samples keep the main sound
@@ -529,14 +533,16 @@ namespace GalleNia
         private void SetSoundLength(int ms)
         {
             // This is the inverse of GetSoundLength: 1000 ms gives 176400 bytes.
-            int newSize = (int)((long)BitsPerSample * (long)SampleRate * Channels * ms / 8000L);
+            int newSize = GetBufferPos(ms);
             DataLength = newSize;
             Length = DataLength + 44;
         }
         //get buffer position in the sound data
         private int GetBufferPos(int ms)
         {
-            return (int)((long)BitsPerSample * (long)SampleRate * Channels * ms / 8000L);
+            // Whole sample frames only, so an offset never falls inside a frame: 3 ms at 44100 Hz
+            // is 132 frames, 528 bytes.
+            return (int)((long)SampleRate * ms / 1000L) * (BitsPerSample / 8) * Channels;
         }
 
         //get time in ms where in given index in buffer
@@ -609,7 +615,11 @@ namespace GalleNia
                 w.Write(data, 0, size2 - start);
             }
             else
+            {
+                // The shorter sound is followed by silence up to the ms the header states.
                 w.Write(data, 0, cls1.GetBufferPos(max));
+                w.Write(new byte[Math.Max(0, cls2.DataLength - cls1.GetBufferPos(max))]);
+            }
             w.Close();
             fso.Close();
         }

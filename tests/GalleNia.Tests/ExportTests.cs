@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using GalleNia;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
@@ -153,19 +155,64 @@ namespace GalleNia.Tests
 			while (!convert.IsConversionDone())
 				convert.GetPercentConversion();
 			string mix = Path.Combine(_dir, "mix.wav");
-			clsWaveProcessor.CreateEmptyWav(mix, 1000);
-
-			Assert.True(new clsWaveProcessor().WaveMixEx(mix, convert.OutFilename, 0, 1000, false, false, false));
-
-			byte[] data = File.ReadAllBytes(mix);
-			int maxLeft = 0, maxRight = 0;
-			for (int i = 44; i + 3 < data.Length; i += 4)
+			// A start of 3 ms falls on a whole sample frame too.
+			foreach (int start in new[] { 0, 3 })
 			{
-				maxLeft = Math.Max(maxLeft, Math.Abs((int)BitConverter.ToInt16(data, i)));
-				maxRight = Math.Max(maxRight, Math.Abs((int)BitConverter.ToInt16(data, i + 2)));
+				clsWaveProcessor.CreateEmptyWav(mix, 1000);
+
+				Assert.True(new clsWaveProcessor().WaveMixEx(mix, convert.OutFilename, start, 1000, false, false, false));
+
+				byte[] data = File.ReadAllBytes(mix);
+				int maxLeft = 0, maxRight = 0;
+				for (int i = 44; i + 3 < data.Length; i += 4)
+				{
+					maxLeft = Math.Max(maxLeft, Math.Abs((int)BitConverter.ToInt16(data, i)));
+					maxRight = Math.Max(maxRight, Math.Abs((int)BitConverter.ToInt16(data, i + 2)));
+				}
+				Assert.True(maxLeft > 1000, "left " + maxLeft);
+				Assert.True(maxRight <= 1, "right " + maxRight);
 			}
-			Assert.True(maxLeft > 1000, "left " + maxLeft);
-			Assert.True(maxRight <= 1, "right " + maxRight);
+
+			// A start past the end of the sound mixes nothing, and the mix returns.
+			Task<bool> late = Task.Run(() => new clsWaveProcessor().WaveMixEx(mix, convert.OutFilename, 2000, 1000, false, false, false));
+			Assert.True(late.Wait(30000) && late.Result);
+		}
+
+		/// <summary>
+		/// A loud sound at 0.7 of full scale on both channels: mixed onto itself or made half as loud
+		/// again, it is clipped at full scale; cropped without loop to twice its length, it is
+		/// followed by silence up to the length the header gives.
+		/// </summary>
+		[Fact]
+		public void SoundEditsClipLoudSamplesAndKeepTheHeadersLength()
+		{
+			string loud = Path.Combine(_dir, "loud.wav");
+			Run("ffmpeg", "-y -f lavfi -i \"aevalsrc=0.7|0.7:d=1\" \"" + loud + "\"");
+			ConvertSound convert = new ConvertSound();
+			convert.InFilename = loud;
+			convert.OutFilename = Path.Combine(_dir, "converted.wav");
+			convert.StartConversion();
+			while (!convert.IsConversionDone())
+				convert.GetPercentConversion();
+			string mix = Path.Combine(_dir, "mix.wav");
+			clsWaveProcessor.CreateEmptyWav(mix, 1000);
+			for (int i = 0; i < 2; i++)
+				Assert.True(new clsWaveProcessor().WaveMixEx(mix, convert.OutFilename, 0, 1000, false, false, false));
+			string louder = Path.Combine(_dir, "louder.wav");
+			File.Copy(convert.OutFilename, louder);
+			Assert.True(clsWaveProcessor.ChangeVolume(louder, true, 50));
+
+			foreach (string f in new[] { mix, louder })
+			{
+				byte[] data = File.ReadAllBytes(f);
+				int min = short.MaxValue;
+				for (int i = 44; i + 1 < data.Length; i += 2)
+					min = Math.Min(min, BitConverter.ToInt16(data, i));
+				Assert.True(min >= 32000, Path.GetFileName(f) + " " + min);
+			}
+
+			clsWaveProcessor.Crop(convert.OutFilename, 2000, false, false);
+			Assert.Equal(44 + 2 * 176400, new FileInfo(convert.OutFilename).Length);
 		}
 
 		/// <summary>
@@ -187,6 +234,15 @@ namespace GalleNia.Tests
 
 			SetField(convert, "_processImages", Stderr("frame=   75 fps=0.0 q=3.0 size=N/A time=00:00:03.00 bitrate=N/A speed=42.4x    \\r"));
 			Assert.Equal(50, convert.GetPercentConversion());
+
+			// A report larger than the pipe holds, here from a long comment, is read to its end.
+			string meta = Path.Combine(_dir, "meta.txt");
+			File.WriteAllText(meta, ";FFMETADATA1\ncomment=" + string.Join("\\\n", Enumerable.Repeat(new string('y', 60), 2000)) + "\n");
+			string tagged = Path.Combine(_dir, "tagged.mkv");
+			Run("ffmpeg", "-y -f lavfi -i testsrc=s=64x48:d=1:r=5 -i \"" + meta + "\" -map_metadata 1 -c:v mjpeg \"" + tagged + "\"");
+			convert.InFilename = tagged;
+			Assert.True(Task.Run(() => convert.Analyze()).Wait(30000));
+			Assert.Equal(64, (int)Field(convert, "_w"));
 		}
 
 		[Fact]

@@ -144,8 +144,10 @@ namespace GalleNia.Exportation
             processImages.StartInfo.FileName = GeneralTool.GetAppDir() + FFMPEG;
             processImages.StartInfo.CreateNoWindow = true;
             processImages.Start();
-            string output = processImages.StandardOutput.ReadToEnd();
+            // stderr is read first: the report can be larger than the pipe holds, while stdout
+            // stays empty.
             String error = processImages.StandardError.ReadToEnd();
+            string output = processImages.StandardOutput.ReadToEnd();
 
             processImages.WaitForExit();
             processImages.Close();
