@@ -85,11 +85,32 @@ namespace GalleNia.Tests
 			byte[] data = Encoding.ASCII.GetBytes("SE-FILE two slides " + new string('x', 500));
 			try
 			{
-				SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "/SelraFenFlashPlayer.swf", output, w, h, data, 12, 10, 20, 30);
+				string template = GeneralTool.GetAppDir() + "/SelraFenFlashPlayer.swf";
+				SwfHelper.UpdateFlash(template, output, w, h, data, 12, 10, 20, 30);
 
 				byte[] movie = Inflate(output);
 				Assert.Equal(new float[] { w, h, 12 }, Stage(movie));
 				Assert.True(Contains(movie, data));
+
+				// The size-only patch writes the new stage too, keeping the template's frame rate.
+				SwfHelper.NEW_UpdateFlashSize(template, output, w, h, data);
+				movie = Inflate(output);
+				Assert.Equal(new float[] { w, h, Stage(Inflate(template))[2] }, Stage(movie));
+				Assert.True(Contains(movie, data));
+
+				// A template without the colour marker is patched all the same.
+				byte[] plain = Inflate(template);
+				int marker = Enumerable.Range(0, plain.Length - 2).First(i => plain[i] == 0xde && plain[i + 1] == 0xad && plain[i + 2] == 0x77);
+				plain[marker] = 0;
+				ICSharpCode.SharpZipLib.Zip.Compression.Deflater deflater = new ICSharpCode.SharpZipLib.Zip.Compression.Deflater();
+				deflater.SetInput(plain, 8, plain.Length - 8);
+				deflater.Finish();
+				byte[] body = new byte[plain.Length + 64];
+				string noMarker = output + ".template.swf";
+				File.WriteAllBytes(noMarker, plain.Take(8).Concat(body.Take(deflater.Deflate(body))).ToArray());
+				SwfHelper.UpdateFlash(noMarker, output, w, h, data, 12, 10, 20, 30);
+				Assert.Equal(new float[] { w, h, 12 }, Stage(Inflate(output)));
+				File.Delete(noMarker);
 			}
 			finally
 			{

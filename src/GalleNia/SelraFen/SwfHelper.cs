@@ -123,7 +123,7 @@ namespace GalleNia.SelraFen {
           
             // #begin
             // Search for de ad 77 and replace it with r g b
-            for (int i = 0; i < decompressed.Length; i++){
+            for (int i = 0; i + 4 < decoded_buff.Length; i++){
                 // Only the first de ad 77 run is overwritten with R, G, B; later runs stay as they
                 // were.
                 byte value = decoded_buff[i + 2];
@@ -411,7 +411,8 @@ namespace GalleNia.SelraFen {
 
             // comression със SharpZip (Deflate algorithm)
             Deflater compresser = new Deflater(Deflater.BEST_COMPRESSION, false);
-            compresser.SetInput(buff, 8, buff.Length - 8);
+            // decoded_buff holds the new rect followed by the body after the old one.
+            compresser.SetInput(decoded_buff, 0, buff.Length - 8 - gotten_length + gotten_length_new);
             compresser.Finish();
             byte[] outBuff = new byte[ max_buffer_len + newTotalLength];
             int outLen = compresser.Deflate(outBuff);
