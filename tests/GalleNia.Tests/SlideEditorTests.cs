@@ -444,6 +444,12 @@ namespace GalleNia.Tests
 			picker.SelectedIndex = 1;
 			SEObjectDisplay d = view.SelectedObject;
 			Assert.Equal(image.ID, d.ID);
+			// A view 1001 wide is 750 high, so its axes scale a little differently: the top row of
+			// the object, in vertical slide units, still hits it.
+			view.Set43Size(new Size(1031, 798));
+			int top = (int)(d.Y - Field<int>(d, "_rh") * Field<float>(d, "_scale") / 2);
+			Assert.True(d.IsSelected(view.ConvertToXScreen(d.X), Enumerable.Range(0, 750).First(y => view.ConvertToYFinal(y) >= top)));
+			view.Set43Size(new Size(1054, 798));
 
 			int sx = view.ConvertToXScreen(600), sy = view.ConvertToYScreen(400);
 			Call(view, "OnMouseDown", true, sx, sy);

@@ -245,7 +245,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
 			y = point.Y;
 			
 			x = _parent.ConvertToXFinal(x);
-            y = _parent.ConvertToXFinal(y);
+            y = _parent.ConvertToYFinal(y);
             int xx = (int)(_x - _rw * _scale / 2);
             int ww = (int)(_rw * _scale);
             int yy = (int)(_y - _rh * _scale / 2);
