@@ -343,6 +343,10 @@ namespace GalleNia.Tests
 			Call(style, "_bold_Click", null, EventArgs.Empty);
 			Call(style, "_underline_Click", null, EventArgs.Empty);
 			Assert.Equal((int)(FontStyle.Bold | FontStyle.Underline), textImage.Style);
+			// Opened on a font that offers only regular and bold, the editor drops the underline.
+			SEPropertyItem.ChoiceItem boldOnly = new SEPropertyItem.ChoiceItem { name = textImage.FontEx._font, defaultDuration = 8 | (int)FontStyle.Bold };
+			BaseEditor trimmed = EditorFactory.Create(new SEPropertyItem { Name = "FontEx", Object = textImage, Editor = FontEditor.ID, Choices = new List<SEPropertyItem.ChoiceItem> { boldOnly } });
+			Assert.Equal(new[] { true, false }, new[] { ((CheckBox)Field<SEPushButton>(trimmed, "_bold").InnerControl).Checked, ((CheckBox)Field<SEPushButton>(trimmed, "_underline").InnerControl).Checked });
 		}
 
 		/// <summary>

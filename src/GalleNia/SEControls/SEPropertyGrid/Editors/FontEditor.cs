@@ -29,7 +29,6 @@ namespace GalleNia.SEControls.SEPropertyGrid.Editors
             _name.Text = item.DisplayName + ":";
 
             _value = (SETextImageObject.FontStruct)SEAttributeReflection.GetValue(item.Object, item.Name);
-            _value._availableStyle = foundBestStyle(_value._availableStyle);
 
             foreach (SEPropertyItem.ChoiceItem ci in item.Choices)
             {
@@ -39,6 +38,8 @@ namespace GalleNia.SEControls.SEPropertyGrid.Editors
                 if (ci.name == _value._font)
                     _valueCombo.SelectedItem = ci.name;
             }
+            // Trimmed after the font is selected, because foundBestStyle reads its SelectedIndex.
+            _value._availableStyle = foundBestStyle(_value._availableStyle);
             _valueCombo.Clicked += new EventHandler(_value_SelectedValueChanged);
 
             _bold.SquareButton = true;
