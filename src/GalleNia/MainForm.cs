@@ -1570,6 +1570,13 @@ namespace GalleNia
 
 			DisplayMessage( Properties.Resources.PPTrialProWarning );
 
+			// The import replaces the current project, so a modified one is offered for saving
+			// first, as at exit.
+			if( !DisplayExitConfirmation() )
+			{
+				return;
+			}
+
 			// File Open.
 			SEOpenDialog ofDlg = new SEOpenDialog();
 			// The pptx filter is offered only when that format can be imported.
@@ -1585,8 +1592,7 @@ namespace GalleNia
 			{
 				this.WaitCursor = true;
 				GeneralTool.CleanGC();
-				// The import always fills a fresh document, so the current project is replaced
-				// without any save prompt.
+				// The import always fills a fresh document.
 				this._currentFile.NewDocument();
 				ppi.Import( ofDlg.Filename );
 				_slidePanelCtrl.SelectedSlide = 0;

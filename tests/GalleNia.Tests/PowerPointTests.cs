@@ -192,6 +192,33 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
+		/// File › Import from PowerPoint on a modified project asks to save it first; Cancel keeps
+		/// the project and opens no file dialog.
+		/// </summary>
+		[Fact]
+		public void ImportAsksToSaveAModifiedProjectFirst()
+		{
+			new AddSlideForm(_form).addBlankSlide();
+			Assert.True(_doc.Modified);
+			int slides = _doc.Slides.Count;
+			System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+			closer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					if (f.Modal && f.Visible && f.GetType().DeclaringType != typeof(MessageBox))
+						f.Close();
+			};
+			closer.Start();
+			typeof(MainForm).GetMethod("OnPPImport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_form, new object[] { null, EventArgs.Empty });
+			closer.Stop();
+
+			// The trial warning, then the question.
+			Assert.Equal(2, _messages.Count);
+			Assert.Equal(GalleNia.Properties.Resources.ExitConfirmation, _messages[1]);
+			Assert.Equal(slides, _doc.Slides.Count);
+		}
+
+		/// <summary>
 		/// The import runs on a worker thread; its error box is shown from the main window's
 		/// thread, where it gets its input under mono, and the wait box closes after it.
 		/// </summary>
