@@ -140,27 +140,37 @@ namespace GalleNia.Tests
 		}
 
 		/// <summary>
+		/// A sound that ffmpeg makes from the lavfi input given, converted as the movie export
+		/// converts a music.
+		/// </summary>
+		private string ConvertedSound(string input)
+		{
+			string made = Path.Combine(_dir, "made.wav");
+			Run("ffmpeg", "-y -f lavfi " + input + " \"" + made + "\"");
+			ConvertSound convert = new ConvertSound();
+			convert.InFilename = made;
+			convert.OutFilename = Path.Combine(_dir, "converted.wav");
+			convert.StartConversion();
+			while (!convert.IsConversionDone())
+				convert.GetPercentConversion();
+			return convert.OutFilename;
+		}
+
+		/// <summary>
 		/// ffmpeg 5.1 writes a LIST chunk before "data" unless told otherwise; the mixer reads the
 		/// samples from byte 44, so the converted sound must start there or left and right swap.
 		/// </summary>
 		[Fact]
 		public void SoundMixKeepsTheChannelsOfAConvertedSound()
 		{
-			string left = Path.Combine(_dir, "left.wav");
-			Run("ffmpeg", "-y -f lavfi -i sine=d=1 -af \"pan=stereo|c0=c0|c1=0*c0\" \"" + left + "\"");
-			ConvertSound convert = new ConvertSound();
-			convert.InFilename = left;
-			convert.OutFilename = Path.Combine(_dir, "converted.wav");
-			convert.StartConversion();
-			while (!convert.IsConversionDone())
-				convert.GetPercentConversion();
+			string converted = ConvertedSound("-i sine=d=1 -af \"pan=stereo|c0=c0|c1=0*c0\"");
 			string mix = Path.Combine(_dir, "mix.wav");
 			// A start of 3 ms falls on a whole sample frame too.
 			foreach (int start in new[] { 0, 3 })
 			{
 				clsWaveProcessor.CreateEmptyWav(mix, 1000);
 
-				Assert.True(new clsWaveProcessor().WaveMixEx(mix, convert.OutFilename, start, 1000, false, false, false));
+				Assert.True(new clsWaveProcessor().WaveMixEx(mix, converted, start, 1000, false, false, false));
 
 				byte[] data = File.ReadAllBytes(mix);
 				int maxLeft = 0, maxRight = 0;
@@ -174,7 +184,7 @@ namespace GalleNia.Tests
 			}
 
 			// A start past the end of the sound mixes nothing, and the mix returns.
-			Task<bool> late = Task.Run(() => new clsWaveProcessor().WaveMixEx(mix, convert.OutFilename, 2000, 1000, false, false, false));
+			Task<bool> late = Task.Run(() => new clsWaveProcessor().WaveMixEx(mix, converted, 2000, 1000, false, false, false));
 			Assert.True(late.Wait(30000) && late.Result);
 		}
 
@@ -186,20 +196,13 @@ namespace GalleNia.Tests
 		[Fact]
 		public void SoundEditsClipLoudSamplesAndKeepTheHeadersLength()
 		{
-			string loud = Path.Combine(_dir, "loud.wav");
-			Run("ffmpeg", "-y -f lavfi -i \"aevalsrc=0.7|0.7:d=1\" \"" + loud + "\"");
-			ConvertSound convert = new ConvertSound();
-			convert.InFilename = loud;
-			convert.OutFilename = Path.Combine(_dir, "converted.wav");
-			convert.StartConversion();
-			while (!convert.IsConversionDone())
-				convert.GetPercentConversion();
+			string converted = ConvertedSound("-i \"aevalsrc=0.7|0.7:d=1\"");
 			string mix = Path.Combine(_dir, "mix.wav");
 			clsWaveProcessor.CreateEmptyWav(mix, 1000);
 			for (int i = 0; i < 2; i++)
-				Assert.True(new clsWaveProcessor().WaveMixEx(mix, convert.OutFilename, 0, 1000, false, false, false));
+				Assert.True(new clsWaveProcessor().WaveMixEx(mix, converted, 0, 1000, false, false, false));
 			string louder = Path.Combine(_dir, "louder.wav");
-			File.Copy(convert.OutFilename, louder);
+			File.Copy(converted, louder);
 			Assert.True(clsWaveProcessor.ChangeVolume(louder, true, 50));
 
 			foreach (string f in new[] { mix, louder })
@@ -211,8 +214,8 @@ namespace GalleNia.Tests
 				Assert.True(min >= 32000, Path.GetFileName(f) + " " + min);
 			}
 
-			clsWaveProcessor.Crop(convert.OutFilename, 2000, false, false);
-			Assert.Equal(44 + 2 * 176400, new FileInfo(convert.OutFilename).Length);
+			clsWaveProcessor.Crop(converted, 2000, false, false);
+			Assert.Equal(44 + 2 * 176400, new FileInfo(converted).Length);
 		}
 
 		/// <summary>
